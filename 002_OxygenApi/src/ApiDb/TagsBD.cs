@@ -1,0 +1,91 @@
+using Oracle.ManagedDataAccess.Client;
+using OxygenApi.ApiBD;
+using OxygenApi.Models;
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace OxygenApi.ApiDb
+{
+    /// <summary>
+    /// Catalog queries for industries, sub-industries and languages. Each procedure returns its
+    /// rows in the X_CURSOR ref cursor, and ExecuteToList maps them one object per row.
+    /// </summary>
+    public class TagsBD
+    {
+       /// <summary>
+       /// Lists all industries. The procedure takes no input, only the output cursor.
+       /// </summary>
+       public List<mIndustria> Get_INDUSTRIAS()
+        {
+            List<mIndustria> listIndustria = new List<mIndustria>();
+            mResultadoBd result = new mResultadoBd();
+            List<OracleParameter> paramVector = new List<OracleParameter>
+                {new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output},                    
+            };
+
+            OracleDatabaseHelperBDInst.RowMapper<mIndustria> map = (OracleDataReader oracleDataReader) =>
+            {
+                mIndustria vM = new mIndustria();
+                // A null column leaves that field at its default, while a column missing from the
+                // cursor makes GetOrdinal throw.
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID"))) { vM.id = Convert.ToInt32(oracleDataReader["ID"]); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NOMBRE"))) { vM.nombre = oracleDataReader["NOMBRE"].ToString(); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESCRIPCION"))) { vM.descripcion = oracleDataReader["DESCRIPCION"].ToString(); }
+                return vM;
+            };
+
+
+            return OracleDatabaseHelperBDInst.ExecuteToList("PRC_GET_INDUSTRIAS", paramVector, "X_CURSOR", map, TipoPaqueteinst.CONS);
+        }
+       /// <summary>
+       /// Lists the sub-industries belonging to the given industry id.
+       /// </summary>
+       public List<mSubIndustria> Get_SUB_INDUSTRIAS_BY_INDUSTRIAS(int ID_INDUSTRIA)
+        {
+            List<mSubIndustria> listIndustria = new List<mSubIndustria>();
+            mResultadoBd result = new mResultadoBd();
+            List<OracleParameter> paramVector = new List<OracleParameter>
+                        {   new OracleParameter("X_ID_INDUSTRIA", OracleDbType.Int32, ID_INDUSTRIA, ParameterDirection.Input),
+                            new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output },                    
+                        };
+
+            OracleDatabaseHelperBDInst.RowMapper<mSubIndustria> map = (OracleDataReader oracleDataReader) =>
+            {
+                // mIndustria is created up front so the INDUSTRIA column can be stored without a
+                // null check. Only its id is ever filled here; name and description stay unset.
+                mSubIndustria vM = new mSubIndustria() { mIndustria = new mIndustria() };
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID"))) { vM.id = Convert.ToInt32(oracleDataReader["ID"]); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NOMBRE"))) { vM.nombre = oracleDataReader["NOMBRE"].ToString(); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("INDUSTRIA"))) { vM.mIndustria.id = Convert.ToInt32(oracleDataReader["INDUSTRIA"]); }
+                return vM;
+            };
+
+
+            return OracleDatabaseHelperBDInst.ExecuteToList("PRC_GET_SUBINDUSTRIAS", paramVector, "X_CURSOR", map, TipoPaqueteinst.CONS);
+        }
+
+        public List<mLenguaje> Get_Lenguajes()
+        {
+            List<mLenguaje> listaLenguajes = new List<mLenguaje>();
+            mResultadoBd result = new mResultadoBd();
+            List<OracleParameter> paramVecModelo = new List<OracleParameter>
+            {
+                new OracleParameter("X_CURSOR", OracleDbType.RefCursor) {Direction = ParameterDirection.Output}
+            };
+            OracleDatabaseHelperBDInst.RowMapper<mLenguaje> map = (OracleDataReader oracleDataReader) =>
+            {
+                mLenguaje _mlenguaje = new mLenguaje();
+                // Column and property names do not match: DESC_LENGUAJE fills Lenguaje and
+                // ABR_LENG fills Abr_Leng.
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID_LENGUAJE"))) { _mlenguaje.id_lenguaje = Convert.ToInt32(oracleDataReader["ID_LENGUAJE"]); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_LENGUAJE"))) { _mlenguaje.Lenguaje = oracleDataReader["DESC_LENGUAJE"].ToString(); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ABR_LENG"))) { _mlenguaje.Abr_Leng = oracleDataReader["ABR_LENG"].ToString(); }
+                return _mlenguaje;
+            };
+            return OracleDatabaseHelperBDInst.ExecuteToList("PRC_GET_LENGUAJE", paramVecModelo, "X_CURSOR", map, TipoPaqueteinst.CONS);
+        }
+
+
+    }
+}

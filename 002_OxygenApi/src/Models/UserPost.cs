@@ -1,0 +1,24 @@
+namespace OxygenApi.Models
+{
+    public class UserPost
+    {
+        public long taken_at_timestamp { get; set; }
+
+        public CantLike edge_liked_by { get; set; }
+
+        public CantComment edge_media_to_comment { get; set; }
+
+        public class CantLike
+        {
+            int count { get; set; }
+
+        }
+        public class CantComment
+        {
+            int count { get; set; }
+
+        }
+
+
+    }
+}

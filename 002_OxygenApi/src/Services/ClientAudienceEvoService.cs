@@ -1,0 +1,146 @@
+using MongoDB.Bson;
+using MongoDB.Driver;
+using OxygenApi.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+
+namespace OxygenApi.Services
+{
+    public class ClientAudienceEvoService
+    {
+        private readonly IMongoCollection<mClientAudienceEvo> _ClientAudienceEvoService;
+
+        public ClientAudienceEvoService(IOxygenMongoDatabaseSettings settings)
+        {
+            var client = new MongoClient(settings.ConnectionString);
+            var database = client.GetDatabase(settings.DatabaseName);
+            _ClientAudienceEvoService = database.GetCollection<mClientAudienceEvo>(settings.ClientAudienceEvoCollectionName);
+
+        }
+
+        public List<mClientAudienceEvo> Get() =>
+            _ClientAudienceEvoService.Find(client => true).ToList();
+
+        public List<mClientAudienceEvo> Get(string userid)
+        {
+            try
+            {
+                var Agenda = _ClientAudienceEvoService.Find(fan => fan.user_id.Equals(userid)).ToList();
+                return Agenda;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public mClientAudienceEvo Create(mClientAudienceEvo fan)
+        {
+            _ClientAudienceEvoService.InsertOne(fan);
+            return fan;
+        }
+
+        #region Método Update
+        public async void Updates(string id, mClientAudienceEvo fan)
+        {
+            await _ClientAudienceEvoService.ReplaceOneAsync(fan => fan.Id == id, fan);
+        }
+
+        public void Updates(string id, UpdateDefinition<mClientAudienceEvo> updatedefinition)
+        {
+            var result = _ClientAudienceEvoService.UpdateOne(x => x.Id == id, updatedefinition);
+        }
+
+        #endregion
+
+        public void Remove(mClientAudienceEvo client) =>
+            _ClientAudienceEvoService.DeleteOne(fan => fan.Id == client.Id);
+
+        public void Remove(string id) =>
+            _ClientAudienceEvoService.DeleteOne(fan => fan.Id == id);
+
+
+        public mEvolucionCrecimiento Evolucion_Crecimiento(string user_id)
+        {
+            try
+            {
+                mEvolucionCrecimiento evo = new mEvolucionCrecimiento();
+                // Only the first document for the user is used; none leaves evo at its defaults.
+                var datos = Get(user_id).FirstOrDefault();
+                if (datos != null)
+                {
+                    // Average and Last throw on an empty fans_evo; the catch below rethrows with
+                    // the message only.
+                    evo.AvgSeguidoresDiarios = datos.fans_evo.Average(x => x.cant_fans_dia);
+                    var UltimaFechaGrabada = datos.fans_evo.OrderBy(x => x.fecha).Last();
+                    // Whole calendar months between now and the newest entry, ignoring days: month
+                    // 11 of one year to month 3 of the next gives (3 - 11) + 12 * 1 = 4.
+                    int MesesDifeencia = Math.Abs((DateTime.Now.Month - UltimaFechaGrabada.fecha.Month) + 12 * (DateTime.Now.Year - UltimaFechaGrabada.fecha.Year));
+                    if (MesesDifeencia > 0)
+                    {
+                        var Suma = datos.fans_evo.Sum(x => x.cant_fans_dia);
+                        evo.AvgSeguidoresMensuales = (double)Suma / MesesDifeencia;
+                    }
+                    else
+                    {
+                        // Newest entry is in the current month, so the stored cant_fans of the
+                        // list's last element, by stored order rather than by date, is reported.
+                        evo.AvgSeguidoresMensuales = datos.fans_evo[datos.fans_evo.Count - 1].cant_fans;
+                    }
+
+                    if (datos.fans_evo.Count < 60)
+                    {
+                        // Under 60 entries the list is returned in stored order, not sorted.
+                        evo.Listado = datos.fans_evo;
+                    }
+                    else
+                    {
+                        var ordenado = datos.fans_evo.OrderByDescending(x => x.fecha);
+                        int count = 0;
+                        foreach (var o in ordenado)
+                        {
+                            // The check runs before adding, so up to 61 of the newest entries are
+                            // copied, newest first.
+                            if (count > 60) { break; }
+                            evo.Listado.Add(o);
+                            count++;
+                        }
+                    }
+
+                }
+
+                return evo;
+            }
+            catch (Exception ex)
+            {
+
+                throw new Exception(ex.Message);
+            }
+        }
+
+        public void Update_Fans_Evo(mFansEvolucion cliente, string cliente_id)
+        {
+            string seguido = string.Empty;
+            seguido = cliente_id;
+            string _id = string.Empty;
+            try
+            {
+                // Matches on user_id and keeps only each document's Id; an empty result makes
+                // einfo[0] throw, and only the first match gets the new entry appended to
+                // fans_evo.
+                var einfo = _ClientAudienceEvoService.Aggregate()
+                    .Project(x => new { id = x.Id, IsTrue = x.user_id.Equals(seguido) })
+                    .Match(x => x.IsTrue)
+                    .ToList();
+                var Datos = Builders<mClientAudienceEvo>.Update.Push(u => u.fans_evo, cliente);
+                Updates(einfo[0].id, Datos);
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+    }
+}
