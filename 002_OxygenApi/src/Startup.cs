@@ -30,6 +30,8 @@ namespace OxygenApi
             services.AddSingleton<IOxygenMongoDatabaseSettings>(sp => sp.GetRequiredService<IOptions<OxygenMongoDatabaseSettings>>().Value);
             services.Configure<TiempoEnvioSMS>(Configuration.GetSection(nameof(TiempoEnvioSMS)));
 
+            // The code writes local DateTime values (DateTime.Now) as an Oracle TIMESTAMP takes them.
+            System.AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
             services.AddDbContext<AppDContext>(options => options.UseNpgsql(Configuration.GetConnectionString("DefaultConnection")));
             services.AddIdentity<mUsuario, IdentityRole>()
                 .AddEntityFrameworkStores<AppDContext>()
@@ -53,6 +55,8 @@ namespace OxygenApi
                 });
 
             services.AddControllersWithViews().AddNewtonsoftJson();
+
+            Stripe.StripeConfiguration.StripeClient = new Stripe.StripeClient(Configuration["Stripe:SecretKey"], apiBase: Configuration["Urls:Stripe"]);
         }
 
         public void Configure(IApplicationBuilder app, IWebHostEnvironment env, AppDContext context)

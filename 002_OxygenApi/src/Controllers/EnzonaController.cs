@@ -34,6 +34,7 @@ namespace OxygenApi.Controllers
 
             var subscrip = new mSubscription
             {
+                id = Guid.NewGuid().ToString(),
                 StartDate = DateTime.Now,
                 Endedat = DateTime.Now.AddMonths(price.interval_count),
                 CurrentPeriodStart = DateTime.Now,

@@ -117,7 +117,7 @@ namespace OxygenApi.Controllers
                 Customer=subs.IdCustomer,
                 SuccessUrl = domain + "/checkoutsuccesscshtml",
                 CancelUrl = domain + "/checkoutcancel",
-                PaymentMethodTypes = new List<string>
+                AllowedPaymentMethodTypes = new List<string>
                 {
                     "card",
                 },

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc;
@@ -157,6 +158,7 @@ namespace OxygenApi.Controllers
                 {
                     var ProductDeleted = stripeEvent.Data.Object as Stripe.Product;
                     var DBProduct = await _appDContext.mProducts.FindAsync(ProductDeleted.Id);
+                    _appDContext.mImages.RemoveRange(_appDContext.mImages.Where(i => i.mProductsId == ProductDeleted.Id));
                     var delete = _appDContext.mProducts.Remove(DBProduct);
                     await _appDContext.SaveChangesAsync();
 
@@ -190,7 +192,7 @@ namespace OxygenApi.Controllers
 
                 switch (stripeEvent.Type)
                 {
-                    case Events.CustomerSubscriptionCreated:
+                    case EventTypes.CustomerSubscriptionCreated:
                         var subscriptionCreated = stripeEvent.Data.Object as Stripe.Subscription;
                         var serviceListCustomers = new SubscriptionService();
                         var options = new SubscriptionListOptions
@@ -207,8 +209,8 @@ namespace OxygenApi.Controllers
                         subcripcionObject.Cancelat = subsListCreated.Data[0].CancelAt;
                         subcripcionObject.Canceledat = subsListCreated.Data[0].CanceledAt;
                         subcripcionObject.Created = subsListCreated.Data[0].Created;
-                        subcripcionObject.CurrentPeriodEnd = subsListCreated.Data[0].CurrentPeriodEnd;
-                        subcripcionObject.CurrentPeriodStart = subsListCreated.Data[0].CurrentPeriodStart;
+                        subcripcionObject.CurrentPeriodEnd = subsListCreated.Data[0].Items.Data[0].CurrentPeriodEnd;
+                        subcripcionObject.CurrentPeriodStart = subsListCreated.Data[0].Items.Data[0].CurrentPeriodStart;
                         subcripcionObject.Endedat = subsListCreated.Data[0].EndedAt;
 
                         var priceid = subsListCreated.Data[0].Items.Data[0].Price.Id;
@@ -224,7 +226,7 @@ namespace OxygenApi.Controllers
 
                         break;
 
-                    case Events.SubscriptionScheduleCompleted:
+                    case EventTypes.SubscriptionScheduleCompleted:
 
                         var service = new SubscriptionService();
                         var subscription1 = stripeEvent.Data.Object as Stripe.SubscriptionSchedule;
@@ -240,15 +242,15 @@ namespace OxygenApi.Controllers
                         int saveChanges1 = await _appDContext.SaveChangesAsync();
 
                         break;
-                    case Events.CustomerSubscriptionUpdated:
+                    case EventTypes.CustomerSubscriptionUpdated:
 
 
                         break;
-                    case Events.CustomerSubscriptionDeleted:
+                    case EventTypes.CustomerSubscriptionDeleted:
 
 
                         break;
-                    case Events.CustomerSubscriptionTrialWillEnd:
+                    case EventTypes.CustomerSubscriptionTrialWillEnd:
 
 
                         break;

@@ -2,8 +2,12 @@ using System.Collections.Generic;
 
 namespace OxygenApi.Models
 {
-    public class PagoEnzona
+    public class mPagoEnzona
     {
+        public string idPrices { get; set; }
+
+        public string UserId { get; set; }
+
         public string transaction_uuid { get; set; }
 
         public string currency { get; set; }
