@@ -3,7 +3,6 @@ using Oracle.ManagedDataAccess.Client;
 using OxygenApi.Models;
 using System;
 using System.Collections.Generic;
-using Telegram.Bot.Types.InputFiles;
 using static OracleDatabaseHelper;
 namespace OxygenApi.ApiDb
 {

@@ -15,7 +15,7 @@ namespace OxygenApi.ApiDb
     /// language. Every method follows the same shape: a language input, a ref cursor output, and a
     /// row mapper over two columns.
     /// </summary>
-    public class VistaBusquedaUserBd
+    public partial class VistaBusquedaUserBd
     {
 
         #region MEDICION DE SENTIMIENTO

@@ -13,7 +13,7 @@ namespace OxygenApi.ApiDb
     /// Each method calls one stored procedure with the same two parameters, X_LANGUAJE spelled as
     /// it stands.
     /// </summary>
-    public class VistaBusquedaUserBd
+    public partial class VistaBusquedaUserBd
     {
         /// <summary>
         /// Obtiene los textos para el modal del login correspondiente al lenguaje del usuario

@@ -14,7 +14,7 @@ namespace OxygenApi.ApiDb
     /// Each method passes a language id to one Oracle procedure and maps the returned cursor rows
     /// into code/description pairs.
     /// </summary>
-    public class VistaBusquedaUserBd
+    public partial class VistaBusquedaUserBd
     {
 
         /// <summary>
