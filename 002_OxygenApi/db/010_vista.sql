@@ -1,7 +1,7 @@
 -- Screen texts (J13): VistaBusquedaUserBd reads, for each screen of the mobile app, its elements
 -- (PRC_GET_VTA_*: NAME_ELEMENTO, DESC_ELEMENTO) and its texts (PRC_GET_TXT_*: NAME_TEXTO, DESC_TEXTO)
--- in the language X_LANGUAJE. Rows are kept per screen (the name of its VistaBusquedaUserBd methods
--- without Get_VTA_/Get_TXT_, upper case: 'PERFIL') and language. No data shipped.
+-- in the language X_LANGUAJE. Rows are kept per screen (the name of its VistaController action
+-- without Get_VTA_, upper case: 'PERFIL' for api/Vista/Get_VTA_Perfil) and language. No data shipped.
 CREATE SCHEMA IF NOT EXISTS cons;
 
 CREATE TABLE IF NOT EXISTS vista_elemento (
@@ -26,6 +26,14 @@ DECLARE
     r text[];
 BEGIN
     FOREACH r SLICE 1 IN ARRAY ARRAY[
+        ['prc_get_vta_comunidad_perfil', 'COMUNIDAD_PERFIL'],
+        ['prc_get_vta_error_pago', 'ERROR_EN_PAGO'],
+        ['prc_get_vta_procesando_pago', 'PROCESANDO_PAGO'],
+        ['prc_get_vta_metodo_pago_cuba', 'SUBSCRIPCION_PAGO_CUBA'],
+        ['prc_get_vta_metodo_pago_mundo', 'SUBSCRIPCION_PAGO_MUNDO'],
+        ['prc_get_vta_subscripcion', 'SUBSCRIPCION'],
+        ['prc_get_vta_lista_videos', 'LISTA_VIDEOS'],
+        ['prc_get_vta_videos', 'VIDEOS'],
         ['prc_get_vta_analisis_culminado', 'ANALISIS_CULMINADO'],
         ['prc_get_vta_opciones_subsc', 'OPCIONES_DE_SUBSCRIPCION'],
         ['prc_get_vta_industria_prof', 'INDUSTRIA_PROFESION'],
@@ -33,8 +41,8 @@ BEGIN
         ['prc_get_vta_user_instagram', 'LOGIN_USUARIO_INSTAGRAM'],
         ['prc_get_vta_oxygen', 'OXYGEN'],
         ['prc_get_vta_confirmar_cuenta', 'CONFIRMAR_CUENTA'],
-        ['prc_get_vta_codigo_verif_movil', 'CODIGO_VERIFICACION_CELL'],
-        ['prc_get_vta_codigo_verif_inst', 'CODIGO_VERIFICACION_INST'],
+        ['prc_get_vta_codigo_verif_inst', 'CODIGO_VERIFICACION_INSTAGRAM'],
+        ['prc_get_vta_codigo_verif_movil', 'CODIGO_VERIFICACION_MOVIL'],
         ['prc_get_vta_conect_inst_passwd', 'CONECTAR_INSTAGRAM_PASSWORD'],
         ['prc_get_vta_verificar_session', 'VERIFICAR_SESSION'],
         ['prc_get_vta_purificacion', 'PURIFICACION'],
@@ -65,7 +73,7 @@ BEGIN
         ['prc_get_vta_updte_passwd', 'INGRESAR_PASSWD_INSTAGRAM'],
         ['prc_get_vta_evolucion_fans', 'EVOLUCION_FANS'],
         ['prc_get_vta_evolucion_empatia', 'EVOLUCION_EMPATIA'],
-        ['prc_get_vta_interacciones_fans', 'INTERACION_FANS'],
+        ['prc_get_vta_interacciones_fans', 'INTERACCION_FANS'],
         ['prc_get_vta_engagement', 'ENGAGEMENTS'],
         ['prc_get_vta_interaccion_users', 'INTERACCION_USUARIOS'],
         ['prc_get_vta_origen', 'ORIGEN'],
@@ -87,15 +95,7 @@ BEGIN
         ['prc_get_vta_reporte_ok', 'REPORTE_OK'],
         ['prc_get_vta_texto_reporte', 'TEXTO_REPORTE'],
         ['prc_get_vta_usuario_no_existe', 'USUARIO_NO_EXISTE'],
-        ['prc_get_vta_passwd_incorrecto', 'PASSWORD_INCORRECTO'],
-        ['prc_get_vta_comunidad_perfil', 'COMUNIDAD_PERFIL'],
-        ['prc_get_vta_error_pago', 'ERROR_EN_PAGO'],
-        ['prc_get_vta_procesando_pago', 'PROCESANDO_PAGO'],
-        ['prc_get_vta_metodo_pago_cuba', 'SUBSCRIPCION_PAGO_CUBA'],
-        ['prc_get_vta_metodo_pago_mundo', 'SUBSCRIPCION_PAGO_MUNDO'],
-        ['prc_get_vta_subscripcion', 'SUBSCRIPCION'],
-        ['prc_get_vta_lista_videos', 'LISTA_VIDEOS'],
-        ['prc_get_vta_videos', 'VIDEOS']]
+        ['prc_get_vta_passwd_incorrecto', 'PASSWORD_INCORRECTO']]
     LOOP
         EXECUTE format(
             'CREATE OR REPLACE FUNCTION cons.%I(x_languaje int)
@@ -105,6 +105,13 @@ BEGIN
     END LOOP;
 
     FOREACH r SLICE 1 IN ARRAY ARRAY[
+        ['prc_txt_comunidad_perfil', 'COMUNIDAD_PERFIL'],
+        ['prc_get_txt_error_pago', 'ERROR_EN_PAGO'],
+        ['prc_get_txt_procesando_pago', 'PROCESANDO_PAGO'],
+        ['prc_get_txt_metodo_pago_cuba', 'SUBSCRIPCION_PAGO_CUBA'],
+        ['prc_get_txt_metodo_pago_mundo', 'SUBSCRIPCION_PAGO_MUNDO'],
+        ['prc_get_txt_subscripcion', 'SUBSCRIPCION'],
+        ['prc_get_txt_lista_videos', 'LISTA_VIDEOS'],
         ['prc_get_txt_videos', 'VIDEOS'],
         ['prc_get_txt_analisis_culminado', 'ANALISIS_CULMINADO'],
         ['prc_get_txt_opciones_subsc', 'OPCIONES_DE_SUBSCRIPCION'],
@@ -113,8 +120,8 @@ BEGIN
         ['prc_get_txt_user_instagram', 'LOGIN_USUARIO_INSTAGRAM'],
         ['prc_get_txt_oxygen', 'OXYGEN'],
         ['prc_get_txt_confirmar_cuenta', 'CONFIRMAR_CUENTA'],
-        ['prc_get_txt_codigo_verif_movil', 'CODIGO_VERIFICACION_CELL'],
-        ['prc_get_txt_codigo_verif_inst', 'CODIGO_VERIFICACION_INST'],
+        ['prc_get_txt_codigo_verif_inst', 'CODIGO_VERIFICACION_INSTAGRAM'],
+        ['prc_get_txt_codigo_verif_movil', 'CODIGO_VERIFICACION_MOVIL'],
         ['prc_get_txt_conectar_cuenta', 'CONECTAR_INSTAGRAM_PASSWORD'],
         ['prc_get_txt_verificar_session', 'VERIFICAR_SESSION'],
         ['prc_get_txt_purificacion', 'PURIFICACION'],
@@ -145,7 +152,7 @@ BEGIN
         ['prc_get_txt_updte_passwd', 'INGRESAR_PASSWD_INSTAGRAM'],
         ['prc_get_txt_evolucion_fans', 'EVOLUCION_FANS'],
         ['prc_get_txt_evolucion_empatia', 'EVOLUCION_EMPATIA'],
-        ['prc_get_txt_interacciones_fans', 'INTERACION_FANS'],
+        ['prc_get_txt_interacciones_fans', 'INTERACCION_FANS'],
         ['prc_get_txt_engagement', 'ENGAGEMENTS'],
         ['prc_get_txt_interaccion_users', 'INTERACCION_USUARIOS'],
         ['prc_get_txt_origen', 'ORIGEN'],
@@ -167,14 +174,7 @@ BEGIN
         ['prc_get_txt_reporte_ok', 'REPORTE_OK'],
         ['prc_get_txt_texto_reporte', 'TEXTO_REPORTE'],
         ['prc_get_txt_usuario_no_existe', 'USUARIO_NO_EXISTE'],
-        ['prc_get_txt_passwd_incorrecto', 'PASSWORD_INCORRECTO'],
-        ['prc_txt_comunidad_perfil', 'COMUNIDAD_PERFIL'],
-        ['prc_get_txt_error_pago', 'ERROR_EN_PAGO'],
-        ['prc_get_txt_procesando_pago', 'PROCESANDO_PAGO'],
-        ['prc_get_txt_metodo_pago_cuba', 'SUBSCRIPCION_PAGO_CUBA'],
-        ['prc_get_txt_metodo_pago_mundo', 'SUBSCRIPCION_PAGO_MUNDO'],
-        ['prc_get_txt_subscripcion', 'SUBSCRIPCION'],
-        ['prc_get_txt_lista_videos', 'LISTA_VIDEOS']]
+        ['prc_get_txt_passwd_incorrecto', 'PASSWORD_INCORRECTO']]
     LOOP
         EXECUTE format(
             'CREATE OR REPLACE FUNCTION cons.%I(x_languaje int)

@@ -1720,10 +1720,6 @@ namespace OxygenApi.Controllers
             }
 
         }
-        /// <summary>
-        /// This action reads the same element and text lookups as Get_VTA_Usuario_no_Existe, so
-        /// both screens return identical content for a given language.
-        /// </summary>
         [HttpGet]
         public Models.mVista Get_VTA_Password_Incorrecto(int lenguaje)
 
@@ -1735,8 +1731,8 @@ namespace OxygenApi.Controllers
                 mVista vta = new mVista();
                 List<mElemento> lstel = new List<mElemento>();
                 List<mTexto> txtl = new List<mTexto>();
-                lstel = objbd.Get_VTA_Usuario_No_Existe(lenguaje);
-                txtl = objbd.Get_TXT_Usuario_No_Existe(lenguaje);
+                lstel = objbd.Get_VTA_Password_Incorrecto(lenguaje);
+                txtl = objbd.Get_TXT_Password_Incorrecto(lenguaje);
                 vta.Elementos = lstel;
                 vta.Textos = txtl;
 
