@@ -7,8 +7,6 @@ using MongoDB.Bson;
 using MongoDB.Driver;
 using Newtonsoft.Json;
 using OxygenApi.ApiDb;
-using OxygenApi.Enums;
-using OxygenApi.Helpers;
 using OxygenApi.Models;
 using OxygenApi.Services;
 using RestSharp;
