@@ -12,6 +12,7 @@ using Microsoft.Extensions.Options;
 using Microsoft.IdentityModel.Tokens;
 using OxygenApi.Data;
 using OxygenApi.Models;
+using OxygenApi.Services;
 
 namespace OxygenApi
 {
@@ -32,6 +33,16 @@ namespace OxygenApi
 
             // The code writes local DateTime values (DateTime.Now) as an Oracle TIMESTAMP takes them.
             System.AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+
+            services.AddSingleton<ParserService>();
+            services.AddSingleton<IClientFanService, ClientFanService>();
+            services.AddSingleton<ClientAudienceEvoService>();
+            services.AddSingleton<AudienceSourceService>();
+            services.AddSingleton<IDownloadImagaeService, DownloadImagaeService>();
+            // ClientService reads the Identity users through AppDContext, so it and what takes it are scoped.
+            services.AddScoped<ClientService>();
+            services.AddScoped<UniversalFansServices>();
+
             services.AddDbContext<AppDContext>(options => options.UseNpgsql(Configuration.GetConnectionString("DefaultConnection")));
             services.AddIdentity<mUsuario, IdentityRole>()
                 .AddEntityFrameworkStores<AppDContext>()

@@ -70,7 +70,7 @@ namespace OxygenApi.Controllers
             request = new RestRequest();
             masSendingBD = new MasSendingBD();
             _parsecontroller = new ParseController(_parserService, _universalfans, _configuration,_audienceSourceService, _ClientFanService, _ClientService);
-            botClient = new TelegramBotClient(_configuration["AccesToken"]);
+            botClient = new TelegramBotClient(new TelegramBotClientOptions(_configuration["AccesToken"], _configuration["Urls:Telegram"]));
             tiempo = time;
             stripe = new StripeController(_configuration, gestionUsuarios, _appDContext);
             _downloadImagaeService = downloadImagaeService;
@@ -298,20 +298,20 @@ namespace OxygenApi.Controllers
         public async Task<IActionResult> CheckUser([FromBody] mInstagramRegister Username)
         {
            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
-           Task<Telegram.Bot.Types.User> userbot = botClient.GetMeAsync();
+           Task<Telegram.Bot.Types.User> userbot = botClient.GetMe();
              
             
              InstagramInfo clientinfo = _ClientService.CheckUser(Username.InstagramUser).Result;
 
              if (clientinfo.graphql.user.edge_Followed_By.count>100000 )
              {
-                 await botClient.SendTextMessageAsync(_configuration["ChannelId"], _configuration["MensajesAdmin:ErrorUserMay100k"] + ": Usuario: " +Username.InstagramUser +" " +DateTime.Now);
+                 await botClient.SendMessage(_configuration["ChannelId"], _configuration["MensajesAdmin:ErrorUserMay100k"] + ": Usuario: " +Username.InstagramUser +" " +DateTime.Now);
                  return BadRequest(_configuration["MensajesAdmin:ErrorUserMay100k"]);
              }
 
              if (clientinfo.graphql.user.is_private == true)
              {
-                 await botClient.SendTextMessageAsync(_configuration["ChannelId"], "El usuario "+ Username.InstagramUser +" es privado." );
+                 await botClient.SendMessage(_configuration["ChannelId"], "El usuario "+ Username.InstagramUser +" es privado." );
                  return BadRequest("El usuario "+ Username.InstagramUser +" es privado");
              }
              

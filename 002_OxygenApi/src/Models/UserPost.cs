@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace OxygenApi.Models
 {
     public class UserPost
@@ -7,6 +9,9 @@ namespace OxygenApi.Models
         public CantLike edge_liked_by { get; set; }
 
         public CantComment edge_media_to_comment { get; set; }
+
+        //usuarios que dieron like al post
+        public List<string> likers { get; set; }
 
         public class CantLike
         {

@@ -2,7 +2,6 @@ using MongoDB.Bson;
 using MongoDB.Driver;
 using OxygenApi.Data;
 using OxygenApi.Enum;
-using OxygenApi.Middelware.Exceptions;
 using OxygenApi.Models;
 using RestSharp;
 using System;
@@ -40,7 +39,7 @@ namespace OxygenApi.Services
             _configuration = configuration;
             _downloadImagaeService = downloadImagaeService;
             // The bot token is read from the "AccesToken" configuration key.
-            botClient = new TelegramBotClient(_configuration["AccesToken"]);
+            botClient = new TelegramBotClient(new TelegramBotClientOptions(_configuration["AccesToken"], _configuration["Urls:Telegram"]));
             _appDContext = appDContext;
         }
 

@@ -1,0 +1,9 @@
+using OxygenApi.Enum;
+
+namespace OxygenApi.Models
+{
+    public class mClientAudienceStatus
+    {
+        public AudienceSourceStatus status { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace OxygenApi.Models
+{
+    public class mFiltroFans
+    {
+    }
+}
