@@ -1,7 +1,7 @@
 -- Expansion tasks (ExpancionBd): one row per client (PK, the client's Instagram id) with its on/off flag.
 CREATE SCHEMA IF NOT EXISTS mant;
 
-CREATE TABLE IF NOT EXISTS mant.tareas_expancion (
+CREATE TABLE IF NOT EXISTS tarea_expancion (
     id_expancion serial PRIMARY KEY,
     pk text NOT NULL,
     usuarios text,
@@ -16,7 +16,7 @@ LANGUAGE plpgsql AS $$
 DECLARE
     n int;
 BEGIN
-    UPDATE mant.tareas_expancion SET flg_act = x_flg_act WHERE pk = x_id_client;
+    UPDATE tarea_expancion SET flg_act = x_flg_act WHERE pk = x_id_client;
     GET DIAGNOSTICS n = ROW_COUNT;
     IF n = 0 THEN
         RETURN QUERY SELECT 1, '1'::text, ('No existe tarea de expancion para el cliente: ' || coalesce(x_id_client, ''))::text, '0'::text;

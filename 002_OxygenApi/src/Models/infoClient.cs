@@ -11,6 +11,8 @@ namespace OxygenApi.Models
         public string country { get; set; }
         public int client_count_followers { get; set; }
         public int client_count_followings { get; set; }
+        public int client_count_posts { get; set; }
+        public ClientAccounType account_type { get; set; }
         public string PictureProfile { get; set; }
     }
 }

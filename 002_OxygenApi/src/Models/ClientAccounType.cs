@@ -1,0 +1,7 @@
+namespace OxygenApi.Models
+{
+    //Tipo de cuenta de instagram del cliente
+    public class ClientAccounType
+    {
+    }
+}
