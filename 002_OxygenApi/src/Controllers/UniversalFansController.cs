@@ -75,7 +75,7 @@ namespace OxygenApi.Controllers
                 fans[i].update_at = DateTime.Now;
                 UpdateDefinition<UniversalFans> updatefans = Builders<UniversalFans>.Update.Set(u => u.update_at, DateTime.Now)
                                                                                             .Set(u => u.status, FanStatus.busy)
-                                                                                            .PushEach(p => p.sub_industry, fans[i].sub_industry);
+                                                                                            .Set(p => p.sub_industry, fans[i].sub_industry);
                 _universalFansService.UpdateFans(fans[i].Id, updatefans);
                 countfans++;
             }
