@@ -38,8 +38,8 @@ namespace OxygenApi.Services
         /// <summary>
         /// Replaces the whole document matched by Id, so fields missing from fan are lost.
         /// </summary>
-        public async void Updates(string id, mClientFan fan) =>
-        await _ClientFansServices.ReplaceOneAsync(fan => fan.Id == id, fan);
+        public void Updates(string id, mClientFan fan) =>
+        _ClientFansServices.ReplaceOne(fan => fan.Id == id, fan);
 
         public void addempathy(Empatylevel empatylevel, string id)
         {
