@@ -1,0 +1,107 @@
+using System.Reflection;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Npgsql;
+using OxygenApi.Controllers;
+using OxygenApi.Models;
+using Xunit;
+
+namespace OxygenApi.Tests
+{
+    [Collection("app")]
+    public class VistaTests
+    {
+        private readonly WebApplicationFactory<Program> factory;
+
+        public VistaTests(WebApplicationFactory<Program> factory) => this.factory = factory;
+
+        // A language id no other test uses.
+        private static int NewLanguage() => Random.Shared.Next(1000, int.MaxValue);
+
+        private async Task Insert(string table, string screen, int language, string name, string desc)
+        {
+            var connection = factory.Services.GetRequiredService<IConfiguration>().GetConnectionString("DefaultConnection");
+            await using var db = new NpgsqlConnection(connection);
+            await db.OpenAsync();
+            var column = table == "vista_elemento" ? "elemento" : "texto";
+            await using var insert = new NpgsqlCommand(
+                $"INSERT INTO {table} (pantalla, id_lenguaje, name_{column}, desc_{column}) VALUES (@p, @l, @n, @d)", db);
+            insert.Parameters.AddWithValue("p", screen);
+            insert.Parameters.AddWithValue("l", language);
+            insert.Parameters.AddWithValue("n", name);
+            insert.Parameters.AddWithValue("d", desc);
+            await insert.ExecuteNonQueryAsync();
+        }
+
+        private async Task<JObject> Get(string action, object lenguaje)
+        {
+            var response = await factory.CreateClient().GetAsync($"/api/Vista/{action}?lenguaje={lenguaje}");
+            response.EnsureSuccessStatusCode();
+            return JObject.Parse(await response.Content.ReadAsStringAsync());
+        }
+
+        private static string[] Rows(JObject vista, string list) =>
+            vista.GetValue(list, StringComparison.OrdinalIgnoreCase)
+                .Select(r => r.Value<string>("codigo") + "=" + r.Value<string>("descripcion")).ToArray();
+
+        [Fact]
+        public async Task ScreenTextsComeInTheLanguageAsked()
+        {
+            int es = NewLanguage(), en = NewLanguage();
+            await Insert("vista_elemento", "PERFIL", es, "btn_guardar", "Guardar");
+            await Insert("vista_elemento", "PERFIL", es, "btn_salir", "Salir");
+            await Insert("vista_texto", "PERFIL", es, "titulo", "Tu perfil");
+            await Insert("vista_elemento", "PERFIL", en, "btn_guardar", "Save");
+            await Insert("vista_texto", "PERFIL", en, "titulo", "Your profile");
+            await Insert("vista_texto", "INICIO", es, "titulo", "Bienvenido");
+
+            var spanish = await Get("Get_VTA_Perfil", es);
+            Assert.Equal(new[] { "btn_guardar=Guardar", "btn_salir=Salir" }, Rows(spanish, "Elementos"));
+            Assert.Equal(new[] { "titulo=Tu perfil" }, Rows(spanish, "Textos"));
+
+            var english = await Get("Get_VTA_Perfil", en);
+            Assert.Equal(new[] { "btn_guardar=Save" }, Rows(english, "Elementos"));
+            Assert.Equal(new[] { "titulo=Your profile" }, Rows(english, "Textos"));
+
+            var inicio = await Get("Get_VTA_Inicio", es);
+            Assert.Empty(Rows(inicio, "Elementos"));
+            Assert.Equal(new[] { "titulo=Bienvenido" }, Rows(inicio, "Textos"));
+        }
+
+        [Fact]
+        public async Task AnUnknownLanguageGivesEmptyListsAndANonNumberA400()
+        {
+            var vista = await Get("Get_VTA_Perfil", NewLanguage());
+            Assert.Empty(Rows(vista, "Elementos"));
+            Assert.Empty(Rows(vista, "Textos"));
+
+            var response = await factory.CreateClient().GetAsync("/api/Vista/Get_VTA_Perfil?lenguaje=es");
+            Assert.Equal(System.Net.HttpStatusCode.BadRequest, response.StatusCode);
+        }
+
+        [Fact]
+        public async Task EveryScreenReadsItsOwnElementsAndTexts()
+        {
+            int language = NewLanguage();
+            var actions = typeof(VistaController).GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                .Where(m => m.ReturnType == typeof(mVista) && m.GetParameters().Single().ParameterType == typeof(int))
+                .Select(m => m.Name).ToList();
+            Assert.Equal(69, actions.Count);
+            foreach (var action in actions)
+            {
+                var screen = action.Substring("Get_VTA_".Length).ToUpperInvariant();
+                await Insert("vista_elemento", screen, language, "e", action);
+                await Insert("vista_texto", screen, language, "t", action);
+            }
+
+            foreach (var action in actions)
+            {
+                var vista = await Get(action, language);
+                Assert.Equal(new[] { "e=" + action }, Rows(vista, "Elementos"));
+                Assert.Equal(new[] { "t=" + action }, Rows(vista, "Textos"));
+            }
+        }
+    }
+}
