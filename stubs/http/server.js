@@ -1,5 +1,5 @@
 // Stand-in HTTP server for the outside web services OxygenApi talks to (Instagram, Telegram Bot API,
-// Google sign-in, parser.im, later Stripe). It is a stand-in for this project's tests and local
+// Google sign-in, parser.im, Stripe, the Instagram account service). It is a stand-in for this project's tests and local
 // runs only: it holds no built-in answers; every answer comes from the control routes (or from the
 // JSON file named by env STUB_HTTP_DATA, same shape: { "<group>": { ...what its control routes take } }).
 // Start: node stubs/http/server.js   (listens on 127.0.0.1:$STUB_HTTP_PORT, default 5080)
@@ -10,7 +10,7 @@ const fs = require('node:fs');
 const path = require('node:path');
 
 // Route groups, tried in order. Adding one = adding its name here (missing files are skipped).
-const GROUP_NAMES = ['instagram', 'telegram', 'google', 'parser', 'stripe'];
+const GROUP_NAMES = ['instagram', 'telegram', 'google', 'parser', 'stripe', 'accounts'];
 
 const groups = [];
 for (const name of GROUP_NAMES) {

@@ -71,6 +71,30 @@ namespace OxygenApi.Tests
         }
 
         [Fact]
+        public async Task ProfileConfirmationAddsTheAccountServiceProfileToTheScreenRows()
+        {
+            int es = NewLanguage();
+            var user = AppCollection.Unique("cuenta");
+            await Insert("vista_texto", "CONFIRMACION_PERFIL", es, "titulo", "Confirma tu perfil");
+            using var stub = new HttpClient();
+            (await stub.PostAsync("http://127.0.0.1:5080/accounts/_users/" + user, new StringContent(
+                "{\"username\":\"" + user + "\",\"PictureProfile\":\"p.jpg\",\"client_count_followers\":1520}",
+                System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
+
+            var request = new HttpRequestMessage(HttpMethod.Get, "/api/Vista/Get_VTA_Confirmacion_Perfil")
+            {
+                Content = new StringContent("{\"User\":\"" + user + "\",\"Id_lenguaje\":" + es + "}", System.Text.Encoding.UTF8, "application/json")
+            };
+            var response = await factory.CreateClient().SendAsync(request);
+            response.EnsureSuccessStatusCode();
+            var vista = JObject.Parse(await response.Content.ReadAsStringAsync());
+
+            Assert.Equal(new[] { "titulo=Confirma tu perfil" }, Rows(vista, "Textos"));
+            Assert.Contains("ficha_username=" + user, Rows(vista, "Elementos"));
+            Assert.Contains("ficha_cantidadseguidores=1520", Rows(vista, "Elementos"));
+        }
+
+        [Fact]
         public async Task AnUnknownLanguageGivesEmptyListsAndANonNumberA400()
         {
             var vista = await Get("Get_VTA_Perfil", NewLanguage());
