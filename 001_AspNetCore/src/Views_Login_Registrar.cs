@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Login_Registrar), @"mvc.1.0.view", @"/Views/Login/Registrar.cshtml")]
 
 namespace AspNetCore
 {
@@ -26,25 +27,23 @@ namespace AspNetCore
             WriteLiteral("\r\n<p>\r\n    Hola ");
             EndContext();
             BeginContext(78, 12, false);
-            Write(Model.email);
+            Write(Model?.Email);
             EndContext();
             BeginContext(90, 18, true);
             WriteLiteral("\r\n    <br/>\r\n    Clave ");
             EndContext();
             BeginContext(109, 14, false);
-            Write(Model.clave);
+            Write(Model?.Password);
             EndContext();
             BeginContext(123, 29, true);
             WriteLiteral("\r\n    <br/>\r\n    Codigo Activacion ");
             EndContext();
             BeginContext(153, 23, false);
-            Write(Model.codigoActivacion);
             EndContext();
             BeginContext(176, 29, true);
             WriteLiteral("\r\n    <br/>\r\n    Fecha Registro ");
             EndContext();
             BeginContext(206, 21, false);
-            Write(Model.fechaRegistro);
             EndContext();
             BeginContext(227, 10, true);
             WriteLiteral("\r\n</p>\r\n");

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
@@ -63,6 +64,11 @@ namespace OxygenApi
                 {
                     options.ClientId = Configuration["Authentication:Google:ClientId"];
                     options.ClientSecret = Configuration["Authentication:Google:ClientSecret"];
+                    options.AuthorizationEndpoint = Configuration["Urls:GoogleAccounts"] + "o/oauth2/v2/auth";
+                    options.TokenEndpoint = Configuration["Urls:GoogleOAuth"] + "token";
+                    options.UserInformationEndpoint = Configuration["Urls:Google"] + "oauth2/v3/userinfo";
+                    options.CorrelationCookie.SecurePolicy = CookieSecurePolicy.SameAsRequest;
+                    options.CorrelationCookie.SameSite = SameSiteMode.Lax;
                 });
 
             services.AddControllersWithViews().AddNewtonsoftJson();

@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using System.Text.RegularExpressions;
 using System.Net.Http;
 using OxygenApi.ApiDb;
-using OxygenApi.ApiRequest;
 using Stripe;
 using OxygenApi.Services;
 using OxygenApi.Enum;
@@ -47,7 +46,7 @@ namespace OxygenApi.Controllers {
             _configuration = configuration;
             stripe = new StripeController(_configuration,gestionUsuarios,_appDContext);
             _clientService = clientService;
-            botClient = new TelegramBotClient(_configuration["AccesToken"]);
+            botClient = new TelegramBotClient(new TelegramBotClientOptions(_configuration["AccesToken"], _configuration["Urls:Telegram"]));
         }
 
         [HttpGet]
@@ -159,12 +158,12 @@ namespace OxygenApi.Controllers {
                     {
                         if(clientinfo.graphql.user.edge_Followed_By.count > 100000)
                         {
-                            await botClient.SendTextMessageAsync($"{_configuration["ChannelId"]}",_configuration["MensajesAdmin:ErrorUserMay100k"] + ": Usuario: " + usuario.InstagranUser + " " + DateTime.Now.ToString());
+                            await botClient.SendMessage($"{_configuration["ChannelId"]}",_configuration["MensajesAdmin:ErrorUserMay100k"] + ": Usuario: " + usuario.InstagranUser + " " + DateTime.Now.ToString());
                             return BadRequest(_configuration["MensajesAdmin:ErrorUserMay100k"]);
                         }
                         if (clientinfo.graphql.user.is_private)
                         {
-                            await botClient.SendTextMessageAsync($"{_configuration["ChannelId"]}", $"El usuario {usuario.InstagranUser} es privado.");
+                            await botClient.SendMessage($"{_configuration["ChannelId"]}", $"El usuario {usuario.InstagranUser} es privado.");
                             return BadRequest($"El usuario {usuario.InstagranUser} es privado"); 
                         }
 
@@ -270,14 +269,16 @@ namespace OxygenApi.Controllers {
                     mUsuario u = await gestionUsuarios.FindByEmailAsync(login.UsernameEmail);
                     if (u == null)
                     {
-                        return View("El email no existe");
+                        ModelState.AddModelError(string.Empty, "El email no existe");
+                        return View(login);
                     }
                     SignInResult result;
 
                     result = await gestionLogin.PasswordSignInAsync(u, login.Password, true, false);
                     if (!result.Succeeded)
                     {
-                        return View("Contraseña incorrecta");
+                        ModelState.AddModelError(string.Empty, "Contraseña incorrecta");
+                        return View(login);
                     }
 
                     var claims = new[]
@@ -305,13 +306,15 @@ namespace OxygenApi.Controllers {
                 user = await gestionUsuarios.FindByNameAsync(login.UsernameEmail);
                 if(user == null)
                 {
-                    return View("El usuario no existe");
+                    ModelState.AddModelError(string.Empty, "El usuario no existe");
+                    return View(login);
                 }
                 SignInResult result2;
                 result2 = await gestionLogin.PasswordSignInAsync(user, login.Password, true, false);
                 if (!result2.Succeeded)
                 {
-                    return View("Contraseña incorrecta");
+                    ModelState.AddModelError(string.Empty, "Contraseña incorrecta");
+                    return View(login);
                 }
 
                 var claims2 = new[]
@@ -429,7 +432,7 @@ namespace OxygenApi.Controllers {
             
             
             var httpclient = new HttpClient();
-            var response = await httpclient.GetAsync("https://www.googleapis.com/oauth2/v3/tokeninfo?access_token=" + Uri.EscapeDataString(AccessToken ?? string.Empty));
+            var response = await httpclient.GetAsync(_configuration["Urls:Google"] + "oauth2/v3/tokeninfo?access_token=" + Uri.EscapeDataString(AccessToken ?? string.Empty));
             if (!response.IsSuccessStatusCode)
             {
                 
