@@ -388,7 +388,7 @@ namespace OxygenApi.Services
         {
             // This fetches the public profile as JSON with a session cookie. The response body is
             // deserialized as-is.
-            var client = new RestClient("http://www.instagram.com/" + Username + "/?__a=1");
+            var client = new RestClient(_configuration["Urls:Instagram"] + Username + "/?__a=1");
             var request2 = new RestRequest(Method.GET);
             request2.AddCookie("sessionid", "INSTAGRAM_SESSION_ID_PLACEHOLDER");
             IRestResponse response = await client.ExecuteAsync(request2);

@@ -10,6 +10,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json.Linq;
 using OxygenApi.Models;
+using OxygenApi.Services;
 using Xunit;
 
 namespace OxygenApi.Tests
@@ -160,6 +161,10 @@ namespace OxygenApi.Tests
             var login = await response.Content.ReadFromJsonAsync<mLoginResponse>();
             AssertTokenFor(login, userName + "@mail.example");
             Assert.Equal(instagram, login.InstagramUser);
+            using (var scope = factory.Services.CreateScope())
+            {
+                Assert.Equal(login.IdInstagram, (await scope.ServiceProvider.GetRequiredService<ClientService>().Get_ClienteBy_Username(instagram)).info.id);
+            }
             Assert.Equal(HttpStatusCode.BadRequest, again.StatusCode);
             Assert.Equal("Este usuario de instagram ya existe", await again.Content.ReadAsStringAsync());
         }
