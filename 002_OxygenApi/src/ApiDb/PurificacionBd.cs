@@ -154,10 +154,10 @@ namespace OxygenApi.ApiDb
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("USUARIO"))) { objK.User = oracleDataReader["USUARIO"].ToString(); }
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("PASS"))) { objK.Pass = oracleDataReader["PASS"].ToString(); }
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("flg_exp"))) { objK.flg_act = Convert.ToInt32(oracleDataReader["flg_exp"]); }
-                    // USUARIOS must hold comma-separated integers, so "12, 34" yields ListUser
-                    // [12, 34]. Convert.ToInt64 accepts surrounding spaces, but an empty piece, as
-                    // in "12,,34", or any non-digit piece throws FormatException.
-                    var ids = usuarios.Split(',');
+                    // USUARIOS holds comma-separated integers, so "12, 34" yields ListUser
+                    // [12, 34]; an empty list (as Purificador stores when no fan is left) yields an
+                    // empty ListUser. A non-digit piece throws FormatException.
+                    var ids = usuarios.Split(',', StringSplitOptions.RemoveEmptyEntries);
                     for (int x = 0; x < ids.Length; x++)
                     {
                         objK.ListUser.Add(Convert.ToInt64(ids[x]));

@@ -192,7 +192,7 @@ namespace OxygenApi.Controllers
                     purificador.UserList = ulist;
                     _mResultadoBd = PurificacionBd.UpdateTareaPurificacion(purificador);
                 }
-                return Ok(_mResultadoBd);
+                return _mResultadoBd;
             }
             catch (HttpRequestException  httpRequestException)
             {
@@ -259,7 +259,7 @@ namespace OxygenApi.Controllers
                     engagement.flg_est = 1;
                     _mResultadoBd = EngagementBD.UpdateTareasEngagement(engagement);
                 }
-                return Ok(_mResultadoBd);
+                return _mResultadoBd;
             }
             catch (HttpRequestException httpRequestException)
             {
@@ -557,9 +557,8 @@ namespace OxygenApi.Controllers
                 else
                 {
                     engagement.flg_est = 1;
+                    _mResultadoBd = Engagement(engagement).Value;
                 }
-                _mResultadoBd = EngagementBD.ActDesctEngagement(engagement);
-                Engagement(engagement);
                 return _mResultadoBd;
             }
             catch (Exception ex)
