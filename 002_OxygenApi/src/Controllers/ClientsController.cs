@@ -378,7 +378,7 @@ namespace OxygenApi.Controllers
             var cliente = _ClientService.Get(mempatia.clientid);
             decimal empatia;
             empatia = 0;
-            if (cliente != null)
+            if (cliente.Result != null)
             {
                     var ultimoPost = cliente.Result.posts.FindLastIndex(x => x.likers.Exists(y => y == mempatia.fansid));
                     if (ultimoPost == -1)
@@ -420,7 +420,7 @@ namespace OxygenApi.Controllers
 
             var client = _ClientService.Get_ClienteBy_Username(user.InstagranUser);
             
-            if(client.Result.Id == null)
+            if(client.Result?.Id == null)
             {
                 return BadRequest("Ese usuario de instagram no existe en nuestro sistema, verifíquelo") ;
             }
@@ -578,13 +578,14 @@ namespace OxygenApi.Controllers
                     if (user != null)
                     {
                         var bandera = false;
+                        var instagramanterior = user.InstagranUser;
                         mUsuario usuario_modificado = ModificoCuenta(user, cuenta,ref bandera);
                         if (bandera)
                         {
                             var res = await gestionUsuarios.UpdateAsync(usuario_modificado);
                             if (res.Succeeded)
                             {
-                                if (user.InstagranUser != cuenta.InstaUserName)
+                                if (instagramanterior != cuenta.InstaUserName)
                                 {
                                     if (_ClientService.UpdateCliente(usuario_modificado.IdInstagram, cuenta))
                                     {
@@ -592,6 +593,7 @@ namespace OxygenApi.Controllers
                                     }
                                     return BadRequest("No fue posible actualizar el cliente en la BD de Mongo");
                                 }
+                                return Ok("Cuenta Actualizado correctamente");
                             }
                             else
                             {

@@ -1,9 +1,14 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace OxygenApi.Models
 {
     public class ChangeIndustriaModel
     {
+        [Required]
         public string Email { get; set; }
+        [Required]
         public string Industria { get; set; }
+        [Required]
         public string SubIndustria { get; set; }
         //pais objetivo
         public string Pais { get; set; }
