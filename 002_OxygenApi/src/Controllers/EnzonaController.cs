@@ -40,6 +40,8 @@ namespace OxygenApi.Controllers
                 CurrentPeriodStart = DateTime.Now,
                 CurrentPeriodEnd = DateTime.Now.AddMonths(price.interval_count),
                 Status = "active",
+                mUsuario = user,
+                Prices = price,
                 Created = DateTime.Now,
                 IdCustomer = user.IdCustomer
             };

@@ -214,6 +214,7 @@ namespace OxygenApi.Controllers
                         subcripcionObject.Endedat = subsListCreated.Data[0].EndedAt;
 
                         var priceid = subsListCreated.Data[0].Items.Data[0].Price.Id;
+                        subcripcionObject.Prices = await _appDContext.mPrices.FindAsync(priceid);
 
                         var customerService = new CustomerService();
                         var customer = customerService.Get(subscriptionCreated.CustomerId);

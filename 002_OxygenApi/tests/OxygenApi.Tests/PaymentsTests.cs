@@ -153,6 +153,7 @@ namespace OxygenApi.Tests
             Assert.Equal("active", sub.Status);
             Assert.Equal(sub.StartDate.AddMonths(3).Date, sub.Endedat.Value.Date);
             Assert.Equal(sub.CurrentPeriodStart.AddMonths(3).Date, sub.CurrentPeriodEnd.Date);
+            Assert.Equal((user.Id, price), Pay.Db(factory, db => db.mSubscription.Where(s => s.id == sub.id).Select(s => new { s.mUsuario.Id, s.Prices.mPricesId }).AsEnumerable().Select(s => (s.Id, s.mPricesId)).Single()));
         }
 
         [Fact]

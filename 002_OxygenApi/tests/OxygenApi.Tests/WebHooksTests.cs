@@ -64,8 +64,8 @@ namespace OxygenApi.Tests
             var sub = (await Pay.Hold(factory, "subscriptions", held)).GetProperty("id").GetString();
             (await client.PostAsync("/api/WebHooks/Subscription", Pay.Event("customer.subscription.created", new { id = sub, @object = "subscription", customer }))).EnsureSuccessStatusCode();
             var stored = Pay.Db(factory, db => db.mSubscription.Where(s => s.IdCustomer == customer)
-                .Select(s => new { s.id, s.Status, UserId = s.mUsuario.Id, s.CurrentPeriodEnd }).Single());
-            Assert.Equal((sub, "active", user.Id, new DateTime(2024, 2, 12)), (stored.id, stored.Status, stored.UserId, stored.CurrentPeriodEnd.Date));
+                .Select(s => new { s.id, s.Status, UserId = s.mUsuario.Id, PriceId = s.Prices.mPricesId, s.CurrentPeriodEnd }).Single());
+            Assert.Equal((sub, "active", user.Id, price, new DateTime(2024, 2, 12)), (stored.id, stored.Status, stored.UserId, stored.PriceId, stored.CurrentPeriodEnd.Date));
 
             await Pay.Hold(factory, "subscriptions", new { id = sub, held.customer, status = "past_due", held.start_date, held.items });
             (await client.PostAsync("/api/WebHooks/Subscription", Pay.Event("subscription_schedule.completed", new { id = "sub_sched_1", @object = "subscription_schedule", customer }))).EnsureSuccessStatusCode();
