@@ -53,7 +53,7 @@ namespace OxygenApi.Controllers
             var request = new RestRequest();
             var responseExtractPArce = new mResponseExtractPArce();
 
-            clienthttp = new RestClient($"https://parser.im/api.php?key={_configuration["ParserIM"]}" +
+            clienthttp = new RestClient($"{_configuration["Urls:Parser"]}api.php?key={_configuration["ParserIM"]}" +
                 $"&mode=create&type={task.TypeTask}&name={task.NameTask}&links={task.Links}&act={task.Act}&spec=1,2&limit={task.Limit}");
             request = new RestRequest(Method.GET);
             request.AddHeader("Content-Type", "application/json");
@@ -103,7 +103,7 @@ namespace OxygenApi.Controllers
             var request = new RestRequest();
             var responseExtractPArce = new mResponseExtractPArce();
 
-            clienthttp = new RestClient($"https://parser.im/api.php?key={_configuration["ParserIM"]}" +
+            clienthttp = new RestClient($"{_configuration["Urls:Parser"]}api.php?key={_configuration["ParserIM"]}" +
                 $"&mode=status&tid={task.tid}");
 
             request = new RestRequest(Method.GET);
@@ -130,7 +130,7 @@ namespace OxygenApi.Controllers
                 var responseExtractPArce = new mResponseExtractPArce();
 
 
-                clienthttp = new RestClient($"https://parser.im/api.php?key={_configuration["ParserIM"]}" +
+                clienthttp = new RestClient($"{_configuration["Urls:Parser"]}api.php?key={_configuration["ParserIM"]}" +
                     $"&mode=result&tid={task.tid}");
 
                 request = new RestRequest(Method.GET);
@@ -142,7 +142,7 @@ namespace OxygenApi.Controllers
                 string[] audiencename = audiencetask.name.Split("_Extraction");
                 UpdateDefinition<mResponseExtractPArce> upTask = Builders<mResponseExtractPArce>.Update
                                                                     .Set(u => u.tid_status, "Insertando Resultado");
-                _parserService.Updates(audiencetask.Id, upTask);
+                _parserService.Updates(audiencetask.tid, upTask);
 
 
                 Task inserExtractioUsers = new Task(() =>
@@ -197,7 +197,7 @@ namespace OxygenApi.Controllers
             var responseExtractPArce = new mResponseExtractPArce();
 
 
-            clienthttp = new RestClient($"https://parser.im/api.php?key={_configuration["ParserIM"]}" +
+            clienthttp = new RestClient($"{_configuration["Urls:Parser"]}api.php?key={_configuration["ParserIM"]}" +
                 $"&mode=result&tid={task.tid}");
 
             request = new RestRequest(Method.GET);
