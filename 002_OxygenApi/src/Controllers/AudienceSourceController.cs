@@ -14,7 +14,6 @@ using System.Text.Json;
 using MongoDB.Driver;
 using Newtonsoft.Json.Linq;
 using Microsoft.Extensions.Logging;
-using OxygenApi.DTO;
 using OxygenApi.ApiDb;
 using static OxygenApi.Controllers.AudienceSourceController;
 using OxygenApi.Enum;

@@ -178,11 +178,11 @@ namespace OxygenApi.Services
                             double lastday = _parserService.LastPublic(userinfoinsta.graphql.user.edge_owner_to_timeline_media.edges[0].node.taken_at_timestamp);
                             exits[0].fan_healt_status = _parserService.FanStatus(lastday);
                             var updatedefatys = Builders<mClientFan>.Update.Push(x => x.followed, clientexits).Set(x => x.fan_healt_status, exits[0].fan_healt_status).Set(x => x.last_time_process, DateTime.Now);
-                            _clientfanservices.UpdateClientfans(ids[i], updatedefatys);
+                            _clientfanservices.UpdateClientfans(exits[0].Id, updatedefatys);
                         }
                     }
                     var updatedefaty = Builders<mClientFan>.Update.Push(x => x.followed, newfollowed);
-                    _clientfanservices.UpdateClientfans(ids[i], updatedefaty);
+                    _clientfanservices.UpdateClientfans(exits[0].Id, updatedefaty);
                 }
                 else
                 {
@@ -234,12 +234,12 @@ namespace OxygenApi.Services
                     // flag and date are changed below. Changing them first would leave nothing to
                     // match and create a second entry.
                     var Pullupdatedefaty = Builders<mClientFan>.Update.Pull(x => x.followed, fantounfollow);
-                    _clientfanservices.UpdateClientfans(UnFollow[i], Pullupdatedefaty);
+                    _clientfanservices.UpdateClientfans(fantounfollowed[0].Id, Pullupdatedefaty);
 
                     fantounfollow.currentFollower = false;
                     fantounfollow.fechaseguido = DateTime.Now;
                     var updatedefaty = Builders<mClientFan>.Update.Push(x => x.followed, fantounfollow);
-                    _clientfanservices.UpdateClientfans(UnFollow[i], updatedefaty);
+                    _clientfanservices.UpdateClientfans(fantounfollowed[0].Id, updatedefaty);
                 }
 
             }
