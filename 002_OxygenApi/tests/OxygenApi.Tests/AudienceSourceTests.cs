@@ -7,7 +7,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using OxygenApi.Data;
 using OxygenApi.Models;
-using OxygenApi.Services;
 using Xunit;
 
 namespace OxygenApi.Tests
