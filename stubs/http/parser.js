@@ -17,8 +17,9 @@
 'use strict';
 
 let tasks = {};
-let nextId = 1;
-function reset() { tasks = {}; nextId = 1; }
+// New tids count up from the start time, so they do not repeat after a restart (the program keeps them in Mongo).
+let nextId = Date.now();
+function reset() { tasks = {}; nextId = Date.now(); }
 function load(data) {
   for (const [tid, t] of Object.entries(data.tasks || {})) tasks[tid] = newTask(tid, t.params || {}, t);
 }
