@@ -124,21 +124,24 @@ namespace OxygenApi.Tests
         public async Task ClientFansFromResultsAndAFanMissingLaterIsNoLongerFollowing()
         {
             var (cliente, clientid, fan1, fan2) = (AppCollection.Unique("cliente"), AppCollection.Unique("8"), AppCollection.Unique("fan"), AppCollection.Unique("fan"));
-            var (igid1, igid2, tid1, tid2) = (AppCollection.Unique("9"), AppCollection.Unique("9"), AppCollection.Unique("t"), AppCollection.Unique("t"));
+            var (igid1, igid2) = (AppCollection.Unique("9"), AppCollection.Unique("9"));
             (await client.PostAsJsonAsync("/api/Clients/Create", new { info = new { id = clientid, username = cliente } })).EnsureSuccessStatusCode();
             await Profile(factory, fan1, igid1);
             await Profile(factory, fan2, igid2);
-            await ParserTask(tid1, new { result = igid1 + ":" + fan1 + "\n" + igid2 + ":" + fan2 });
-            await ParserTask(tid2, new { result = igid1 + ":" + fan1 });
+            var task = await (await client.PostAsJsonAsync("/api/Parse/Extraction", new { TypeTask = "p1", NameTask = cliente + "_ExtractionClients", Links = cliente, Act = 1, Limit = 500 }))
+                .Content.ReadFromJsonAsync<mResponseExtractPArce>();
+            await ParserTask(task.tid, new { result = igid1 + ":" + fan1 + "\n" + igid2 + ":" + fan2 });
 
-            Assert.Equal("List", await (await client.PostAsJsonAsync("/api/Parse/InsertResultClientFans", new { tid = tid1, name = cliente + "_ExtractionClients" })).Content.ReadAsStringAsync());
+            Assert.Equal("List", await (await client.PostAsJsonAsync("/api/Parse/InsertResultClientFans", task)).Content.ReadAsStringAsync());
             Func<string, Task<mClientFan>> fan = async igid => (await client.GetFromJsonAsync<List<mClientFan>>("/api/Clients/Get1")).SingleOrDefault(f => f.user_igid == igid);
             for (var i = 0; i < 50 && await fan(igid2) == null; i++) await System.Threading.Tasks.Task.Delay(200);
             Assert.Equal(fan2, (await fan(igid2)).username);
             Assert.Equal("/" + fan2 + ".jpg", (await fan(igid2)).perfil_pictury);
             Assert.True((await fan(igid2)).followed.Single(f => f.followed == clientid).currentFollower);
+            Assert.Equal("Insertando Resultado", (await Task(task.tid)).tid_status);
 
-            await client.PostAsJsonAsync("/api/Parse/InsertResultClientFans", new { tid = tid2, name = cliente + "_ExtractionClients" });
+            await ParserTask(task.tid, new { result = igid1 + ":" + fan1 });
+            await client.PostAsJsonAsync("/api/Parse/InsertResultClientFans", task);
 
             for (var i = 0; i < 50 && (await fan(igid2)).followed.Single().currentFollower; i++) await System.Threading.Tasks.Task.Delay(200);
             Assert.False((await fan(igid2)).followed.Single().currentFollower);
