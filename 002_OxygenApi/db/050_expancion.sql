@@ -18,10 +18,6 @@ DECLARE
 BEGIN
     UPDATE tarea_expancion SET flg_act = x_flg_act WHERE pk = x_id_client;
     GET DIAGNOSTICS n = ROW_COUNT;
-    IF n = 0 THEN
-        RETURN QUERY SELECT 1, '1'::text, ('No existe tarea de expancion para el cliente: ' || coalesce(x_id_client, ''))::text, '0'::text;
-    ELSE
-        RETURN QUERY SELECT 0, '0'::text, 'Tarea de expancion actualizada'::text, n::text;
-    END IF;
+    RETURN QUERY SELECT * FROM estado_actualizacion(n, 'No existe tarea de expancion para el cliente: ' || coalesce(x_id_client, ''), 'Tarea de expancion actualizada');
 END
 $$;

@@ -39,11 +39,7 @@ BEGIN
     UPDATE tarea_purificacion SET usuarios = x_usuarios, flg_est = x_flg_est
     WHERE id_purificador = x_id_purificacion::int;
     GET DIAGNOSTICS n = ROW_COUNT;
-    IF n = 0 THEN
-        RETURN QUERY SELECT 1, '1'::text, ('No existe la tarea de purificacion: ' || coalesce(x_id_purificacion, ''))::text, '0'::text;
-    ELSE
-        RETURN QUERY SELECT 0, '0'::text, 'Tarea de purificacion actualizada'::text, n::text;
-    END IF;
+    RETURN QUERY SELECT * FROM estado_actualizacion(n, 'No existe la tarea de purificacion: ' || coalesce(x_id_purificacion, ''), 'Tarea de purificacion actualizada');
 END
 $$;
 
@@ -56,11 +52,7 @@ DECLARE
 BEGIN
     UPDATE tarea_purificacion SET flg_act = x_flg_act WHERE pk_mlogin = x_id_client;
     GET DIAGNOSTICS n = ROW_COUNT;
-    IF n = 0 THEN
-        RETURN QUERY SELECT 1, '1'::text, ('No existe tarea de purificacion para el cliente: ' || coalesce(x_id_client, ''))::text, '0'::text;
-    ELSE
-        RETURN QUERY SELECT 0, '0'::text, 'Tarea de purificacion actualizada'::text, n::text;
-    END IF;
+    RETURN QUERY SELECT * FROM estado_actualizacion(n, 'No existe tarea de purificacion para el cliente: ' || coalesce(x_id_client, ''), 'Tarea de purificacion actualizada');
 END
 $$;
 

@@ -40,11 +40,7 @@ BEGIN
     UPDATE tarea_engagement SET velocidad = x_velocidad, flg_est = x_flg_est, resultado = x_resultado, usuarios = x_usuarios
     WHERE id_engagement = x_id_engagement::int;
     GET DIAGNOSTICS n = ROW_COUNT;
-    IF n = 0 THEN
-        RETURN QUERY SELECT 1, '1'::text, ('No existe la tarea de engagement: ' || coalesce(x_id_engagement, ''))::text, '0'::text;
-    ELSE
-        RETURN QUERY SELECT 0, '0'::text, 'Tarea de engagement actualizada'::text, n::text;
-    END IF;
+    RETURN QUERY SELECT * FROM estado_actualizacion(n, 'No existe la tarea de engagement: ' || coalesce(x_id_engagement, ''), 'Tarea de engagement actualizada');
 END
 $$;
 
@@ -57,11 +53,7 @@ DECLARE
 BEGIN
     UPDATE tarea_engagement SET flg_act = x_flg_act WHERE pk = x_id_client;
     GET DIAGNOSTICS n = ROW_COUNT;
-    IF n = 0 THEN
-        RETURN QUERY SELECT 1, '1'::text, ('No existe tarea de engagement para el cliente: ' || coalesce(x_id_client, ''))::text, '0'::text;
-    ELSE
-        RETURN QUERY SELECT 0, '0'::text, 'Tarea de engagement actualizada'::text, n::text;
-    END IF;
+    RETURN QUERY SELECT * FROM estado_actualizacion(n, 'No existe tarea de engagement para el cliente: ' || coalesce(x_id_client, ''), 'Tarea de engagement actualizada');
 END
 $$;
 
