@@ -10,6 +10,7 @@ using OxygenApi.Data;
 using OxygenApi.Models;
 using OxygenApi.Services;
 using Xunit;
+using static OxygenApi.Tests.AppCollection;
 
 namespace OxygenApi.Tests
 {
@@ -54,24 +55,8 @@ namespace OxygenApi.Tests
             return user;
         }
 
-        private async Task<string> Profile(int followers, bool isPrivate)
-        {
-            var name = AppCollection.Unique("ig");
-            var profile = new { graphql = new { user = new { id = AppCollection.Unique("9"), username = name, is_private = isPrivate,
-                profile_pic_url = config["Urls:Instagram"] + "pictures/" + name, edge_followed_by = new { count = followers }, edge_follow = new { count = 12 } } } };
-            (await stubs.PostAsJsonAsync(config["Urls:Instagram"] + "_profiles/" + name, profile)).EnsureSuccessStatusCode();
-            (await stubs.PostAsync(config["Urls:Instagram"] + "_pictures/" + name, new ByteArrayContent(new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 }))).EnsureSuccessStatusCode();
-            return name;
-        }
-
         private static object Register(string instagram, string email) => new { InstagramUser = instagram, Email = email, Name = "Eva", PhoneNumber = "555",
             Lenguaje = 1, Country = "es", City = "Madrid", CountryTarget = "mx", Industry = "moda", SubIndustry = "ropa" };
-
-        private static async Task<string> Text(HttpResponseMessage response, HttpStatusCode status)
-        {
-            Assert.Equal(status, response.StatusCode);
-            return await response.Content.ReadAsStringAsync();
-        }
 
         [Fact]
         public async Task CheckUserLinksTheInstagramAccount()
@@ -79,7 +64,7 @@ namespace OxygenApi.Tests
             var name = AppCollection.Unique("acc");
             var user = new mUsuario { UserName = name, Email = name + "@mail.example" };
             Assert.True((await With(s => s.GetRequiredService<UserManager<mUsuario>>().CreateAsync(user))).Succeeded);
-            var instagram = await Profile(5000, false);
+            var instagram = await InstagramProfile(factory, 5000, false);
             var picture = Path.Combine(factory.Services.GetRequiredService<IWebHostEnvironment>().WebRootPath, "images", instagram + ".jpg");
 
             var igid = await Text(await client.PostAsJsonAsync("/api/Clients/CheckUser", Register(instagram, user.Email)), HttpStatusCode.OK);
@@ -102,7 +87,7 @@ namespace OxygenApi.Tests
         [InlineData(900, true, "es privado")]
         public async Task CheckUserRefusesLargeOrPrivateAccountsAndTellsTelegram(int followers, bool isPrivate, string message)
         {
-            var instagram = await Profile(followers, isPrivate);
+            var instagram = await InstagramProfile(factory, followers, isPrivate);
 
             Assert.Contains(message, await Text(await client.PostAsJsonAsync("/api/Clients/CheckUser", Register(instagram, "x@mail.example")), HttpStatusCode.BadRequest));
             var sent = JArray.Parse(await stubs.GetStringAsync(config["Urls:Telegram"] + "/_messages"));

@@ -1,4 +1,8 @@
+using System.Net;
+using System.Net.Http.Json;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,5 +17,27 @@ namespace OxygenApi.Tests
     public class AppCollection : ICollectionFixture<WebApplicationFactory<Program>>
     {
         public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
+
+        public static FormUrlEncodedContent Form(params (string, string)[] fields) =>
+            new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)));
+
+        public static async Task<string> Text(HttpResponseMessage response, HttpStatusCode status)
+        {
+            Assert.Equal(status, response.StatusCode);
+            return await response.Content.ReadAsStringAsync();
+        }
+
+        /// <summary>A new Instagram profile, with its picture, that the stand-in serves; returns its user name.</summary>
+        public static async Task<string> InstagramProfile(WebApplicationFactory<Program> factory, int followers, bool isPrivate = false)
+        {
+            var instagram = factory.Services.GetRequiredService<IConfiguration>()["Urls:Instagram"];
+            using var stubs = new HttpClient();
+            var name = Unique("ig");
+            var profile = new { graphql = new { user = new { id = Unique("9"), username = name, is_private = isPrivate,
+                profile_pic_url = instagram + "pictures/" + name, edge_followed_by = new { count = followers }, edge_follow = new { count = 12 } } } };
+            (await stubs.PostAsJsonAsync(instagram + "_profiles/" + name, profile)).EnsureSuccessStatusCode();
+            (await stubs.PostAsync(instagram + "_pictures/" + name, new ByteArrayContent(new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 }))).EnsureSuccessStatusCode();
+            return name;
+        }
     }
 }

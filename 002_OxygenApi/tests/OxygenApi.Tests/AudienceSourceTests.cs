@@ -8,6 +8,7 @@ using Microsoft.Extensions.DependencyInjection;
 using OxygenApi.Data;
 using OxygenApi.Models;
 using Xunit;
+using static OxygenApi.Tests.AppCollection;
 
 namespace OxygenApi.Tests
 {
@@ -30,9 +31,6 @@ namespace OxygenApi.Tests
                 edge_followed_by = new { count = 4321 }, edge_owner_to_timeline_media = new { edges = new[] { new { node = new { taken_at_timestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds() } } } } } } };
             (await stubs.PostAsJsonAsync(instagram + "_profiles/" + user, profile)).EnsureSuccessStatusCode();
         }
-
-        internal static FormUrlEncodedContent Form(params (string, string)[] fields) =>
-            new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)));
 
         [Fact]
         public async Task AudienceSourceIsConfirmedCreatedListedAndItsExtractionStarted()

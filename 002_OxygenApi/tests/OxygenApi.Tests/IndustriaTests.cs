@@ -6,6 +6,7 @@ using Newtonsoft.Json.Linq;
 using OxygenApi.Models;
 using OxygenApi.Services;
 using Xunit;
+using static OxygenApi.Tests.AppCollection;
 
 namespace OxygenApi.Tests
 {
@@ -37,12 +38,6 @@ namespace OxygenApi.Tests
 
         private async Task<JObject> GetIndustria(int id) =>
             JObject.Parse(await client.GetStringAsync("/api/Industria/Get?id=" + id));
-
-        private static async Task<string> Text(HttpResponseMessage response, HttpStatusCode status)
-        {
-            Assert.Equal(status, response.StatusCode);
-            return await response.Content.ReadAsStringAsync();
-        }
 
         [Fact]
         public async Task IndustryIsCreatedEditedGivenSubIndustriesAndDeleted()

@@ -12,6 +12,7 @@ using Newtonsoft.Json.Linq;
 using OxygenApi.Models;
 using OxygenApi.Services;
 using Xunit;
+using static OxygenApi.Tests.AppCollection;
 
 namespace OxygenApi.Tests
 {
@@ -31,21 +32,9 @@ namespace OxygenApi.Tests
 
         private HttpClient Client() => factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
 
-        private static FormUrlEncodedContent Form(params (string, string)[] fields) =>
-            new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)));
-
         private async Task<HttpResponseMessage> RegistrarWeb(HttpClient client, string userName, string email, string password = Password) =>
             await client.PostAsync("/Registrar", Form(("UserName", userName), ("Email", email), ("Nombre", "Ana"), ("Lenguaje", "1"),
                 ("Password", password), ("ConfirmPassword", password)));
-
-        private async Task<string> InstagramProfile(int followers, bool isPrivate = false)
-        {
-            var user = AppCollection.Unique("ig");
-            var profile = new { graphql = new { user = new { id = AppCollection.Unique("9"), username = user, is_private = isPrivate,
-                edge_followed_by = new { count = followers }, edge_follow = new { count = 10 } } } };
-            (await stubs.PostAsJsonAsync(config["Urls:Instagram"] + "_profiles/" + user, profile)).EnsureSuccessStatusCode();
-            return user;
-        }
 
         private static object MobileSignUp(string userName, string instagram) =>
             new { UserName = userName, Email = userName + "@mail.example", InstaUserName = instagram, Nombre = "Bea", Lenguaje = 2, Password, ConfirmPassword = Password };
@@ -151,7 +140,7 @@ namespace OxygenApi.Tests
         [Fact]
         public async Task MobileSignUpReturnsATokenOnceAnInstagramAccount()
         {
-            var instagram = await InstagramProfile(1500);
+            var instagram = await InstagramProfile(factory, 1500);
             var userName = AppCollection.Unique("mob");
 
             var response = await Client().PostAsJsonAsync("/RegistrarMovil", MobileSignUp(userName, instagram));
@@ -174,7 +163,7 @@ namespace OxygenApi.Tests
         [InlineData(50, true, "El usuario {0} es privado", "El usuario {0} es privado.")]
         public async Task MobileSignUpRefusesTheInstagramAccountAndTellsTelegram(int followers, bool isPrivate, string answer, string message)
         {
-            var instagram = await InstagramProfile(followers, isPrivate);
+            var instagram = await InstagramProfile(factory, followers, isPrivate);
             var userName = AppCollection.Unique("mob");
 
             var response = await Client().PostAsJsonAsync("/RegistrarMovil", MobileSignUp(userName, instagram));
@@ -195,7 +184,7 @@ namespace OxygenApi.Tests
             await RegistrarWeb(Client(), used, used + "@mail.example");
 
             var response = await Client().PostAsJsonAsync("/RegistrarMovil", MobileSignUp(AppCollection.Unique("mob"), unknown));
-            var emailUsed = await Client().PostAsJsonAsync("/RegistrarMovil", MobileSignUp(used, await InstagramProfile(10)));
+            var emailUsed = await Client().PostAsJsonAsync("/RegistrarMovil", MobileSignUp(used, await InstagramProfile(factory, 10)));
 
             Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
             Assert.Equal($"El usuario {unknown} no existe", await response.Content.ReadAsStringAsync());

@@ -6,6 +6,7 @@ using Microsoft.Extensions.DependencyInjection;
 using OxygenApi.Models;
 using OxygenApi.Services;
 using Xunit;
+using static OxygenApi.Tests.AppCollection;
 using static OxygenApi.Tests.AudienceSourceTests;
 
 namespace OxygenApi.Tests
