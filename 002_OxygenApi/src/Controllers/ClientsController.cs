@@ -739,7 +739,7 @@ namespace OxygenApi.Controllers
                             perfil.montosubs = subs.Prices.unit_amount;
                             perfil.intervalpayments = subs.Prices.interval;
                             perfil.intervalpaymentscount = subs.Prices.interval_count;
-                            perfil.ExpireSubs = subs.Endedat.Value.Date;
+                            perfil.ExpireSubs = (subs.Endedat ?? subs.CurrentPeriodEnd).Date;
                         }
                         else
                         {

@@ -240,6 +240,7 @@ namespace OxygenApi.Controllers {
                         }
                         else
                         {
+                            _clientService.Remove(clientestado.Id);
                             return BadRequest(result.Errors);
                         }
                     }

@@ -199,14 +199,16 @@ namespace OxygenApi.Tests
                 new { user.Id, Industria = "salud", SubIndustria = "yoga", CountryTarget = "ar" }), HttpStatusCode.BadRequest));
         }
 
-        [Fact]
-        public async Task GetPerfilShowsTheUserTheSubscriptionAndTheClient()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public async Task GetPerfilShowsTheUserTheSubscriptionAndTheClient(bool ended)
         {
             var user = await Linked();
             await With(s =>
             {
                 var db = s.GetRequiredService<AppDContext>();
-                db.mSubscription.Add(new mSubscription { id = AppCollection.Unique("sub_"), Status = "active", Endedat = new DateTime(2031, 3, 4, 10, 0, 0),
+                db.mSubscription.Add(new mSubscription { id = AppCollection.Unique("sub_"), Status = "active", Endedat = ended ? new DateTime(2031, 3, 4, 10, 0, 0) : null, CurrentPeriodEnd = new DateTime(ended ? 2030 : 2031, 3, 4, 10, 0, 0),
                     mUsuario = db.Users.Find(user.Id), Prices = new mPrices { mPricesId = AppCollection.Unique("price_"), unit_amount = 1500, interval = "month", interval_count = 1 } });
                 return db.SaveChangesAsync();
             });

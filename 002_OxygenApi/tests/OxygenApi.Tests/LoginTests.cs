@@ -158,6 +158,21 @@ namespace OxygenApi.Tests
             Assert.Equal("Este usuario de instagram ya existe", await again.Content.ReadAsStringAsync());
         }
 
+        [Fact]
+        public async Task MobileSignUpRefusedByIdentityLeavesNoClientForTheRetry()
+        {
+            var instagram = await InstagramProfile(factory, 1500);
+            var userName = AppCollection.Unique("mob");
+
+            var refused = await Client().PostAsJsonAsync("/RegistrarMovil", new { UserName = userName, Email = userName + "@mail.example", InstaUserName = instagram, Nombre = "Bea", Lenguaje = 2, Password = "abc", ConfirmPassword = "abc" });
+            var retry = await Client().PostAsJsonAsync("/RegistrarMovil", MobileSignUp(userName, instagram));
+
+            Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
+            Assert.Equal(HttpStatusCode.OK, retry.StatusCode);
+            using var scope = factory.Services.CreateScope();
+            Assert.Equal(instagram, scope.ServiceProvider.GetRequiredService<ClientService>().Get_ClienteBy_Id((await retry.Content.ReadFromJsonAsync<mLoginResponse>()).IdInstagram).info.username);
+        }
+
         [Theory]
         [InlineData(150000, false, "El usuario tiene mas de 100k seguidores", "El usuario tiene mas de 100k seguidores: Usuario: {0} ")]
         [InlineData(50, true, "El usuario {0} es privado", "El usuario {0} es privado.")]
