@@ -11,8 +11,7 @@ CREATE TABLE IF NOT EXISTS tarea_purificacion (
     usuarios text,
     agresividad int,
     flg_act int NOT NULL DEFAULT 1,
-    flg_est int NOT NULL DEFAULT 1,
-    resultado text
+    flg_est int NOT NULL DEFAULT 1
 );
 
 -- PRC_PURIFICADOR_INSERTAR: a new task, switched on; VALOR is its id (the id_purificador of later updates).
@@ -54,14 +53,6 @@ BEGIN
     GET DIAGNOSTICS n = ROW_COUNT;
     RETURN QUERY SELECT * FROM estado_actualizacion(n, 'No existe tarea de purificacion para el cliente: ' || coalesce(x_id_client, ''), 'Tarea de purificacion actualizada');
 END
-$$;
-
--- PRC_GET_TAREA_PURIFICACION: one task by its id.
-CREATE OR REPLACE FUNCTION cons.prc_get_tarea_purificacion(x_id_tarea int)
-RETURNS TABLE(ID_PURIFICADOR int, USUARIO text, USUARIOS text, PK_MLOGIN text, AGRESIVIDAD int, FLG_ACT int, RESULTADO text)
-LANGUAGE sql STABLE AS $$
-    SELECT t.id_purificador, NULL::text, t.usuarios, t.pk_mlogin, t.agresividad, t.flg_act, t.resultado
-    FROM tarea_purificacion t WHERE t.id_purificador = x_id_tarea
 $$;
 
 -- PRC_GET_EXPANCION_BY_CID, as PurificacionBd.Get_tarea_purificacionByClientId calls it (its only

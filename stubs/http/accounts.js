@@ -6,14 +6,9 @@
 //   POST /accounts/UssersProcess/GetUserInfo   body {"User": name, ...} -> the JSON registered for name; 404 {} if unknown
 // Control route:
 //   POST /accounts/_users/{name}   body: the profile JSON to answer for that user
-// STUB_HTTP_DATA: { "accounts": { "users": { "<name>": {...} } } }
 'use strict';
 
-let users = {};
-
-function reset() { users = {}; }
-
-function load(data) { Object.assign(users, data.users || {}); }
+const users = {};
 
 function handle(req, res, ctx) {
   const parts = ctx.path.split('/').filter(Boolean).map(decodeURIComponent);
@@ -32,4 +27,4 @@ function handle(req, res, ctx) {
   ctx.send(404, { error: 'accounts stub: no route ' + req.method + ' ' + ctx.path });
 }
 
-module.exports = { prefix: '/accounts', handle, reset, load };
+module.exports = { prefix: '/accounts', handle };

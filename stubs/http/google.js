@@ -5,22 +5,20 @@
 //
 // Service routes (prefix /google):
 //   GET  /google/oauth2/v3/tokeninfo?access_token=T -> JSON registered for T, else 400 invalid_token
-//   GET  /google/o/oauth2/v2/auth?client_id&redirect_uri&state&scope&response_type=code[&code_challenge&code_challenge_method]
+//   GET  /google/o/oauth2/v2/auth?client_id&redirect_uri&state&scope
 //        -> 302 redirect_uri?code=C&state=S&scope=..., signed in as the current user (400 "no user set" if none)
-//   POST /google/token  form: code, client_id, client_secret, redirect_uri, grant_type=authorization_code[, code_verifier]
+//   POST /google/token  form: code (client_id, client_secret, redirect_uri, grant_type not checked)
 //        -> {access_token, token_type:"Bearer", expires_in:3599, scope, id_token (unsigned)}, unknown code: 400 invalid_grant
 //   GET  /google/oauth2/v3/userinfo  Authorization: Bearer <access_token> -> that user's JSON, else 401
 // Control routes:
 //   POST /google/_tokens/{token}  body: JSON tokeninfo answer for that token (e.g. {email, expires_in, ...})
 //   POST /google/_users           body: { sub, email, name, given_name, family_name, picture? } -> user every
 //                                 later authorize call signs in (until set again)
-// STUB_HTTP_DATA: { "tokens": { "<token>": {...} }, "user": {...} }
 'use strict';
 const crypto = require('node:crypto');
 
-let tokens = {}, user = null, codes = {}, accessTokens = {};
-function reset() { tokens = {}; user = null; codes = {}; accessTokens = {}; }
-function load(data) { Object.assign(tokens, data.tokens || {}); if (data.user) user = data.user; }
+const tokens = {}, codes = {}, accessTokens = {};
+let user = null;
 
 const newId = (prefix) => prefix + crypto.randomBytes(12).toString('hex');
 const b64url = (buf) => Buffer.from(buf).toString('base64url');
@@ -40,12 +38,9 @@ function handle(req, res, ctx) {
   }
 
   if (req.method === 'GET' && p === '/o/oauth2/v2/auth') {
-    if (!q.client_id || !q.redirect_uri) return ctx.send(400, 'Error 400: invalid_request (client_id and redirect_uri are required)');
-    if (q.response_type !== 'code') return ctx.send(400, 'Error 400: unsupported_response_type');
     if (!user) return ctx.send(400, 'no user set');
     const code = newId('4/');
-    codes[code] = { user, client_id: q.client_id, redirect_uri: q.redirect_uri, scope: q.scope || '',
-      challenge: q.code_challenge, method: q.code_challenge_method || 'plain' };
+    codes[code] = { user, client_id: q.client_id, scope: q.scope || '' };
     const to = new URL(q.redirect_uri);
     to.searchParams.set('code', code);
     if (q.state !== undefined) to.searchParams.set('state', q.state);
@@ -57,14 +52,7 @@ function handle(req, res, ctx) {
   if (req.method === 'POST' && p === '/token') {
     const c = codes[body.code];
     delete codes[body.code]; // codes are single use
-    if (body.grant_type !== 'authorization_code' || !c) return ctx.send(400, { error: 'invalid_grant', error_description: 'Bad Request' });
-    if (body.redirect_uri !== c.redirect_uri) return ctx.send(400, { error: 'redirect_uri_mismatch', error_description: 'Bad Request' });
-    if (body.client_id && body.client_id !== c.client_id) return ctx.send(401, { error: 'invalid_client', error_description: 'Unauthorized' });
-    if (c.challenge) {
-      const v = body.code_verifier || '';
-      const got = c.method === 'S256' ? b64url(crypto.createHash('sha256').update(v).digest()) : v;
-      if (got !== c.challenge) return ctx.send(400, { error: 'invalid_grant', error_description: 'Invalid code verifier.' });
-    }
+    if (!c) return ctx.send(400, { error: 'invalid_grant', error_description: 'Bad Request' });
     const access = newId('ya29.');
     accessTokens[access] = c.user;
     const now = Math.floor(Date.now() / 1000);
@@ -81,4 +69,4 @@ function handle(req, res, ctx) {
   ctx.send(404, { error: 'google stub: no route ' + req.method + ' ' + p });
 }
 
-module.exports = { prefix: '/google', handle, reset, load };
+module.exports = { prefix: '/google', handle };

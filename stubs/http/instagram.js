@@ -1,29 +1,17 @@
 // Stand-in for Instagram's public web (https://www.instagram.com/{username}/?__a=1 profile JSON and
 // profile picture downloads), for this project's tests and local runs only. It answers only what a
-// test or run registered (control routes below, or STUB_HTTP_DATA { "instagram": {...} }).
+// test or run registered (control routes below).
 //
 // Service routes (prefix /instagram):
 //   GET /instagram/{username}/?__a=1     -> the JSON registered for username (exactly as given), 404 {} if unknown
 //   GET /instagram/pictures/{name}       -> the bytes registered for name, with their content type; 404 if unknown
 // Control routes:
 //   POST /instagram/_profiles/{username}  body: any JSON -> becomes that user's profile JSON
-//   GET  /instagram/_profiles             -> { username: profile, ... }
 //   POST /instagram/_pictures/{name}      body: raw bytes (Content-Type kept) -> served at /instagram/pictures/{name}
-// STUB_HTTP_DATA: { "profiles": { "<username>": {...} },
-//                   "pictures": { "<name>": { "content_type": "image/jpeg", "base64": "..." } } }
 'use strict';
 
-let profiles = {};
-let pictures = {};
-
-function reset() { profiles = {}; pictures = {}; }
-
-function load(data) {
-  Object.assign(profiles, data.profiles || {});
-  for (const [name, p] of Object.entries(data.pictures || {})) {
-    pictures[name] = { type: p.content_type || 'application/octet-stream', bytes: Buffer.from(p.base64 || '', 'base64') };
-  }
-}
+const profiles = {};
+const pictures = {};
 
 function handle(req, res, ctx) {
   const parts = ctx.path.split('/').filter(Boolean).map(decodeURIComponent);
@@ -33,7 +21,6 @@ function handle(req, res, ctx) {
     profiles[parts[1]] = ctx.body;
     return ctx.send(200, { ok: true, username: parts[1] });
   }
-  if (req.method === 'GET' && parts[0] === '_profiles' && parts.length === 1) return ctx.send(200, profiles);
 
   if (req.method === 'POST' && parts[0] === '_pictures' && parts.length === 2) {
     pictures[parts[1]] = { type: req.headers['content-type'] || 'application/octet-stream', bytes: ctx.raw };
@@ -52,4 +39,4 @@ function handle(req, res, ctx) {
   ctx.send(404, { error: 'instagram stub: no route ' + req.method + ' ' + ctx.path });
 }
 
-module.exports = { prefix: '/instagram', handle, reset, load };
+module.exports = { prefix: '/instagram', handle };

@@ -1,6 +1,6 @@
 // Stand-in for the parser.im API (https://parser.im/api.php?key=...&mode=create|status|result), for
 // this project's tests and local runs only. Tasks live in memory; their status and result lines are
-// whatever a test set (control routes below, or STUB_HTTP_DATA { "parser": { "tasks": {...} } }).
+// whatever a test set (control route below).
 //
 // Service route (prefix /parser), what ParseController calls and reads back:
 //   GET /parser/api.php?key=K&mode=create&type=&name=&links=&act=&spec=&limit=
@@ -10,22 +10,16 @@
 //   GET /parser/api.php?key=K&mode=result&tid=T -> text/plain, the result exactly as the test gave it
 //       (the app splits it on "\n" and each line as "igid:username")
 //   Errors (missing key, unknown mode or tid): {"status":"error","text":"..."}
-// Control routes:
+// Control route:
 //   POST /parser/_tasks/{tid}  body { "status"?: "...", "result"?: "1:user\n2:user2" } -> create/update task
-//   GET  /parser/_tasks        -> { tid: { tid, status, result, params }, ... }
-// STUB_HTTP_DATA: { "tasks": { "<tid>": { "status", "result", "params"? } } }
 'use strict';
 
-let tasks = {};
+const tasks = {};
 // New tids count up from the start time, so they do not repeat after a restart (the program keeps them in Mongo).
 let nextId = Date.now();
-function reset() { tasks = {}; nextId = Date.now(); }
-function load(data) {
-  for (const [tid, t] of Object.entries(data.tasks || {})) tasks[tid] = newTask(tid, t.params || {}, t);
-}
 
-function newTask(tid, params, fields = {}) {
-  return { tid, status: fields.status || 'in progress', result: fields.result || '', params };
+function newTask(tid, params) {
+  return { tid, status: 'in progress', result: '', params };
 }
 
 const error = (ctx, text) => ctx.send(200, { status: 'error', text });
@@ -33,7 +27,6 @@ const error = (ctx, text) => ctx.send(200, { status: 'error', text });
 function handle(req, res, ctx) {
   const p = ctx.path, q = ctx.query;
 
-  if (req.method === 'GET' && p === '/_tasks') return ctx.send(200, tasks);
   if (req.method === 'POST' && p.startsWith('/_tasks/')) {
     const tid = decodeURIComponent(p.slice('/_tasks/'.length));
     const b = ctx.body || {};
@@ -62,4 +55,4 @@ function handle(req, res, ctx) {
   error(ctx, 'unknown mode');
 }
 
-module.exports = { prefix: '/parser', handle, reset, load };
+module.exports = { prefix: '/parser', handle };

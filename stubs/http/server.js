@@ -1,31 +1,12 @@
 // Stand-in HTTP server for the outside web services OxygenApi talks to (Instagram, Telegram Bot API,
 // Google sign-in, parser.im, Stripe, the Instagram account service). It is a stand-in for this project's tests and local
-// runs only: it holds no built-in answers; every answer comes from the control routes (or from the
-// JSON file named by env STUB_HTTP_DATA, same shape: { "<group>": { ...what its control routes take } }).
-// Start: node stubs/http/server.js   (listens on 127.0.0.1:$STUB_HTTP_PORT, default 5080)
-// Control: POST /_reset puts every group back to its start state (empty + STUB_HTTP_DATA).
+// runs only: it holds no built-in answers; every answer comes from the control routes.
+// Start: node stubs/http/server.js   (listens on 127.0.0.1:5080)
 'use strict';
 const http = require('node:http');
-const fs = require('node:fs');
-const path = require('node:path');
 
-// Route groups, tried in order. Adding one = adding its name here (missing files are skipped).
-const GROUP_NAMES = ['instagram', 'telegram', 'google', 'parser', 'stripe', 'accounts'];
-
-const groups = [];
-for (const name of GROUP_NAMES) {
-  const file = path.join(__dirname, name + '.js');
-  if (fs.existsSync(file)) groups.push({ name, ...require(file) });
-}
-
-function loadAll() {
-  const file = process.env.STUB_HTTP_DATA;
-  const data = file ? JSON.parse(fs.readFileSync(file, 'utf8')) : {};
-  for (const g of groups) {
-    if (g.reset) g.reset();
-    if (g.load && data[g.name]) g.load(data[g.name]);
-  }
-}
+// Route groups, tried in order.
+const groups = ['instagram', 'telegram', 'google', 'parser', 'stripe', 'accounts'].map((name) => require('./' + name + '.js'));
 
 function send(res, status, body, type) {
   if (Buffer.isBuffer(body) || typeof body === 'string') {
@@ -56,7 +37,6 @@ const server = http.createServer((req, res) => {
       body: parseBody(raw, req.headers['content-type'] || ''), path: p,
       send: (status, body, type) => send(res, status, body, type) };
     try {
-      if (req.method === 'POST' && p === '/_reset') { loadAll(); return ctx.send(200, { ok: true }); }
       for (const g of groups) {
         // ctx.path is the path with the group prefix stripped ("/instagram/x" -> "/x");
         // a group may also claim other paths with match(path), then ctx.path is the full path.
@@ -72,8 +52,6 @@ const server = http.createServer((req, res) => {
   });
 });
 
-loadAll();
-const port = Number(process.env.STUB_HTTP_PORT || 5080);
-server.listen(port, '127.0.0.1', () => {
-  console.log(`stub http on http://127.0.0.1:${port} groups: ${groups.map((g) => g.prefix).join(' ')}`);
+server.listen(5080, '127.0.0.1', () => {
+  console.log(`stub http on http://127.0.0.1:5080 groups: ${groups.map((g) => g.prefix).join(' ')}`);
 });

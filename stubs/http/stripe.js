@@ -1,9 +1,9 @@
 // Stand-in for the Stripe API (https://api.stripe.com/v1/...), the billing service, for this project's
 // tests and local runs only. In memory, no built-in data: it holds what the program created through it
-// and what a test or run handed it (control routes, or STUB_HTTP_DATA { "stripe": {...} }). With no
+// and what a test or run handed it (control routes). With no
 // subscription handed to it, every customer is unpaid (the subscription list is empty).
 // Requests as Stripe.net sends them: form-encoded POSTs with bracketed keys (line_items[0][price]),
-// GETs with a query, an `Authorization: Bearer <key>` header; answers are Stripe JSON objects, lists
+// GETs with a query; answers are Stripe JSON objects, lists
 // are {object:"list", data, has_more, url} newest first (limit, default 10); errors are
 // {error:{type, message, code, param}} with 4xx.
 //
@@ -18,19 +18,15 @@
 //   GET  /v1/payment_methods/{id}       -> payment_method, 404 if unknown
 //   GET  /v1/subscriptions?customer=[&status=]  -> list (canceled ones only when status=canceled or all)
 //   GET  /p/session/{id} | /c/pay/{id}  -> the page a session's url leads to (the session's JSON)
-// Control routes (body: the JSON object to hold, id given or made; no API key needed):
+// Control routes (body: the JSON object to hold, id given or made):
 //   POST /stripe/_customers | _products | _prices | _charges | _payment_methods | _subscriptions
-// STUB_HTTP_DATA: { "customers": [...], "products": [...], ... } (same kinds as the control routes)
 'use strict';
 const crypto = require('node:crypto');
 
 const KINDS = { customers: ['customer', 'cus_'], products: ['product', 'prod_'], prices: ['price', 'price_'],
   charges: ['charge', 'ch_'], payment_methods: ['payment_method', 'pm_'], subscriptions: ['subscription', 'sub_'],
   sessions: ['checkout.session', 'cs_'] };
-let db;
-
-function reset() { db = Object.fromEntries(Object.keys(KINDS).map((k) => [k, new Map()])); }
-function load(data) { for (const k of Object.keys(KINDS)) for (const o of data[k] || []) hold(k, o); }
+const db = Object.fromEntries(Object.keys(KINDS).map((k) => [k, new Map()]));
 
 const now = () => Math.floor(Date.now() / 1000);
 function hold(kind, o, pre = KINDS[kind][1]) {
@@ -63,9 +59,6 @@ function handle(req, res, ctx) {
     return s ? ctx.send(200, s) : missing(ctx, 'session', parts[2]);
   }
   if (parts[0] !== 'v1') return err(ctx, 404, 'Unrecognized request URL (' + route + ')');
-  if (!/^Bearer \S+/.test(req.headers.authorization || '')) {
-    return err(ctx, 401, 'You did not provide an API key.');
-  }
   const base = `http://${req.headers.host}/stripe`;
 
   if (route === 'POST /v1/customers') return ctx.send(200, hold('customers', { name: b.name || null, email: b.email || null, phone: b.phone || null }));
@@ -108,5 +101,4 @@ function handle(req, res, ctx) {
   err(ctx, 404, 'Unrecognized request URL (' + route + ')');
 }
 
-reset();
-module.exports = { prefix: '/stripe', handle, reset, load };
+module.exports = { prefix: '/stripe', handle };

@@ -10,16 +10,10 @@
 //   other methods            -> 404 {"ok":false,"error_code":404,"description":"Not Found: method not found"}
 // Control routes:
 //   GET  /telegram/_messages -> [ { message_id, date, chat_id, text, ...other params sent }, ... ]
-//   POST /telegram/_me       body { "first_name", "username" } -> what getMe answers (id comes from the token)
-// STUB_HTTP_DATA: { "me": { "first_name", "username" }, "messages": [ ... ] }
 'use strict';
 
-let messages = [];
-let me = {};
-let chats = {}; // "@name" -> numeric id handed out for channels addressed by username
-
-function reset() { messages = []; me = {}; chats = {}; }
-function load(data) { me = data.me || {}; messages = (data.messages || []).slice(); }
+const messages = [];
+const chats = {}; // "@name" -> numeric id handed out for channels addressed by username
 
 const reply = (ctx, result) => ctx.send(200, { ok: true, result });
 const fail = (ctx, code, description) => ctx.send(code, { ok: false, error_code: code, description });
@@ -33,7 +27,6 @@ function chatFor(chatId) {
 
 function handle(req, res, ctx) {
   if (ctx.path === '/_messages' && req.method === 'GET') return ctx.send(200, messages);
-  if (ctx.path === '/_me' && req.method === 'POST') { me = ctx.body || {}; return ctx.send(200, { ok: true }); }
 
   const m = /^\/bot([^/]+)\/([^/]+)$/.exec(ctx.path);
   if (!m) return fail(ctx, 404, 'Not Found');
@@ -44,8 +37,8 @@ function handle(req, res, ctx) {
 
   switch (method.toLowerCase()) {
     case 'getme':
-      return reply(ctx, { id: Number(botId[1]), is_bot: true, first_name: me.first_name || 'bot' + botId[1],
-        username: me.username || 'bot' + botId[1] + '_bot' });
+      return reply(ctx, { id: Number(botId[1]), is_bot: true, first_name: 'bot' + botId[1],
+        username: 'bot' + botId[1] + '_bot' });
     case 'sendmessage': {
       if (params.chat_id === undefined || params.chat_id === '') return fail(ctx, 400, 'Bad Request: chat not found');
       if (!params.text) return fail(ctx, 400, 'Bad Request: message text is empty');
@@ -59,4 +52,4 @@ function handle(req, res, ctx) {
   }
 }
 
-module.exports = { prefix: '/telegram', match: (p) => /^\/bot[^/]+\//.test(p), handle, reset, load };
+module.exports = { prefix: '/telegram', match: (p) => /^\/bot[^/]+\//.test(p), handle };

@@ -11,7 +11,7 @@ const mingo = require('mingo');
 
 const { ObjectId, Long } = BSON;
 const HOST = '127.0.0.1';
-const PORT = Number(process.env.MONGOD_PORT || 27017);
+const PORT = 27017;
 const OP_REPLY = 1, OP_QUERY = 2004, OP_MSG = 2013;
 const MAX_BSON = 16 * 1024 * 1024;
 
@@ -53,32 +53,16 @@ function cursorReply(ns, docs, batchSize, singleBatch) {
 
 // ---- update helpers ----
 
-const isOperatorDoc = (u) => Object.keys(u).some((k) => k.startsWith('$'));
-const isReplacement = (u) => !Array.isArray(u) && !isOperatorDoc(u);
+const isReplacement = (u) => !Object.keys(u).some((k) => k.startsWith('$'));
 const bytes = (doc) => BSON.serialize(doc, { ignoreUndefined: true });
 const sameDoc = (a, b) => bytes(a).equals(bytes(b));
 
-function applyUpdate(doc, u, inserting) {
-  if (Array.isArray(u.u)) return new mingo.Aggregator(u.u, { processingMode: mingo.ProcessingMode.CLONE_INPUT }).run([doc])[0];
+function applyUpdate(doc, u) {
   if (isReplacement(u.u)) return { _id: doc._id, ...u.u };
-  const { $setOnInsert, ...mods } = u.u; // mingo has no $setOnInsert: it is a $set on upsert only
-  if (inserting && $setOnInsert) mods.$set = { ...mods.$set, ...$setOnInsert };
   const copy = BSON.deserialize(bytes(doc));
-  mingo.update(copy, mods, u.arrayFilters);
+  mingo.update(copy, u.u);
   return copy;
 }
-
-// The equality parts of an upsert's filter become the new document's fields.
-function seedFromFilter(q, doc) {
-  for (const [k, v] of Object.entries(q || {})) {
-    if (k === '$and') v.forEach((c) => seedFromFilter(c, doc));
-    else if (k.startsWith('$')) continue;
-    else if (v && v.constructor === Object && isOperatorDoc(v)) { if ('$eq' in v) setField(doc, k, v.$eq); }
-    else setField(doc, k, v);
-  }
-  return doc;
-}
-const setField = (doc, k, v) => (k === '_id' ? (doc._id = v) : mingo.update(doc, { $set: { [k]: v } }));
 
 function checkIdUnchanged(id, doc) {
   if (idKey(id) !== idKey(doc._id)) {
@@ -111,8 +95,6 @@ const commands = {
 
   find(cmd, db) {
     let cur = new mingo.Query(cmd.filter || {}).find(docsOf(db, cmd.find), cmd.projection);
-    if (cmd.sort) cur = cur.sort(cmd.sort);
-    if (cmd.skip) cur = cur.skip(cmd.skip);
     if (cmd.limit) cur = cur.limit(Math.abs(cmd.limit));
     return cursorReply(`${db}.${cmd.find}`, cur.all(), cmd.batchSize, cmd.singleBatch || cmd.limit < 0);
   },
@@ -132,19 +114,6 @@ const commands = {
     return { cursor: { nextBatch, id: Long.fromNumber(done ? 0 : id), ns: cursor.ns }, ok: 1 };
   },
 
-  killCursors(cmd) {
-    const ids = (cmd.cursors || []).map(Number);
-    const killed = ids.filter((id) => cursors.delete(id));
-    return { cursorsKilled: killed.map((id) => Long.fromNumber(id)), cursorsNotFound: ids.filter((id) => !killed.includes(id)).map((id) => Long.fromNumber(id)), cursorsAlive: [], cursorsUnknown: [], ok: 1 };
-  },
-
-  count(cmd, db) {
-    let cur = new mingo.Query(cmd.query || {}).find(docsOf(db, cmd.count));
-    if (cmd.skip) cur = cur.skip(cmd.skip);
-    if (cmd.limit) cur = cur.limit(Math.abs(cmd.limit));
-    return { n: cur.all().length, ok: 1 };
-  },
-
   insert(cmd, db) {
     const ns = `${db}.${cmd.insert}`, { docs, ids } = collection(db, cmd.insert, true);
     const writeErrors = [];
@@ -162,8 +131,8 @@ const commands = {
   },
 
   update(cmd, db) {
-    const ns = `${db}.${cmd.update}`, { docs, ids } = collection(db, cmd.update, true);
-    const writeErrors = [], upserted = [];
+    const { docs } = collection(db, cmd.update, true);
+    const writeErrors = [];
     let n = 0, nModified = 0;
     (cmd.updates || []).forEach((u, index) => {
       if (writeErrors.length && cmd.ordered !== false) return;
@@ -173,28 +142,17 @@ const commands = {
         for (let i = 0; i < docs.length; i++) {
           if (!query.test(docs[i])) continue;
           matched++;
-          const updated = applyUpdate(docs[i], u, false);
+          const updated = applyUpdate(docs[i], u);
           checkIdUnchanged(docs[i]._id, updated);
           if (!sameDoc(updated, docs[i])) { docs[i] = updated; nModified++; }
           if (!u.multi) break;
         }
         n += matched;
-        if (matched || !u.upsert) return;
-        const seed = seedFromFilter(u.q, {});
-        const _id = seed._id ?? u.u._id ?? new ObjectId();
-        const doc = applyUpdate(isReplacement(u.u) ? { _id } : { _id, ...seed }, u, true);
-        checkIdUnchanged(_id, doc);
-        if (ids.has(idKey(doc._id))) return writeErrors.push(duplicateKeyError(index, ns, doc._id));
-        ids.add(idKey(doc._id));
-        docs.push(doc);
-        upserted.push({ index, _id: doc._id });
-        n++;
       } catch (e) {
         writeErrors.push({ index, code: e.code || 2, errmsg: e.message });
       }
     });
     const reply = { n, nModified, ok: 1 };
-    if (upserted.length) reply.upserted = upserted;
     if (writeErrors.length) reply.writeErrors = writeErrors;
     return reply;
   },
@@ -212,16 +170,6 @@ const commands = {
       }
     }
     return { n, ok: 1 };
-  },
-
-  drop(cmd, db) {
-    collections.delete(`${db}.${cmd.drop}`);
-    return { ns: `${db}.${cmd.drop}`, ok: 1 };
-  },
-
-  dropDatabase(cmd, db) {
-    for (const ns of [...collections.keys()]) if (ns.startsWith(`${db}.`)) collections.delete(ns);
-    return { dropped: db, ok: 1 };
   },
 };
 

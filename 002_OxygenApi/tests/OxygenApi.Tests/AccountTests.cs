@@ -219,7 +219,7 @@ namespace OxygenApi.Tests
                 new[] { "userName", "id_insta", "nombre", "phonenumber", "email", "industria", "subindustria", "intervalpayments" }.Select(k => (string)perfil[k]));
             Assert.Equal(new[] { 700, 1500, 1 }, new[] { "followers", "montosubs", "intervalpaymentscount" }.Select(k => (int)perfil[k]));
             Assert.Equal(new DateTime(2031, 3, 4), (DateTime)perfil["expireSubs"]);
-            Assert.Equal("http://127.0.0.1:5000/images/" + user.InstagranUser + ".jpg", (string)perfil["profilePicture"]);
+            Assert.Equal(config["DomainImages"] + "/" + user.InstagranUser + ".jpg", (string)perfil["profilePicture"]);
         }
     }
 }

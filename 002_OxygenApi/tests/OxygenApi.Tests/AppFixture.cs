@@ -27,14 +27,15 @@ namespace OxygenApi.Tests
             return await response.Content.ReadAsStringAsync();
         }
 
-        /// <summary>A new Instagram profile, with its picture, that the stand-in serves; returns its user name.</summary>
-        public static async Task<string> InstagramProfile(WebApplicationFactory<Program> factory, int followers, bool isPrivate = false)
+        /// <summary>A new Instagram profile, with its picture and one post of today, that the stand-in serves; returns its user name.</summary>
+        public static async Task<string> InstagramProfile(WebApplicationFactory<Program> factory, int followers, bool isPrivate = false, string id = null)
         {
             var instagram = factory.Services.GetRequiredService<IConfiguration>()["Urls:Instagram"];
             using var stubs = new HttpClient();
             var name = Unique("ig");
-            var profile = new { graphql = new { user = new { id = Unique("9"), username = name, is_private = isPrivate,
-                profile_pic_url = instagram + "pictures/" + name, edge_followed_by = new { count = followers }, edge_follow = new { count = 12 } } } };
+            var profile = new { graphql = new { user = new { id = id ?? Unique("9"), username = name, is_private = isPrivate,
+                profile_pic_url = instagram + "pictures/" + name, edge_followed_by = new { count = followers }, edge_follow = new { count = 12 },
+                edge_owner_to_timeline_media = new { edges = new[] { new { node = new { taken_at_timestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds() } } } } } } };
             (await stubs.PostAsJsonAsync(instagram + "_profiles/" + name, profile)).EnsureSuccessStatusCode();
             (await stubs.PostAsync(instagram + "_pictures/" + name, new ByteArrayContent(new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 }))).EnsureSuccessStatusCode();
             return name;

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
@@ -19,23 +18,9 @@ namespace OxygenApi.Tests
 
         public AudienceSourceTests(WebApplicationFactory<Program> factory) => this.factory = factory;
 
-        /// <summary>An Instagram profile, with its picture and one post of today, that the stand-in serves.</summary>
-        internal static async Task Profile(WebApplicationFactory<Program> factory, string user, string igid)
-        {
-            var instagram = factory.Services.GetRequiredService<IConfiguration>()["Urls:Instagram"];
-            using var stubs = new HttpClient();
-            var picture = new ByteArrayContent(new byte[] { 0xff, 0xd8, 0xff, 0xd9 });
-            picture.Headers.ContentType = new MediaTypeHeaderValue("image/jpeg");
-            (await stubs.PostAsync(instagram + "_pictures/" + user + ".jpg", picture)).EnsureSuccessStatusCode();
-            var profile = new { graphql = new { user = new { id = igid, username = user, profile_pic_url = instagram + "pictures/" + user + ".jpg",
-                edge_followed_by = new { count = 4321 }, edge_owner_to_timeline_media = new { edges = new[] { new { node = new { taken_at_timestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds() } } } } } } };
-            (await stubs.PostAsJsonAsync(instagram + "_profiles/" + user, profile)).EnsureSuccessStatusCode();
-        }
-
         [Fact]
         public async Task AudienceSourceIsConfirmedCreatedListedAndItsExtractionStarted()
         {
-            var user = AppCollection.Unique("fuente");
             var igid = AppCollection.Unique("7");
             var industria = new mIndustria { nombre = AppCollection.Unique("IND"), descripcion = "D", subIndustrias = new List<mSubIndustria> { new mSubIndustria { nombre = "CALZADO" } } };
             using (var scope = factory.Services.CreateScope())
@@ -44,7 +29,7 @@ namespace OxygenApi.Tests
                 db.mIndustria.Add(industria);
                 db.SaveChanges();
             }
-            await Profile(factory, user, igid);
+            var user = await InstagramProfile(factory, 4321, id: igid);
             var client = factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
 
             Assert.Contains($"<option value=\"{industria.id}\">{industria.nombre}</option>", await client.GetStringAsync("/AudienceSource"));

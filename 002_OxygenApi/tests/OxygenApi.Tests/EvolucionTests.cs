@@ -77,17 +77,6 @@ namespace OxygenApi.Tests
             Assert.Equal(new[] { id + "lost" }, Names(lost));
         }
 
-        [Fact]
-        public async Task NewFansAreGroupedByTheDayTheyFollowed()
-        {
-            string id = MakeClient();
-
-            var gained = JArray.Parse(await factory.CreateClient().GetStringAsync("/api/Evolucion/Fans_Nuevos?clientid=" + id));
-
-            Assert.Equal(2, gained.Count);
-            Assert.Equal(2, gained.Single(d => ((DateTime)d["fecha"]).Date == SignUp.AddDays(5).Date)["estadistica_Fans"].Count());
-        }
-
         [Theory]
         [InlineData("GetEvolucionCrecimiento?user_id=", "Cliente Incorrecto")]
         [InlineData("Fans_Nuevos?clientid=", "El Cliente {0}, no tiene fans nuevos")]

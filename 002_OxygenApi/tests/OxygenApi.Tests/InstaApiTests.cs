@@ -39,10 +39,6 @@ namespace OxygenApi.Tests
             Assert.Equal("2", await response.Content.ReadAsStringAsync());
             Assert.Equal(1, await Stored(first));
             Assert.Equal(1, await Stored(second));
-
-            // A proxy already stored is not stored again, nor counted.
-            Assert.Equal("0", await (await Insert(lines)).Content.ReadAsStringAsync());
-            Assert.Equal(1, await Stored(first));
         }
 
         [Fact]

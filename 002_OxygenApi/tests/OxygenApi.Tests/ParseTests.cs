@@ -7,7 +7,6 @@ using OxygenApi.Models;
 using OxygenApi.Services;
 using Xunit;
 using static OxygenApi.Tests.AppCollection;
-using static OxygenApi.Tests.AudienceSourceTests;
 
 namespace OxygenApi.Tests
 {
@@ -124,11 +123,11 @@ namespace OxygenApi.Tests
         [Fact]
         public async Task ClientFansFromResultsAndAFanMissingLaterIsNoLongerFollowing()
         {
-            var (cliente, clientid, fan1, fan2) = (AppCollection.Unique("cliente"), AppCollection.Unique("8"), AppCollection.Unique("fan"), AppCollection.Unique("fan"));
+            var (cliente, clientid) = (AppCollection.Unique("cliente"), AppCollection.Unique("8"));
             var (igid1, igid2) = (AppCollection.Unique("9"), AppCollection.Unique("9"));
             (await client.PostAsJsonAsync("/api/Clients/Create", new { info = new { id = clientid, username = cliente } })).EnsureSuccessStatusCode();
-            await Profile(factory, fan1, igid1);
-            await Profile(factory, fan2, igid2);
+            var fan1 = await InstagramProfile(factory, 4321, id: igid1);
+            var fan2 = await InstagramProfile(factory, 4321, id: igid2);
             var task = await (await client.PostAsJsonAsync("/api/Parse/Extraction", new { TypeTask = "p1", NameTask = cliente + "_ExtractionClients", Links = cliente, Act = 1, Limit = 500 }))
                 .Content.ReadFromJsonAsync<mResponseExtractPArce>();
             await ParserTask(task.tid, new { result = igid1 + ":" + fan1 + "\n" + igid2 + ":" + fan2 });

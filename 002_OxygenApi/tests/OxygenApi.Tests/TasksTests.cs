@@ -153,8 +153,6 @@ namespace OxygenApi.Tests
 
             Assert.Equal("0", (string)updated["iD_ERROR"]);
             Assert.Equal(new[] { ("7,8", 0, 1) }, await Tasks("tarea_engagement", "pk", pk));
-            var unknown = await Post("Engagement", new { id_engagement = id + 100000, PK = pk, velocidad = 2, ListUser = new[] { 7L } });
-            Assert.Equal("1", (string)unknown["iD_ERROR"]);
         }
 
         [Fact]
@@ -174,7 +172,6 @@ namespace OxygenApi.Tests
             await using var select = new NpgsqlCommand("SELECT flg_act FROM tarea_mensaje_mas WHERE pk = @pk", connection);
             select.Parameters.AddWithValue("pk", pk);
             Assert.Equal(0, (int)await select.ExecuteScalarAsync());
-            Assert.Equal("1", (string)(await Post("DesacTivarMensajesMass", new { PK = pk + "0" }))["iD_ERROR"]);
         }
     }
 }

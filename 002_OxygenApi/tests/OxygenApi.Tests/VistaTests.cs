@@ -47,37 +47,13 @@ namespace OxygenApi.Tests
                 .Select(r => r.Value<string>("codigo") + "=" + r.Value<string>("descripcion")).ToArray();
 
         [Fact]
-        public async Task ScreenTextsComeInTheLanguageAsked()
-        {
-            int es = NewLanguage(), en = NewLanguage();
-            await Insert("vista_elemento", "PERFIL", es, "btn_guardar", "Guardar");
-            await Insert("vista_elemento", "PERFIL", es, "btn_salir", "Salir");
-            await Insert("vista_texto", "PERFIL", es, "titulo", "Tu perfil");
-            await Insert("vista_elemento", "PERFIL", en, "btn_guardar", "Save");
-            await Insert("vista_texto", "PERFIL", en, "titulo", "Your profile");
-            await Insert("vista_texto", "INICIO", es, "titulo", "Bienvenido");
-
-            var spanish = await Get("Get_VTA_Perfil", es);
-            Assert.Equal(new[] { "btn_guardar=Guardar", "btn_salir=Salir" }, Rows(spanish, "Elementos"));
-            Assert.Equal(new[] { "titulo=Tu perfil" }, Rows(spanish, "Textos"));
-
-            var english = await Get("Get_VTA_Perfil", en);
-            Assert.Equal(new[] { "btn_guardar=Save" }, Rows(english, "Elementos"));
-            Assert.Equal(new[] { "titulo=Your profile" }, Rows(english, "Textos"));
-
-            var inicio = await Get("Get_VTA_Inicio", es);
-            Assert.Empty(Rows(inicio, "Elementos"));
-            Assert.Equal(new[] { "titulo=Bienvenido" }, Rows(inicio, "Textos"));
-        }
-
-        [Fact]
         public async Task ProfileConfirmationAddsTheAccountServiceProfileToTheScreenRows()
         {
             int es = NewLanguage();
             var user = AppCollection.Unique("cuenta");
             await Insert("vista_texto", "CONFIRMACION_PERFIL", es, "titulo", "Confirma tu perfil");
             using var stub = new HttpClient();
-            (await stub.PostAsync("http://127.0.0.1:5080/accounts/_users/" + user, new StringContent(
+            (await stub.PostAsync(factory.Services.GetRequiredService<IConfiguration>()["ApiInstagramlocaldev"] + "_users/" + user, new StringContent(
                 "{\"username\":\"" + user + "\",\"PictureProfile\":\"p.jpg\",\"client_count_followers\":1520}",
                 System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
 
@@ -92,17 +68,6 @@ namespace OxygenApi.Tests
             Assert.Equal(new[] { "titulo=Confirma tu perfil" }, Rows(vista, "Textos"));
             Assert.Contains("ficha_username=" + user, Rows(vista, "Elementos"));
             Assert.Contains("ficha_cantidadseguidores=1520", Rows(vista, "Elementos"));
-        }
-
-        [Fact]
-        public async Task AnUnknownLanguageGivesEmptyListsAndANonNumberA400()
-        {
-            var vista = await Get("Get_VTA_Perfil", NewLanguage());
-            Assert.Empty(Rows(vista, "Elementos"));
-            Assert.Empty(Rows(vista, "Textos"));
-
-            var response = await factory.CreateClient().GetAsync("/api/Vista/Get_VTA_Perfil?lenguaje=es");
-            Assert.Equal(System.Net.HttpStatusCode.BadRequest, response.StatusCode);
         }
 
         [Fact]

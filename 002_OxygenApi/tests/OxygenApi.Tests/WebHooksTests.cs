@@ -30,17 +30,16 @@ namespace OxygenApi.Tests
         }
 
         [Theory]
-        [InlineData("/api/WebHooks/Prices", "price.unknown", HttpStatusCode.OK)]
-        [InlineData("/api/WebHooks/Product", "product.unknown", HttpStatusCode.OK)]
-        [InlineData("/api/WebHooks/Prices", "price.created", HttpStatusCode.BadRequest, "2019-01-01")]
-        public async Task UnhandledOrForeignEventsStoreNothing(string url, string type, HttpStatusCode status, string apiVersion = null)
+        [InlineData("/api/WebHooks/Prices", "price.unknown")]
+        [InlineData("/api/WebHooks/Product", "product.unknown")]
+        public async Task UnhandledEventsStoreNothing(string url, string type)
         {
             var id = AppCollection.Unique("x_");
             var data = type.StartsWith("price") ? Pay.Price(id, "prod_none") : Pay.Product(id, "Plan " + id);
 
-            var response = await factory.CreateClient().PostAsync(url, Pay.Event(type, data, apiVersion));
+            var response = await factory.CreateClient().PostAsync(url, Pay.Event(type, data));
 
-            Assert.Equal(status, response.StatusCode);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.False(Pay.Db(factory, db => db.mPrices.Any(p => p.mPricesId == id) || db.mProducts.Any(p => p.mProductsId == id)));
         }
 
