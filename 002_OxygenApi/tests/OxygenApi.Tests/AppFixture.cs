@@ -3,6 +3,7 @@ using System.Net.Http.Json;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Npgsql;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +26,14 @@ namespace OxygenApi.Tests
         {
             Assert.Equal(status, response.StatusCode);
             return await response.Content.ReadAsStringAsync();
+        }
+
+        /// <summary>An open connection to the program's PostgreSQL database.</summary>
+        public static async Task<NpgsqlConnection> Database(WebApplicationFactory<Program> factory)
+        {
+            var connection = new NpgsqlConnection(factory.Services.GetRequiredService<IConfiguration>().GetConnectionString("DefaultConnection"));
+            await connection.OpenAsync();
+            return connection;
         }
 
         /// <summary>A new Instagram profile, with its picture and one post of today, that the stand-in serves; returns its user name.</summary>

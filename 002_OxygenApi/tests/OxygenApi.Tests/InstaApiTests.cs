@@ -1,8 +1,6 @@
 using System.Net;
 using System.Net.Http.Json;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.Extensions.Configuration;
-using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
 using Xunit;
 
@@ -20,9 +18,7 @@ namespace OxygenApi.Tests
 
         private async Task<long> Stored(string user)
         {
-            var connection = factory.Services.GetRequiredService<IConfiguration>().GetConnectionString("DefaultConnection");
-            await using var db = new NpgsqlConnection(connection);
-            await db.OpenAsync();
+            await using var db = await AppCollection.Database(factory);
             await using var count = new NpgsqlCommand(
                 "SELECT count(*) FROM proxy WHERE usuario = @u AND address LIKE 'http://127.0.0.1:808_' AND pais = 'CU' AND max_task = 3 AND tarea_prioridad = 1", db);
             count.Parameters.AddWithValue("u", user);

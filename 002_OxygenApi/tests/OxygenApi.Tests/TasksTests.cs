@@ -1,7 +1,6 @@
 using System.Net;
 using System.Net.Http.Json;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Npgsql;
@@ -55,8 +54,7 @@ namespace OxygenApi.Tests
         // The client's tasks in the table: (usuarios, flg_act, flg_est).
         private async Task<List<(string, int, int)>> Tasks(string table, string pkColumn, string pk)
         {
-            await using var connection = new NpgsqlConnection(factory.Services.GetRequiredService<IConfiguration>().GetConnectionString("DefaultConnection"));
-            await connection.OpenAsync();
+            await using var connection = await AppCollection.Database(factory);
             await using var select = new NpgsqlCommand($"SELECT coalesce(usuarios, ''), flg_act, flg_est FROM {table} WHERE {pkColumn} = @pk ORDER BY 1", connection);
             select.Parameters.AddWithValue("pk", pk);
             var rows = new List<(string, int, int)>();
@@ -159,8 +157,7 @@ namespace OxygenApi.Tests
         public async Task DesacTivarMensajesMassTurnsTheClientsTaskOff()
         {
             string pk = await CreateClient();
-            await using var connection = new NpgsqlConnection(factory.Services.GetRequiredService<IConfiguration>().GetConnectionString("DefaultConnection"));
-            await connection.OpenAsync();
+            await using var connection = await AppCollection.Database(factory);
             await using (var insert = new NpgsqlCommand("INSERT INTO tarea_mensaje_mas (pk, flg_act) VALUES (@pk, 1)", connection))
             {
                 insert.Parameters.AddWithValue("pk", pk);

@@ -2,7 +2,6 @@ using System.Net;
 using System.Net.Http.Json;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Npgsql;
@@ -125,8 +124,7 @@ namespace OxygenApi.Tests
         public async Task DesactivarExpancionTurnsTheClientsTaskOff()
         {
             string pk = AppCollection.Unique("igc");
-            await using var connection = new NpgsqlConnection(factory.Services.GetRequiredService<IConfiguration>().GetConnectionString("DefaultConnection"));
-            await connection.OpenAsync();
+            await using var connection = await AppCollection.Database(factory);
             await using (var insert = new NpgsqlCommand("INSERT INTO tarea_expancion (pk, usuarios, velocidad, flg_act) VALUES (@pk, '1,2', 3, 1)", connection))
             {
                 insert.Parameters.AddWithValue("pk", pk);

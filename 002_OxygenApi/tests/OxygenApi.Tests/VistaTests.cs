@@ -22,9 +22,7 @@ namespace OxygenApi.Tests
 
         private async Task Insert(string table, string screen, int language, string name, string desc)
         {
-            var connection = factory.Services.GetRequiredService<IConfiguration>().GetConnectionString("DefaultConnection");
-            await using var db = new NpgsqlConnection(connection);
-            await db.OpenAsync();
+            await using var db = await AppCollection.Database(factory);
             var column = table == "vista_elemento" ? "elemento" : "texto";
             await using var insert = new NpgsqlCommand(
                 $"INSERT INTO {table} (pantalla, id_lenguaje, name_{column}, desc_{column}) VALUES (@p, @l, @n, @d)", db);
