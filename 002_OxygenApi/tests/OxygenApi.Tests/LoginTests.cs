@@ -36,8 +36,8 @@ namespace OxygenApi.Tests
             await client.PostAsync("/Registrar", Form(("UserName", userName), ("Email", email), ("Nombre", "Ana"), ("Lenguaje", "1"),
                 ("Password", password), ("ConfirmPassword", password)));
 
-        private static object MobileSignUp(string userName, string instagram) =>
-            new { UserName = userName, Email = userName + "@mail.example", InstaUserName = instagram, Nombre = "Bea", Lenguaje = 2, Password, ConfirmPassword = Password };
+        private static object MobileSignUp(string userName, string instagram, string password = Password) =>
+            new { UserName = userName, Email = userName + "@mail.example", InstaUserName = instagram, Nombre = "Bea", Lenguaje = 2, Password = password, ConfirmPassword = password };
 
         private async Task<JArray> TelegramMessages() =>
             JArray.Parse(await stubs.GetStringAsync(config["Urls:Telegram"] + "/_messages"));
@@ -164,7 +164,7 @@ namespace OxygenApi.Tests
             var instagram = await InstagramProfile(factory, 1500);
             var userName = AppCollection.Unique("mob");
 
-            var refused = await Client().PostAsJsonAsync("/RegistrarMovil", new { UserName = userName, Email = userName + "@mail.example", InstaUserName = instagram, Nombre = "Bea", Lenguaje = 2, Password = "abc", ConfirmPassword = "abc" });
+            var refused = await Client().PostAsJsonAsync("/RegistrarMovil", MobileSignUp(userName, instagram, "abc"));
             var retry = await Client().PostAsJsonAsync("/RegistrarMovil", MobileSignUp(userName, instagram));
 
             Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
