@@ -156,7 +156,7 @@ BEGIN
         ['prc_get_txt_engagement', 'ENGAGEMENTS'],
         ['prc_get_txt_interaccion_users', 'INTERACCION_USUARIOS'],
         ['prc_get_txt_origen', 'ORIGEN'],
-        ['prc_get__txt_servicios_stop', 'SERVICIOS_DETENIDOS'],
+        ['prc_get_txt_servicios_stop', 'SERVICIOS_DETENIDOS'],
         ['prc_get_txt_login', 'LOGIN'],
         ['prc_get_txt_detalles_campana', 'DETALLES_CAMPANA'],
         ['prc_get_txt_add_campana_sms', 'ADD_CAMAPANA_SMS'],

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text;
+using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -67,6 +68,7 @@ namespace OxygenApi
                     options.AuthorizationEndpoint = Configuration["Urls:GoogleAccounts"] + "o/oauth2/v2/auth";
                     options.TokenEndpoint = Configuration["Urls:GoogleOAuth"] + "token";
                     options.UserInformationEndpoint = Configuration["Urls:Google"] + "oauth2/v3/userinfo";
+                    options.ClaimActions.MapJsonKey("email_verified", "email_verified");
                     options.CorrelationCookie.SecurePolicy = CookieSecurePolicy.SameAsRequest;
                     options.CorrelationCookie.SameSite = SameSiteMode.Lax;
                 });

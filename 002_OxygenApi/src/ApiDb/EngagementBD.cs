@@ -199,11 +199,10 @@ namespace OxygenApi.ApiDb
                     {
                         Mensaje.flg_act = Convert.ToInt32(oracleDataReader["flg_ENG"]);
                     }
-                    // FOLLOWERS must be integer ids separated by commas; for example,
-                    // "101,202,303" gives [101, 202, 303]. Spaces around an id are accepted. An
-                    // empty entry throws FormatException from Convert.ToInt64; empty entries come
-                    // from an empty value, a trailing comma as in "101," or a doubled comma.
-                    var folowers = usuarios.Split(',');
+                    // FOLLOWERS holds integer ids separated by commas; for example,
+                    // "101,202,303" gives [101, 202, 303]. Spaces around an id are accepted, and an
+                    // empty value (a task stored for a client with no fans) gives an empty list.
+                    var folowers = usuarios.Split(',', StringSplitOptions.RemoveEmptyEntries);
                     for(int i = 0; i < folowers.Length; i++)
                     {
                         Mensaje.ListUser.Add(Convert.ToInt64(folowers[i]));

@@ -192,10 +192,10 @@ namespace OxygenApi.ApiDb
                     {
                         Mensaje.flg_act = Convert.ToInt32(oracleDataReader["flg_ENG"]);
                     }
-                    // USUARIOS must be integer ids separated by commas; for example, "7,8" gives
-                    // [7, 8]. An empty value or a blank entry such as "7,,8" makes Convert.ToInt64
-                    // throw FormatException, which the catch below rewraps.
-                    var folowers = usuarios.Split(',');
+                    // USUARIOS holds integer ids separated by commas; for example, "7,8" gives
+                    // [7, 8], and an empty value gives an empty list. A non-digit entry makes
+                    // Convert.ToInt64 throw FormatException, which the catch below rewraps.
+                    var folowers = usuarios.Split(',', StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < folowers.Length; i++)
                     {
                         Mensaje.ListUser.Add(Convert.ToInt64(folowers[i]));

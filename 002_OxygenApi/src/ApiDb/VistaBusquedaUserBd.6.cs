@@ -482,7 +482,7 @@ namespace OxygenApi.ApiDb
 
                     return item;
                 };
-                return OracleDatabaseHelper.ExecuteToList<mTexto>("PRC_GET__TXT_SERVICIOS_STOP", parametros, "X_CURSOR", mapper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList<mTexto>("PRC_GET_TXT_SERVICIOS_STOP", parametros, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {

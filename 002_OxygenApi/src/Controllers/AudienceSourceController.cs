@@ -150,6 +150,10 @@ namespace OxygenApi.Controllers
         public IActionResult AudienceSourceDetails(string username)
         {
             List<AudienceSource> lstaudience = _audienceSourceService.Get(username);
+            if (lstaudience.Count == 0)
+            {
+                return NotFound();
+            }
 
             return View(lstaudience[0]);
         }

@@ -155,7 +155,7 @@ namespace OxygenApi.Controllers
                 {
                   UserLIst +=mClienteFan[i].user_igid +","; 
                 }
-                string ulist =  UserLIst.Remove(UserLIst.Length -1);
+                string ulist = UserLIst.TrimEnd(',');
                 purificador.UserList = ulist;
                     _mResultadoBd = PurificacionBd.insertarTareasPurificacion(purificador);
                 }
@@ -242,7 +242,7 @@ namespace OxygenApi.Controllers
                     {
                         UserLIst += mClienteFan[i].user_igid + ",";
                     }
-                    string ulist = UserLIst.Remove(UserLIst.Length - 1);
+                    string ulist = UserLIst.TrimEnd(',');
                     engagement.UserList = ulist;
                     _mResultadoBd = EngagementBD.insertarTareasEngagement(engagement);
                 }
@@ -317,6 +317,10 @@ namespace OxygenApi.Controllers
              
       
             var AddInstaUser = await gestionUsuarios.FindByEmailAsync(Username.Email);
+            if (AddInstaUser == null)
+            {
+                return BadRequest("El usuario no existe en nuestro sistema, Registrese");
+            }
 
             AddInstaUser.InstagranUser = Username.InstagramUser;
             AddInstaUser.City = Username.City;
@@ -329,6 +333,10 @@ namespace OxygenApi.Controllers
             
 
             IdentityResult res = await gestionUsuarios.UpdateAsync(AddInstaUser);
+            if (!res.Succeeded)
+            {
+                return BadRequest(res.Errors);
+            }
 
             bool resultadoDownloadImage = await _downloadImagaeService.Download(clientinfo.graphql.user.profile_pic_url,Username.InstagramUser);
 

@@ -161,7 +161,7 @@ namespace OxygenApi.Controllers
                 }
                 catch (DbUpdateConcurrencyException)
                 {
-                    if (!PaisExists(idindustria))
+                    if (!context.mIndustria.Any(x => x.id == idindustria))
                     {
                         return NotFound();
                     }
@@ -208,7 +208,7 @@ namespace OxygenApi.Controllers
                 }
                 catch (DbUpdateConcurrencyException)
                 {
-                    if (!PaisExists(idsubIndustria))
+                    if (!context.mSubIndustria.Any(x => x.id == idsubIndustria))
                     {
                         return NotFound();
                     }
@@ -278,7 +278,7 @@ namespace OxygenApi.Controllers
                     return NotFound(string.Format("No existe una industria con el id: {0}",idindustria));
                 }
 
-                var msubindustria = context.mSubIndustria.Where(x => x.nombre.ToUpper() == nombresubindutria.ToUpper()).FirstOrDefault();
+                var msubindustria = context.mSubIndustria.Where(x => x.nombre.ToUpper() == nombresubindutria.ToUpper() && x.mIndustria.id == idindustria).FirstOrDefault();
 
                 if (msubindustria == null)
                 {

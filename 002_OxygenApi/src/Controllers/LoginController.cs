@@ -448,6 +448,10 @@ namespace OxygenApi.Controllers {
                 {
                     return BadRequest("El token ha expirado");
                 }
+                if (googleApiTokenInfo.aud != _configuration["Authentication:Google:ClientId"] || !Convert.ToBoolean(googleApiTokenInfo.emailverified))
+                {
+                    return BadRequest("Token invalido");
+                }
 
 
                 var user = gestionUsuarios.FindByEmailAsync(googleApiTokenInfo.email).Result;
@@ -457,6 +461,10 @@ namespace OxygenApi.Controllers {
                 {
                     user = new mUsuario() { Email = googleApiTokenInfo.email, UserName = googleApiTokenInfo.email, EmailConfirmed = Convert.ToBoolean(googleApiTokenInfo.emailverified) };
                     result = await gestionUsuarios.CreateAsync(user);
+                    if (!result.Succeeded)
+                    {
+                        return BadRequest(result.Errors);
+                    }
                     await gestionLogin.SignInAsync(user, false);
 
                     var claims = new[]
@@ -558,6 +566,19 @@ namespace OxygenApi.Controllers {
                             user = new mUsuario() { UserName = info.Principal.FindFirstValue(ClaimTypes.Email), Email = info.Principal.FindFirstValue(ClaimTypes.Email) };
                             IdentityResult resultado;
                             resultado = await gestionUsuarios.CreateAsync(user);
+                            if (!resultado.Succeeded)
+                            {
+                                foreach (IdentityError error in resultado.Errors)
+                                {
+                                    ModelState.AddModelError(string.Empty, error.Description);
+                                }
+                                return View("Login", loginmodel);
+                            }
+                        }
+                        else if (!Convert.ToBoolean(info.Principal.FindFirstValue("email_verified")))
+                        {
+                            ModelState.AddModelError(string.Empty, "El proveedor externo no ha verificado el email " + email);
+                            return View("Login", loginmodel);
                         }
                         await gestionUsuarios.AddLoginAsync(user, info);
                         await gestionLogin.SignInAsync(user, false);

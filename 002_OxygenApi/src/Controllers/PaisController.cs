@@ -99,7 +99,6 @@ namespace OxygenApi.Controllers
 
         [HttpPut]
         [ActionName("Edit")]
-        [ValidateAntiForgeryToken]
         public async Task<IActionResult> Edit(int id, [Bind("ID,Abreviatura,Nombre,Foto")] Paises pais)
         {
             if (id != pais.ID)

@@ -54,12 +54,12 @@ namespace OxygenApi.Controllers
             var responseExtractPArce = new mResponseExtractPArce();
 
             clienthttp = new RestClient($"{_configuration["Urls:Parser"]}api.php?key={_configuration["ParserIM"]}" +
-                $"&mode=create&type={task.TypeTask}&name={task.NameTask}&links={task.Links}&act={task.Act}&spec=1,2&limit={task.Limit}");
+                $"&mode=create&type={Uri.EscapeDataString(task.TypeTask)}&name={Uri.EscapeDataString(task.NameTask)}&links={Uri.EscapeDataString(task.Links)}&act={task.Act}&spec=1,2&limit={task.Limit}");
             request = new RestRequest(Method.GET);
             request.AddHeader("Content-Type", "application/json");
             var response = clienthttp.Execute(request);
             responseExtractPArce = Newtonsoft.Json.JsonConvert.DeserializeObject<mResponseExtractPArce>(response.Content);
-            if (responseExtractPArce.status.Equals("ok"))
+            if (responseExtractPArce?.status == "ok")
             {
                 _parserService.Create(responseExtractPArce, task.NameTask);
 
@@ -207,7 +207,7 @@ namespace OxygenApi.Controllers
             string[] usuarios = res.Split('\n');
             string[] audiencename = task.name.Split("_ExtractionClients");
 
-            _clientservices.insertextraction(usuarios,audiencename, task);
+            await _clientservices.insertextraction(usuarios,audiencename, task);
             UpdateDefinition<mResponseExtractPArce> upTask = Builders<mResponseExtractPArce>.Update
                                                                             .Set(u => u.tid_status, "Insertando Resultado");
             _parserService.Updates(task.tid, upTask);

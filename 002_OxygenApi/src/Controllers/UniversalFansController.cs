@@ -107,6 +107,10 @@ namespace OxygenApi.Controllers
                 var dbSubscription = _appDContext.mSubscription;
 
                 mUsuario user = await _gestionUser.FindByIdAsync(userequest.Id);
+                if (user == null)
+                {
+                    return NotFound();
+                }
 
 
                 var result = _appDContext.mSubscription.Where(a => a.IdCustomer == user.IdCustomer);

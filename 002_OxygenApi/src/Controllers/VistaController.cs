@@ -1553,7 +1553,7 @@ namespace OxygenApi.Controllers
 
                 mElemento mel5 = new mElemento()
                 {
-                    Codigo = System.Convert.ToString("ficha_cantidadseguidores"),
+                    Codigo = System.Convert.ToString("ficha_cantidadpublicaciones"),
                     Descripcion = System.Convert.ToString(inf.client_count_posts)
                 };
 

@@ -9,6 +9,8 @@ namespace OxygenApi.Models
     {
         public string email { get; set; }
 
+        public string aud { get; set; }
+
         [JsonProperty("email_verified")]
         public string emailverified { get; set; }
 

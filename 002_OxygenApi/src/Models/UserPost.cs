@@ -15,12 +15,12 @@ namespace OxygenApi.Models
 
         public class CantLike
         {
-            int count { get; set; }
+            public int count { get; set; }
 
         }
         public class CantComment
         {
-            int count { get; set; }
+            public int count { get; set; }
 
         }
 

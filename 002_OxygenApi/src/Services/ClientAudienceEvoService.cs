@@ -43,9 +43,9 @@ namespace OxygenApi.Services
         }
 
         #region Método Update
-        public async void Updates(string id, mClientAudienceEvo fan)
+        public void Updates(string id, mClientAudienceEvo fan)
         {
-            await _ClientAudienceEvoService.ReplaceOneAsync(fan => fan.Id == id, fan);
+            _ClientAudienceEvoService.ReplaceOne(fan => fan.Id == id, fan);
         }
 
         public void Updates(string id, UpdateDefinition<mClientAudienceEvo> updatedefinition)
@@ -71,13 +71,15 @@ namespace OxygenApi.Services
                 var datos = Get(user_id).FirstOrDefault();
                 if (datos != null)
                 {
-                    // Average and Last throw on an empty fans_evo; the catch below rethrows with
-                    // the message only.
+                    // Average, First and Last throw on an empty fans_evo; the catch below rethrows
+                    // with the message only.
                     evo.AvgSeguidoresDiarios = datos.fans_evo.Average(x => x.cant_fans_dia);
                     var UltimaFechaGrabada = datos.fans_evo.OrderBy(x => x.fecha).Last();
-                    // Whole calendar months between now and the newest entry, ignoring days: month
-                    // 11 of one year to month 3 of the next gives (3 - 11) + 12 * 1 = 4.
-                    int MesesDifeencia = Math.Abs((DateTime.Now.Month - UltimaFechaGrabada.fecha.Month) + 12 * (DateTime.Now.Year - UltimaFechaGrabada.fecha.Year));
+                    var PrimeraFechaGrabada = datos.fans_evo.OrderBy(x => x.fecha).First();
+                    // Whole calendar months between the oldest and the newest entry, the span of the
+                    // data, ignoring days: month 11 of one year to month 3 of the next gives
+                    // (3 - 11) + 12 * 1 = 4.
+                    int MesesDifeencia = Math.Abs((UltimaFechaGrabada.fecha.Month - PrimeraFechaGrabada.fecha.Month) + 12 * (UltimaFechaGrabada.fecha.Year - PrimeraFechaGrabada.fecha.Year));
                     if (MesesDifeencia > 0)
                     {
                         var Suma = datos.fans_evo.Sum(x => x.cant_fans_dia);
@@ -85,9 +87,8 @@ namespace OxygenApi.Services
                     }
                     else
                     {
-                        // Newest entry is in the current month, so the stored cant_fans of the
-                        // list's last element, by stored order rather than by date, is reported.
-                        evo.AvgSeguidoresMensuales = datos.fans_evo[datos.fans_evo.Count - 1].cant_fans;
+                        // All entries are in one month, so that month's gains are the average.
+                        evo.AvgSeguidoresMensuales = datos.fans_evo.Sum(x => x.cant_fans_dia);
                     }
 
                     if (datos.fans_evo.Count < 60)

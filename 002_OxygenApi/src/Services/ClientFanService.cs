@@ -107,7 +107,7 @@ namespace OxygenApi.Services
                 client_fan.user_igid = variable.fan_igid;
                 client_fan.username = variable.fan_user;
                 client_fan.fan_name = variable.fanname;
-                client_fan.empathy_level = variable.empaty;
+                client_fan.empathy_level = variable.empaty ?? new List<Empatylevel>();
                 client_fan.followed = variable.seguido;
                 // Drops every empathy entry that belongs to another client. After each removal the
                 // index goes back to -1, so the scan restarts from the start and no entry is
@@ -124,8 +124,9 @@ namespace OxygenApi.Services
                 fans.Add(client_fan);
             }
             // Sorts ascending by the first empathy entry left after filtering. That entry is this
-            // client's earliest pushed score, so lower scores come first.
-            fanres = fans.OrderBy(x => x.empathy_level[0].empaty).ToList();
+            // client's earliest pushed score, so lower scores come first; a fan with no score for
+            // this client sorts as 0.
+            fanres = fans.OrderBy(x => x.empathy_level.Select(e => e.empaty).FirstOrDefault()).ToList();
             return fanres;
         }
         public List<mClientFan> Send_Message(string clientid)

@@ -133,7 +133,7 @@ namespace OxygenApi.Services
             return user;
         }
 
-        public async void insertextraction(string[] usuariosid, string[] clientename, mResponseExtractPArce task)
+        public async Task insertextraction(string[] usuariosid, string[] clientename, mResponseExtractPArce task)
         {
 
             List<string> usuarios = new List<string>();
@@ -172,17 +172,29 @@ namespace OxygenApi.Services
                     {
                         if (clientexits.currentFollower == false)
                         {
+                            // The stored entry is pulled by value before it changes, as for unfollows below.
+                            _clientfanservices.UpdateClientfans(exits[0].Id, Builders<mClientFan>.Update.Pull(x => x.followed, clientexits));
                             clientexits.currentFollower = true;
                             clientexits.fechaseguido = DateTime.Now;
-                            var userinfoinsta = await CheckUser(idclient.info.username);
-                            double lastday = _parserService.LastPublic(userinfoinsta.graphql.user.edge_owner_to_timeline_media.edges[0].node.taken_at_timestamp);
-                            exits[0].fan_healt_status = _parserService.FanStatus(lastday);
+                            var userinfoinsta = await CheckUser(usuarios[i]);
+                            if (userinfoinsta.graphql.user.edge_owner_to_timeline_media.edges.Count == 0)
+                            {
+                                exits[0].fan_healt_status = mHealtStatus.Inactivo;
+                            }
+                            else
+                            {
+                                double lastday = _parserService.LastPublic(userinfoinsta.graphql.user.edge_owner_to_timeline_media.edges[0].node.taken_at_timestamp);
+                                exits[0].fan_healt_status = _parserService.FanStatus(lastday);
+                            }
                             var updatedefatys = Builders<mClientFan>.Update.Push(x => x.followed, clientexits).Set(x => x.fan_healt_status, exits[0].fan_healt_status).Set(x => x.last_time_process, DateTime.Now);
                             _clientfanservices.UpdateClientfans(exits[0].Id, updatedefatys);
                         }
                     }
-                    var updatedefaty = Builders<mClientFan>.Update.Push(x => x.followed, newfollowed);
-                    _clientfanservices.UpdateClientfans(exits[0].Id, updatedefaty);
+                    else
+                    {
+                        var updatedefaty = Builders<mClientFan>.Update.Push(x => x.followed, newfollowed);
+                        _clientfanservices.UpdateClientfans(exits[0].Id, updatedefaty);
+                    }
                 }
                 else
                 {

@@ -47,7 +47,7 @@ namespace OxygenApi.Services
         }
         public string getpathserver()
         {
-            return System.IO.Path.Combine(_configuration["Domain"], "images");
+            return _configuration["Domain"] + "/images";
         }
     }
 }

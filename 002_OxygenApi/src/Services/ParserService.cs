@@ -50,7 +50,7 @@ namespace OxygenApi.Services
         //Metodo para obtener la cantidad en dias del ultimo post
         public double LastPublic(long lastpost)
         {
-            DateTime dateTimenow = new DateTime(DateTime.Now.Ticks, DateTimeKind.Utc);
+            DateTime dateTimenow = DateTime.UtcNow;
             DateTime bio_reference_from_unix_utc = UtilesFecha.ConvertTimeSpan(lastpost);
             return (dateTimenow - bio_reference_from_unix_utc).TotalDays;
         }

@@ -184,7 +184,7 @@ namespace OxygenApi.Services
 
 
         // PROCESO DE EXTRACCION DE USUARIOS
-        public async void insertextraction(string[] usuarios,string[] audiencename, mResponseExtractPArce task)
+        public async Task insertextraction(string[] usuarios,string[] audiencename, mResponseExtractPArce task)
         {
             int count = 0;
             var audiencesource = _audienceSourceService.Get(audiencename[0]);

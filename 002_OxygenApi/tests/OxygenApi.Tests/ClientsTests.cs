@@ -36,6 +36,7 @@ namespace OxygenApi.Tests
                 info = new { id = igid, username, email = username + "@mail.example", client_count_followers = 1200 },
                 audience_status = new { status = 0 },
                 tags = new { country = "ES", country_target = "MX", industry = "MODA", sub_industry = "ROPA", tag = "MODA_ROPA_MX" },
+                posts = new[] { new { edge_liked_by = new { count = 15 }, edge_media_to_comment = new { count = 4 } } },
                 FechaIngreso = "2024-05-01T00:00:00Z"
             }));
             string id = (string)created["id"];
@@ -45,6 +46,7 @@ namespace OxygenApi.Tests
             Assert.Equal(id, (string)byId["id"]);
             Assert.Equal(1200, (int)byId["info"]["client_count_followers"]);
             Assert.Equal("MODA_ROPA_MX", (string)byId["tags"]["tag"]);
+            Assert.Equal((15, 4), ((int)byId["posts"][0]["edge_liked_by"]["count"], (int)byId["posts"][0]["edge_media_to_comment"]["count"]));
             var byName = await Json(await client.GetAsync("/api/Clients/GetClientsbyName?name=" + username));
             Assert.Equal(igid, (string)byName["info"]["id"]);
             Assert.Contains(await Json(await client.GetAsync("/api/Clients/Get")), c => (string)c["id"] == id);

@@ -77,6 +77,25 @@ namespace OxygenApi.Tests
             Assert.Equal(new[] { id + "lost" }, Names(lost));
         }
 
+        [Fact]
+        public async Task MonthlyAverageSpreadsTheGainsOverTheMonthsTheDataSpans()
+        {
+            string id = MakeClient();
+            factory.Services.GetRequiredService<ClientAudienceEvoService>().Create(new mClientAudienceEvo
+            {
+                user_id = id,
+                fans_evo = new List<mFansEvolucion>
+                {
+                    new mFansEvolucion { fecha = DateTime.UtcNow.AddMonths(-2), cant_fans = 300, cant_fans_dia = 2 },
+                    new mFansEvolucion { fecha = DateTime.UtcNow, cant_fans = 304, cant_fans_dia = 4 }
+                }
+            });
+
+            var growth = JObject.Parse(await factory.CreateClient().GetStringAsync("/api/Evolucion/GetEvolucionCrecimiento?user_id=" + id));
+
+            Assert.Equal(3.0, (double)growth["avgSeguidoresMensuales"]);
+        }
+
         [Theory]
         [InlineData("GetEvolucionCrecimiento?user_id=", "Cliente Incorrecto")]
         [InlineData("Fans_Nuevos?clientid=", "El Cliente {0}, no tiene fans nuevos")]

@@ -42,9 +42,9 @@ namespace OxygenApi.Tests
         private async Task<JArray> TelegramMessages() =>
             JArray.Parse(await stubs.GetStringAsync(config["Urls:Telegram"] + "/_messages"));
 
-        private async Task GoogleToken(string token, string email, string expiresIn) =>
+        private async Task GoogleToken(string token, string email, string expiresIn, string aud = null, string verified = "true") =>
             (await stubs.PostAsJsonAsync(config["Urls:Google"] + "_tokens/" + token,
-                new { email, email_verified = "true", expires_in = expiresIn })).EnsureSuccessStatusCode();
+                new { email, email_verified = verified, expires_in = expiresIn, aud = aud ?? config["Authentication:Google:ClientId"] })).EnsureSuccessStatusCode();
 
         private void AssertTokenFor(mLoginResponse login, string email)
         {
@@ -252,20 +252,35 @@ namespace OxygenApi.Tests
         }
 
         [Theory]
-        [InlineData(false, "Token invalido")]
-        [InlineData(true, "El token ha expirado")]
-        public async Task GoogleTokenSignInRefusesABadOrExpiredToken(bool known, string message)
+        [InlineData(null, null, null, "Token invalido")]
+        [InlineData("0", null, "true", "El token ha expirado")]
+        [InlineData("3599", "another-app", "true", "Token invalido")]
+        [InlineData("3599", null, "false", "Token invalido")]
+        public async Task GoogleTokenSignInRefusesABadOrExpiredToken(string expiresIn, string aud, string verified, string message)
         {
             var token = AppCollection.Unique("tok");
-            if (known)
+            if (expiresIn != null)
             {
-                await GoogleToken(token, AppCollection.Unique("g") + "@mail.example", "0");
+                await GoogleToken(token, AppCollection.Unique("g") + "@mail.example", expiresIn, aud, verified);
             }
 
             var response = await Client().PostAsync("/ExternalLogin?AccessToken=" + token, null);
 
             Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
             Assert.Equal(message, await response.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task GoogleTokenSignInForAnEmailIdentityRefusesGivesItsErrors()
+        {
+            var token = AppCollection.Unique("tok");
+            var email = AppCollection.Unique("josé") + "@mail.example";
+            await GoogleToken(token, email, "3599");
+
+            var response = await Client().PostAsync("/ExternalLogin?AccessToken=" + token, null);
+
+            Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+            Assert.Contains("InvalidUserName", await response.Content.ReadAsStringAsync());
         }
 
         // The challenge goes to the Google stand-in, which sends the browser back to /signin-google;
@@ -309,6 +324,39 @@ namespace OxygenApi.Tests
             Assert.Contains(signedIn.Headers.GetValues("Set-Cookie"), c => c.StartsWith(".AspNetCore.Identity.Application="));
             using var scope = factory.Services.CreateScope();
             Assert.Equal(email, (await scope.ServiceProvider.GetRequiredService<UserManager<mUsuario>>().FindByLoginAsync("Google", sub)).Email);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public async Task GoogleChallengeJoinsAnExistingAccountOnlyWhenGoogleVerifiedTheEmail(bool verified)
+        {
+            var (sub, email) = (AppCollection.Unique("sub"), AppCollection.Unique("g") + "@mail.example");
+            using (var scope = factory.Services.CreateScope())
+            {
+                Assert.True((await scope.ServiceProvider.GetRequiredService<UserManager<mUsuario>>().CreateAsync(new mUsuario { UserName = AppCollection.Unique("u"), Email = email }, Password)).Succeeded);
+            }
+            (await stubs.PostAsJsonAsync(config["Urls:Google"] + "_users", new { sub, email, email_verified = verified, name = "Carla G" })).EnsureSuccessStatusCode();
+            var client = Client();
+
+            var response = await GoogleRoundTrip(client, await client.PostAsJsonAsync("/LoginExternoMovil", new { proveedor = "Google", returnurl = "/Home/Privacy" }));
+
+            Assert.Equal(verified ? HttpStatusCode.Found : HttpStatusCode.OK, response.StatusCode);
+            using var check = factory.Services.CreateScope();
+            Assert.Equal(verified ? email : null, (await check.ServiceProvider.GetRequiredService<UserManager<mUsuario>>().FindByLoginAsync("Google", sub))?.Email);
+        }
+
+        [Fact]
+        public async Task GoogleChallengeForAnEmailIdentityRefusesShowsItsErrors()
+        {
+            var email = AppCollection.Unique("josé") + "@mail.example";
+            (await stubs.PostAsJsonAsync(config["Urls:Google"] + "_users", new { sub = AppCollection.Unique("sub"), email, name = "José" })).EnsureSuccessStatusCode();
+            var client = Client();
+
+            var response = await GoogleRoundTrip(client, await client.PostAsJsonAsync("/LoginExternoMovil", new { proveedor = "Google", returnurl = "/Home/Privacy" }));
+
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Contains("'" + email + "' is invalid", WebUtility.HtmlDecode(await response.Content.ReadAsStringAsync()));
         }
 
         [Fact]

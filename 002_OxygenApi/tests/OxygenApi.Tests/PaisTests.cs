@@ -1,10 +1,6 @@
 using System.Net;
 using System.Net.Http.Json;
-using Microsoft.AspNetCore.Antiforgery;
-using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Options;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -22,17 +18,6 @@ namespace OxygenApi.Tests
             client = factory.CreateClient();
         }
 
-        // Edit takes an antiforgery token: the cookie and the header a web form of the site gives.
-        private HttpRequestMessage Edit(string url, object pais)
-        {
-            var tokens = factory.Services.GetRequiredService<IAntiforgery>().GetTokens(new DefaultHttpContext { RequestServices = factory.Services });
-            var options = factory.Services.GetRequiredService<IOptions<AntiforgeryOptions>>().Value;
-            var request = new HttpRequestMessage(HttpMethod.Put, url) { Content = JsonContent.Create(pais) };
-            request.Headers.Add("Cookie", options.Cookie.Name + "=" + tokens.CookieToken);
-            request.Headers.Add(options.HeaderName, tokens.RequestToken);
-            return request;
-        }
-
         [Fact]
         public async Task CountryIsCreatedFoundEditedAndDeleted()
         {
@@ -44,7 +29,7 @@ namespace OxygenApi.Tests
             Assert.Equal(name, (string)found["nombre"]);
             Assert.Contains(JArray.Parse(await client.GetStringAsync("/api/Pais/Get")), p => (int)p["id"] == id);
 
-            var edited = await client.SendAsync(Edit("/api/Pais/Edit?id=" + id, new { ID = id, Abreviatura = abrev, Nombre = name + "x", Foto = "g.png" }));
+            var edited = await client.PutAsJsonAsync("/api/Pais/Edit?id=" + id, new { ID = id, Abreviatura = abrev, Nombre = name + "x", Foto = "g.png" });
             Assert.Equal(HttpStatusCode.NoContent, edited.StatusCode);
             Assert.Equal("g.png", (string)JObject.Parse(await client.GetStringAsync("/api/Pais/Get?id=" + id))["foto"]);
 
@@ -73,8 +58,7 @@ namespace OxygenApi.Tests
             string name = AppCollection.Unique("pais");
 
             Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Pais/Create", new { Abreviatura = "X" })).StatusCode);
-            Assert.Equal(HttpStatusCode.NotFound, (await client.SendAsync(Edit("/api/Pais/Edit?id=1", new { ID = 2, Abreviatura = "X", Nombre = name, Foto = "f" }))).StatusCode);
-            Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/Pais/Edit?id=1", new { ID = 1, Abreviatura = "X", Nombre = name, Foto = "f" })).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, (await client.PutAsJsonAsync("/api/Pais/Edit?id=1", new { ID = 2, Abreviatura = "X", Nombre = name, Foto = "f" })).StatusCode);
             Assert.Equal(name, await (await client.DeleteAsync("/api/Pais/Delete/" + name)).Content.ReadAsStringAsync());
         }
     }

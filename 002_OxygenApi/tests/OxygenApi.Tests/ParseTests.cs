@@ -24,10 +24,11 @@ namespace OxygenApi.Tests
             parser = factory.Services.GetRequiredService<IConfiguration>()["Urls:Parser"];
         }
 
-        private async Task ParserTask(string tid, object fields)
+        /// <summary>Sets fields of the stand-in's task; returns the task, with the parameters it was created with.</summary>
+        private async Task<System.Text.Json.JsonElement> ParserTask(string tid, object fields)
         {
             using var stubs = new HttpClient();
-            (await stubs.PostAsJsonAsync(parser + "_tasks/" + tid, fields)).EnsureSuccessStatusCode();
+            return await (await stubs.PostAsJsonAsync(parser + "_tasks/" + tid, fields)).EnsureSuccessStatusCode().Content.ReadFromJsonAsync<System.Text.Json.JsonElement>();
         }
 
         private async Task<mResponseExtractPArce> Task(string tid) => await client.GetFromJsonAsync<mResponseExtractPArce>("/api/Parse/Get?id=" + tid);
@@ -54,12 +55,14 @@ namespace OxygenApi.Tests
         public async Task ExtractionTaskIsCreatedReadUpdatedAndChecked()
         {
             var name = AppCollection.Unique("cuenta") + "_Extraction";
+            const string links = "https://www.instagram.com/cuenta/?hl=es&igshid=abc";
             Assert.Contains("name=\"NameTask\"", await client.GetStringAsync("/api/Parse/Extraction"));
 
-            var created = await (await client.PostAsJsonAsync("/api/Parse/Extraction", new { TypeTask = "p1", NameTask = name, Links = "cuenta", Act = 1, Limit = 500 }))
+            var created = await (await client.PostAsJsonAsync("/api/Parse/Extraction", new { TypeTask = "p1", NameTask = name, Links = links, Act = 1, Limit = 500 }))
                 .Content.ReadFromJsonAsync<mResponseExtractPArce>();
 
             Assert.Equal("ok", created.status);
+            Assert.Equal(links, (await ParserTask(created.tid, new { })).GetProperty("params").GetProperty("links").GetString());
             Assert.Equal("Procces", (await Task(created.tid)).tid_status);
             (await client.PutAsJsonAsync("/api/Parse/Update?id=" + created.tid, "{ $set: { tid_status: 'Revisado' } }")).EnsureSuccessStatusCode();
             Assert.Equal("Revisado", (await Task(created.tid)).tid_status);
@@ -121,6 +124,30 @@ namespace OxygenApi.Tests
         }
 
         [Fact]
+        public async Task AResultLineWithoutAUserNameDoesNotStopTheProgram()
+        {
+            var tid = await Source(AppCollection.Unique("fuente"), AppCollection.Unique("7"), "MODA_CALZADO");
+            await ParserTask(tid, new { result = "301" });
+
+            Assert.Equal("Insertando Resultados", await (await client.PostAsJsonAsync("/api/Parse/InsertResult", new { tid })).Content.ReadAsStringAsync());
+
+            await System.Threading.Tasks.Task.Delay(1000);
+            Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/api/Parse/Get?id=" + tid)).StatusCode);
+        }
+
+        [Fact]
+        public async Task ClientFansOfATaskNamedForNoClientFailTheRequestAndNotTheProgram()
+        {
+            var tid = AppCollection.Unique("t");
+            await ParserTask(tid, new { result = "1:" + AppCollection.Unique("fan") });
+
+            var response = await client.PostAsJsonAsync("/api/Parse/InsertResultClientFans", new { tid, name = AppCollection.Unique("nadie") + "_ExtractionClients" });
+
+            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+            Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/api/Clients/Get1")).StatusCode);
+        }
+
+        [Fact]
         public async Task ClientFansFromResultsAndAFanMissingLaterIsNoLongerFollowing()
         {
             var (cliente, clientid) = (AppCollection.Unique("cliente"), AppCollection.Unique("8"));
@@ -145,7 +172,12 @@ namespace OxygenApi.Tests
 
             for (var i = 0; i < 50 && (await fan(igid2)).followed.Single().currentFollower; i++) await System.Threading.Tasks.Task.Delay(200);
             Assert.False((await fan(igid2)).followed.Single().currentFollower);
-            Assert.All((await fan(igid1)).followed, f => Assert.True(f.currentFollower));
+            Assert.True((await fan(igid1)).followed.Single().currentFollower);
+
+            await ParserTask(task.tid, new { result = igid1 + ":" + fan1 + "\n" + igid2 + ":" + fan2 });
+            await client.PostAsJsonAsync("/api/Parse/InsertResultClientFans", task);
+
+            Assert.True((await fan(igid2)).followed.Single().currentFollower);
         }
     }
 }

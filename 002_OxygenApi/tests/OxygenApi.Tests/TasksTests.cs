@@ -118,6 +118,35 @@ namespace OxygenApi.Tests
             Assert.Equal(new[] { (fan.user_igid, 1, 1) }, await Tasks(table, pkColumn, pk));
         }
 
+        [Theory]
+        [InlineData("Purificador", "ActivarTareaPurificacion", "tarea_purificacion", "pk_mlogin")]
+        [InlineData("Engagement", "ActivarTareaEngagement", "tarea_engagement", "pk")]
+        public async Task AClientWithNoFansGetsAnEmptyTaskThatIsReadBack(string insert, string activate, string table, string pkColumn)
+        {
+            string pk = await CreateClient();
+
+            Assert.Equal("0", (string)(await Post(insert, new { PK = pk, agresividad = 1, velocidad = 1 }))["iD_ERROR"]);
+
+            Assert.Equal(new[] { ("", 1, 1) }, await Tasks(table, pkColumn, pk));
+            Assert.Equal(YaActiva, (string)(await Post(activate, new { PK = pk }))["deS_ERROR"]);
+        }
+
+        [Fact]
+        public async Task AFanWithNoEmpathyScoreComesFirstForEngagement()
+        {
+            string pk = await CreateClient();
+            var scored = CreateFan(pk, mHealtStatus.Activo, 20);
+            var unscored = factory.Services.GetRequiredService<IClientFanService>().Create(new mClientFan
+            {
+                user_igid = Random.Shared.NextInt64(1_000_000_000, 9_000_000_000).ToString(),
+                followed = new List<mFollowed> { new mFollowed { followed = pk, currentFollower = true, fechaseguido = DateTime.UtcNow.Date } }
+            });
+
+            var listed = await Post("Get_Fans_to_Engagement", new { PK = pk });
+
+            Assert.Equal(new[] { unscored.user_igid, scored.user_igid }, listed.Select(f => (string)f["user_igid"]));
+        }
+
         [Fact]
         public async Task EngagementTaskTakesTheClientsFansByEmpathyAndIsActivatedOnlyOnce()
         {

@@ -52,7 +52,7 @@ namespace OxygenApi.Tests
             await Insert("vista_texto", "CONFIRMACION_PERFIL", es, "titulo", "Confirma tu perfil");
             using var stub = new HttpClient();
             (await stub.PostAsync(factory.Services.GetRequiredService<IConfiguration>()["ApiInstagramlocaldev"] + "_users/" + user, new StringContent(
-                "{\"username\":\"" + user + "\",\"PictureProfile\":\"p.jpg\",\"client_count_followers\":1520}",
+                "{\"username\":\"" + user + "\",\"PictureProfile\":\"p.jpg\",\"client_count_followers\":1520,\"client_count_posts\":37}",
                 System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
 
             var request = new HttpRequestMessage(HttpMethod.Get, "/api/Vista/Get_VTA_Confirmacion_Perfil")
@@ -66,6 +66,7 @@ namespace OxygenApi.Tests
             Assert.Equal(new[] { "titulo=Confirma tu perfil" }, Rows(vista, "Textos"));
             Assert.Contains("ficha_username=" + user, Rows(vista, "Elementos"));
             Assert.Contains("ficha_cantidadseguidores=1520", Rows(vista, "Elementos"));
+            Assert.Contains("ficha_cantidadpublicaciones=37", Rows(vista, "Elementos"));
         }
 
         [Fact]
