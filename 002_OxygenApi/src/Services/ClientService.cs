@@ -172,8 +172,6 @@ namespace OxygenApi.Services
                     {
                         if (clientexits.currentFollower == false)
                         {
-                            // The stored entry is pulled by value before it changes, as for unfollows below.
-                            _clientfanservices.UpdateClientfans(exits[0].Id, Builders<mClientFan>.Update.Pull(x => x.followed, clientexits));
                             clientexits.currentFollower = true;
                             clientexits.fechaseguido = DateTime.Now;
                             var userinfoinsta = await CheckUser(usuarios[i]);
@@ -186,6 +184,8 @@ namespace OxygenApi.Services
                                 double lastday = _parserService.LastPublic(userinfoinsta.graphql.user.edge_owner_to_timeline_media.edges[0].node.taken_at_timestamp);
                                 exits[0].fan_healt_status = _parserService.FanStatus(lastday);
                             }
+                            // The stale entry for this client is pulled before the reactivated one is pushed.
+                            _clientfanservices.UpdateClientfans(exits[0].Id, Builders<mClientFan>.Update.PullFilter(x => x.followed, f => f.followed == idclient.info.id));
                             var updatedefatys = Builders<mClientFan>.Update.Push(x => x.followed, clientexits).Set(x => x.fan_healt_status, exits[0].fan_healt_status).Set(x => x.last_time_process, DateTime.Now);
                             _clientfanservices.UpdateClientfans(exits[0].Id, updatedefatys);
                         }

@@ -3,6 +3,7 @@ using System.Net.Http.Json;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using OxygenApi.Enum;
 using OxygenApi.Models;
 using OxygenApi.Services;
 using Xunit;
@@ -174,10 +175,15 @@ namespace OxygenApi.Tests
             Assert.False((await fan(igid2)).followed.Single().currentFollower);
             Assert.True((await fan(igid1)).followed.Single().currentFollower);
 
+            // fan2 comes back, meanwhile with no posts.
+            using var stubs = new HttpClient();
+            (await stubs.PostAsJsonAsync(factory.Services.GetRequiredService<IConfiguration>()["Urls:Instagram"] + "_profiles/" + fan2, new { graphql = new { user = new { id = igid2, username = fan2,
+                edge_followed_by = new { count = 1 }, edge_follow = new { count = 1 }, edge_owner_to_timeline_media = new { edges = new object[0] } } } })).EnsureSuccessStatusCode();
             await ParserTask(task.tid, new { result = igid1 + ":" + fan1 + "\n" + igid2 + ":" + fan2 });
             await client.PostAsJsonAsync("/api/Parse/InsertResultClientFans", task);
 
             Assert.True((await fan(igid2)).followed.Single().currentFollower);
+            Assert.Equal(mHealtStatus.Inactivo, (await fan(igid2)).fan_healt_status);
         }
     }
 }
