@@ -71,15 +71,15 @@ namespace OxygenApi.Services
                 var datos = Get(user_id).FirstOrDefault();
                 if (datos != null)
                 {
-                    // Average, First and Last throw on an empty fans_evo; the catch below rethrows
+                    // Average, Min and Last throw on an empty fans_evo; the catch below rethrows
                     // with the message only.
                     evo.AvgSeguidoresDiarios = datos.fans_evo.Average(x => x.cant_fans_dia);
                     var UltimaFechaGrabada = datos.fans_evo.OrderBy(x => x.fecha).Last();
-                    var PrimeraFechaGrabada = datos.fans_evo.OrderBy(x => x.fecha).First();
+                    var PrimeraFechaGrabada = datos.fans_evo.Min(x => x.fecha);
                     // Whole calendar months between the oldest and the newest entry, the span of the
                     // data, ignoring days: month 11 of one year to month 3 of the next gives
                     // (3 - 11) + 12 * 1 = 4.
-                    int MesesDifeencia = Math.Abs((UltimaFechaGrabada.fecha.Month - PrimeraFechaGrabada.fecha.Month) + 12 * (UltimaFechaGrabada.fecha.Year - PrimeraFechaGrabada.fecha.Year));
+                    int MesesDifeencia = Math.Abs((UltimaFechaGrabada.fecha.Month - PrimeraFechaGrabada.Month) + 12 * (UltimaFechaGrabada.fecha.Year - PrimeraFechaGrabada.Year));
                     if (MesesDifeencia > 0)
                     {
                         var Suma = datos.fans_evo.Sum(x => x.cant_fans_dia);

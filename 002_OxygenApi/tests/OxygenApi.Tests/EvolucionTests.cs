@@ -47,6 +47,18 @@ namespace OxygenApi.Tests
             return id;
         }
 
+        // The client's audience evolution: 2 fans gained on the first date, 4 on the second.
+        private void Evolution(string id, DateTime first, DateTime second) =>
+            factory.Services.GetRequiredService<ClientAudienceEvoService>().Create(new mClientAudienceEvo
+            {
+                user_id = id,
+                fans_evo = new List<mFansEvolucion>
+                {
+                    new mFansEvolucion { fecha = first, cant_fans = 300, cant_fans_dia = 2 },
+                    new mFansEvolucion { fecha = second, cant_fans = 304, cant_fans_dia = 4 }
+                }
+            });
+
         private static string[] Names(JToken days) =>
             days.SelectMany(d => d["estadistica_Fans"]).Select(f => (string)f["username"]).OrderBy(n => n).ToArray();
 
@@ -54,15 +66,7 @@ namespace OxygenApi.Tests
         public async Task GrowthOfAClientWithFansGainedAndLostAfterSignUp()
         {
             string id = MakeClient();
-            factory.Services.GetRequiredService<ClientAudienceEvoService>().Create(new mClientAudienceEvo
-            {
-                user_id = id,
-                fans_evo = new List<mFansEvolucion>
-                {
-                    new mFansEvolucion { fecha = SignUp.AddDays(1), cant_fans = 300, cant_fans_dia = 2 },
-                    new mFansEvolucion { fecha = SignUp.AddDays(2), cant_fans = 304, cant_fans_dia = 4 }
-                }
-            });
+            Evolution(id, SignUp.AddDays(1), SignUp.AddDays(2));
             var client = factory.CreateClient();
 
             var growth = JObject.Parse(await client.GetStringAsync("/api/Evolucion/GetEvolucionCrecimiento?user_id=" + id));
@@ -81,15 +85,7 @@ namespace OxygenApi.Tests
         public async Task MonthlyAverageSpreadsTheGainsOverTheMonthsTheDataSpans()
         {
             string id = MakeClient();
-            factory.Services.GetRequiredService<ClientAudienceEvoService>().Create(new mClientAudienceEvo
-            {
-                user_id = id,
-                fans_evo = new List<mFansEvolucion>
-                {
-                    new mFansEvolucion { fecha = DateTime.UtcNow.AddMonths(-2), cant_fans = 300, cant_fans_dia = 2 },
-                    new mFansEvolucion { fecha = DateTime.UtcNow, cant_fans = 304, cant_fans_dia = 4 }
-                }
-            });
+            Evolution(id, DateTime.UtcNow.AddMonths(-2), DateTime.UtcNow);
 
             var growth = JObject.Parse(await factory.CreateClient().GetStringAsync("/api/Evolucion/GetEvolucionCrecimiento?user_id=" + id));
 
