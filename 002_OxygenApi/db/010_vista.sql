@@ -1,4 +1,4 @@
--- Screen texts (J13): VistaBusquedaUserBd reads, for each screen of the mobile app, its elements
+-- Screen texts: VistaBusquedaUserBd reads, for each screen of the mobile app, its elements
 -- (PRC_GET_VTA_*: NAME_ELEMENTO, DESC_ELEMENTO) and its texts (PRC_GET_TXT_*: NAME_TEXTO, DESC_TEXTO)
 -- in the language X_LANGUAJE. Rows are kept per screen (the name of its VistaController action
 -- without Get_VTA_, upper case: 'PERFIL' for api/Vista/Get_VTA_Perfil) and language. No data shipped.

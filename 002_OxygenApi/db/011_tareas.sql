@@ -1,4 +1,4 @@
--- TareasBD: proxies (J25), the insert answering with a status row
+-- TareasBD: proxies, the insert answering with a status row
 -- (ID_TIPO, ID_ERROR, DES_ERROR, VALOR); VALOR '1' is one row stored.
 CREATE SCHEMA IF NOT EXISTS mant;
 

@@ -1,4 +1,4 @@
--- Purification tasks (PurificacionBd, J18): one row per task, for the client PK_MLOGIN (its Instagram
+-- Purification tasks (PurificacionBd): one row per task, for the client PK_MLOGIN (its Instagram
 -- id), with the Instagram ids of the fans to purify (USUARIOS, comma-separated), its aggressiveness,
 -- its on/off flag (FLG_ACT, 1 on) and its state flag (FLG_EST). USUARIO and PASS (the task's
 -- Instagram login) are sent by no call here, so the reads return them empty.

@@ -1,4 +1,4 @@
--- Engagement tasks (EngagementBD, J19): one row per task, for the client PK (its Instagram id), with
+-- Engagement tasks (EngagementBD): one row per task, for the client PK (its Instagram id), with
 -- the Instagram ids of the fans to engage (USUARIOS, comma-separated), its speed, its on/off flag
 -- (FLG_ACT, 1 on), its state flag (FLG_EST) and its result. USUARIO and PASS (the task's Instagram
 -- login) are sent by no call here, so the read returns them empty.

@@ -1,4 +1,4 @@
--- Mass-message tasks (MasSendingBD, J20): one row per client (PK, its Instagram id) with its on/off
+-- Mass-message tasks (MasSendingBD): one row per client (PK, its Instagram id) with its on/off
 -- flag. Nothing in the program creates them; DesacTivarMensajesMass switches them off.
 CREATE SCHEMA IF NOT EXISTS mant;
 

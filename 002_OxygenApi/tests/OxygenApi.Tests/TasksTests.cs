@@ -11,7 +11,7 @@ using Xunit;
 
 namespace OxygenApi.Tests
 {
-    /// <summary>Purification (J18), engagement (J19) and mass-message (J20) tasks.</summary>
+    /// <summary>Purification, engagement and mass-message tasks.</summary>
     [Collection("app")]
     public class TasksTests
     {
