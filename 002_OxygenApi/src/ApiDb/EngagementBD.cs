@@ -17,7 +17,6 @@ namespace OxygenApi.ApiDb
     {
         public mResultadoBd insertarTareasEngagement(mEngagement engagement)
         {
-            mResultadoBd ResultadoBd = new mResultadoBd();
             // ODP.NET binds parameters by position unless BindByName is set, so keep this list in
             // the order of the PRC_ENGAGEMENT_INSERT signature. The user list goes in as a single
             // string.
@@ -59,13 +58,12 @@ namespace OxygenApi.ApiDb
 
             // "X_ERROR" names the output parameter the helper reads as the cursor, so it must
             // match the name used in the list above.
-            return ResultadoBd = (OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ENGAGEMENT_INSERT", parameters, "X_ERROR", _mapper));
+            return OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ENGAGEMENT_INSERT", parameters, "X_ERROR", _mapper);
             
         }
 
         public mResultadoBd UpdateTareasEngagement(mEngagement engagement)
         {
-            mResultadoBd ResultadoBd = new mResultadoBd();
             // The same positional rule as the insert applies. This order follows
             // PRC_ENGAGEMENT_UPDATE, with X_USUARIOS as the last input before the cursor.
             List<OracleParameter> parameters = new List<OracleParameter>()
@@ -100,7 +98,7 @@ namespace OxygenApi.ApiDb
                 return Resultado;
             };
 
-            return ResultadoBd = (OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ENGAGEMENT_UPDATE", parameters, "X_ERROR", _mapper));
+            return OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ENGAGEMENT_UPDATE", parameters, "X_ERROR", _mapper);
         }
 
         /// <summary>
@@ -109,7 +107,6 @@ namespace OxygenApi.ApiDb
         /// </summary>
         public mResultadoBd ActDesctEngagement(mEngagement engagement)
         {
-            mResultadoBd ResultadoBd = new mResultadoBd();
             List<OracleParameter> parameters = new List<OracleParameter>()
             {
                 new OracleParameter("X_ID_CLIENT",OracleDbType.Varchar2, engagement.PK, ParameterDirection.Input),
@@ -139,7 +136,7 @@ namespace OxygenApi.ApiDb
                 return Resultado;
             };
 
-            return ResultadoBd = (OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ACT_DESCT_ENG", parameters, "X_ERROR", _mapper));
+            return OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ACT_DESCT_ENG", parameters, "X_ERROR", _mapper);
 
         }
 
@@ -153,7 +150,6 @@ namespace OxygenApi.ApiDb
             // original exception type and stack trace are not passed on.
             try
             {
-                mEngagement engagement = new mEngagement();
                 // This is declared outside the mapper and captured by it. When FOLLOWERS is null,
                 // it keeps whatever an earlier row left, or stays empty on the first row.
                 string usuarios = string.Empty;
@@ -165,16 +161,16 @@ namespace OxygenApi.ApiDb
                 };
                 OracleDatabaseHelperBDInst.RowMapper<mEngagement> _mapper = delegate (OracleDataReader oracleDataReader)
                 {
-                    mEngagement Mensaje = new mEngagement();
-                    Mensaje.ListUser = new List<long>();
+                    mEngagement tarea = new mEngagement();
+                    tarea.ListUser = new List<long>();
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID_ENGAGEMENT")))
                     {
-                        Mensaje.id_engagement = Convert.ToInt32(oracleDataReader["ID_ENGAGEMENT"]);
+                        tarea.id_engagement = Convert.ToInt32(oracleDataReader["ID_ENGAGEMENT"]);
                     }
 
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("VELOCIDAD")))
                     {
-                        Mensaje.velocidad = Convert.ToInt32(oracleDataReader["VELOCIDAD"]);
+                        tarea.velocidad = Convert.ToInt32(oracleDataReader["VELOCIDAD"]);
                     }
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("FOLLOWERS")))
                     {
@@ -182,32 +178,32 @@ namespace OxygenApi.ApiDb
                     }
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("PK")))
                     {
-                        Mensaje.PK = (oracleDataReader["PK"]).ToString();
+                        tarea.PK = (oracleDataReader["PK"]).ToString();
                     }
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("USUARIO")))
                     {
-                        Mensaje.User = (oracleDataReader["USUARIO"]).ToString();
+                        tarea.User = (oracleDataReader["USUARIO"]).ToString();
                     }
 
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("PASS")))
                     {
-                        Mensaje.Pass = (oracleDataReader["PASS"]).ToString();
+                        tarea.Pass = (oracleDataReader["PASS"]).ToString();
                     }
                     // The flag arrives in column flg_ENG and is stored in flg_act, the same field
                     // ActDesctEngagement sends.
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("flg_ENG")))
                     {
-                        Mensaje.flg_act = Convert.ToInt32(oracleDataReader["flg_ENG"]);
+                        tarea.flg_act = Convert.ToInt32(oracleDataReader["flg_ENG"]);
                     }
                     // FOLLOWERS holds integer ids separated by commas; for example,
                     // "101,202,303" gives [101, 202, 303]. Spaces around an id are accepted, and an
                     // empty value (a task stored for a client with no fans) gives an empty list.
-                    var folowers = usuarios.Split(',', StringSplitOptions.RemoveEmptyEntries);
-                    for(int i = 0; i < folowers.Length; i++)
+                    var followers = usuarios.Split(',', StringSplitOptions.RemoveEmptyEntries);
+                    for(int i = 0; i < followers.Length; i++)
                     {
-                        Mensaje.ListUser.Add(Convert.ToInt64(folowers[i]));
+                        tarea.ListUser.Add(Convert.ToInt64(followers[i]));
                     }
-                    return Mensaje;
+                    return tarea;
                 };
                 return (OracleDatabaseHelperBDInst.ExecuteToEntity<mEngagement>("PRC_GET_ENGAGEMENT_BY_CID", parameters, "X_CURSOR", _mapper, TipoPaqueteinst.CONS));
             }

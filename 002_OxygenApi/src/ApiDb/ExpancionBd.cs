@@ -16,7 +16,6 @@ namespace OxygenApi.ApiDb
     {
         public mResultadoBd insertarTareasExpancion(mExpancion expancion)
         {
-            mResultadoBd ResultadoBd = new mResultadoBd();
             // Positional binding applies, so this order follows PRC_INSERTAR_EXPANCION. The three
             // inputs match the engagement insert in name and order.
             List<OracleParameter> parameters = new List<OracleParameter>()
@@ -53,12 +52,11 @@ namespace OxygenApi.ApiDb
                 return Resultado;
             };
              
-            return ResultadoBd = (OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_INSERTAR_EXPANCION", parameters, "X_ERROR", _mapper));
+            return OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_INSERTAR_EXPANCION", parameters, "X_ERROR", _mapper);
         }
 
         public mResultadoBd UpdateTareasExpancion(mExpancion expancion)
         {
-            mResultadoBd ResultadoBd = new mResultadoBd();
             // Unlike the engagement update, this sends no speed or state flag. It sends only the
             // task id, result, result description and user list, in this order, followed by the
             // cursor.
@@ -93,7 +91,7 @@ namespace OxygenApi.ApiDb
                 return Resultado;
             };
 
-            return ResultadoBd = (OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_UPDATE_EXPANCION", parameters, "X_ERROR", _mapper));
+            return OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_UPDATE_EXPANCION", parameters, "X_ERROR", _mapper);
         }
 
         /// <summary>
@@ -101,7 +99,6 @@ namespace OxygenApi.ApiDb
         /// </summary>
         public mResultadoBd ActDesctExpancion(mExpancion expancion)
         {
-            mResultadoBd ResultadoBd = new mResultadoBd();
             List<OracleParameter> parameters = new List<OracleParameter>()
             {
                 new OracleParameter("X_ID_CLIENT",OracleDbType.Varchar2, expancion.PK, ParameterDirection.Input),
@@ -131,7 +128,7 @@ namespace OxygenApi.ApiDb
                 return Resultado;
             };
 
-            return ResultadoBd = (OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ACT_DESCT_EXP", parameters, "X_ERROR", _mapper));
+            return OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ACT_DESCT_EXP", parameters, "X_ERROR", _mapper);
         }
 
         
@@ -145,7 +142,6 @@ namespace OxygenApi.ApiDb
             // catch by the original type.
             try
             {
-                mExpancion expancion = new mExpancion();
                 // This is captured by the mapper, so a null USUARIOS keeps the value from an
                 // earlier row, or stays empty on the first.
                 string usuarios = string.Empty;
@@ -157,17 +153,17 @@ namespace OxygenApi.ApiDb
                 };
                 OracleDatabaseHelperBDInst.RowMapper<mExpancion> _mapper = delegate (OracleDataReader oracleDataReader)
                 {
-                    mExpancion Mensaje = new mExpancion();
-                    Mensaje.ListUser = new List<long>();
+                    mExpancion tarea = new mExpancion();
+                    tarea.ListUser = new List<long>();
                     // The task id is read from column ID_METHODLIKE and stored as id_expancion.
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID_METHODLIKE")))
                     {
-                        Mensaje.id_expancion = Convert.ToInt32(oracleDataReader["ID_METHODLIKE"]);
+                        tarea.id_expancion = Convert.ToInt32(oracleDataReader["ID_METHODLIKE"]);
                     }
 
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("VELOCIDAD")))
                     {
-                        Mensaje.velocidad = Convert.ToInt32(oracleDataReader["VELOCIDAD"]);
+                        tarea.velocidad = Convert.ToInt32(oracleDataReader["VELOCIDAD"]);
                     }
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("USUARIOS")))
                     {
@@ -175,32 +171,32 @@ namespace OxygenApi.ApiDb
                     }
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("PK")))
                     {
-                        Mensaje.PK = (oracleDataReader["PK"]).ToString();
+                        tarea.PK = (oracleDataReader["PK"]).ToString();
                     }
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("USUARIO")))
                     {
-                        Mensaje.User = (oracleDataReader["USUARIO"]).ToString();
+                        tarea.User = (oracleDataReader["USUARIO"]).ToString();
                     }
 
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("PASS")))
                     {
-                        Mensaje.Pass = (oracleDataReader["PASS"]).ToString();
+                        tarea.Pass = (oracleDataReader["PASS"]).ToString();
                     }
                     // The on/off flag is read from flg_ENG here too and stored in flg_act, the
                     // field ActDesctExpancion sends.
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("flg_ENG")))
                     {
-                        Mensaje.flg_act = Convert.ToInt32(oracleDataReader["flg_ENG"]);
+                        tarea.flg_act = Convert.ToInt32(oracleDataReader["flg_ENG"]);
                     }
                     // USUARIOS holds integer ids separated by commas; for example, "7,8" gives
                     // [7, 8], and an empty value gives an empty list. A non-digit entry makes
                     // Convert.ToInt64 throw FormatException, which the catch below rewraps.
-                    var folowers = usuarios.Split(',', StringSplitOptions.RemoveEmptyEntries);
-                    for (int i = 0; i < folowers.Length; i++)
+                    var followers = usuarios.Split(',', StringSplitOptions.RemoveEmptyEntries);
+                    for (int i = 0; i < followers.Length; i++)
                     {
-                        Mensaje.ListUser.Add(Convert.ToInt64(folowers[i]));
+                        tarea.ListUser.Add(Convert.ToInt64(followers[i]));
                     }
-                    return Mensaje;
+                    return tarea;
                 };
                 return (OracleDatabaseHelperBDInst.ExecuteToEntity<mExpancion>("PRC_GET_EXPANCION_BY_CID", parameters, "X_CURSOR", _mapper, TipoPaqueteinst.CONS));
             }
@@ -215,8 +211,6 @@ namespace OxygenApi.ApiDb
         {
             try
             {
-                string cod_aud = string.Empty;
-
                 List<OracleParameter> parameters = new List<OracleParameter>()
                 {
                      new OracleParameter("X_ID_CLIENT", OracleDbType.Varchar2, id, ParameterDirection.Input),

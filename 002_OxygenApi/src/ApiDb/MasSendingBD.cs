@@ -17,7 +17,6 @@ namespace OxygenApi.ApiDb
         /// </summary>
         public mResultadoBd ActDesctMensajeMas(mMasSending mensajes)
         {
-            mResultadoBd ResultadoBd = new mResultadoBd();
             List<OracleParameter> parameters = new List<OracleParameter>()
             {
                 new OracleParameter("X_ID_CLIENT",OracleDbType.Varchar2, mensajes.PK, ParameterDirection.Input),
@@ -47,7 +46,7 @@ namespace OxygenApi.ApiDb
                 return Resultado;
             };
 
-            return ResultadoBd = (OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ACT_DESCT_MAS", parameters, "X_ERROR", _mapper));
+            return OracleDatabaseHelperBDInst.ExecuteToEntityMant<mResultadoBd>("PRC_ACT_DESCT_MAS", parameters, "X_ERROR", _mapper);
         }
     }
 }

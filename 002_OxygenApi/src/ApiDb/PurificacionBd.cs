@@ -22,7 +22,6 @@ namespace OxygenApi.ApiDb
         /// </summary>
         public mResultadoBd insertarTareasPurificacion(mPurificador purificador)
         {
-            mResultadoBd result = new mResultadoBd();
             // ODP.NET binds by position unless BindByName is set, so keep this list in the order
             // of the procedure's signature.
             List<OracleParameter> paramVec = new List<OracleParameter>
@@ -43,7 +42,7 @@ namespace OxygenApi.ApiDb
                 if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("VALOR"))) { resultado.VALOR = oracleDataReader["VALOR"].ToString(); }
                 return resultado;
             };
-            return result = OracleDatabaseHelperBDInst.ExecuteToEntityMant("PRC_PURIFICADOR_INSERTAR", paramVec, "X_ERROR", map);
+            return OracleDatabaseHelperBDInst.ExecuteToEntityMant("PRC_PURIFICADOR_INSERTAR", paramVec, "X_ERROR", map);
         }
         /// <summary>
         /// Reads one task by its id through PRC_GET_TAREA_PURIFICACION.
@@ -78,22 +77,21 @@ namespace OxygenApi.ApiDb
         /// </summary>
         public mResultadoBd UpdateTareaPurificacion(mPurificador purificador)
         {
-            mResultadoBd result = new mResultadoBd();
-            List<OracleParameter> paramVecminer = new List<OracleParameter>();
-            paramVecminer.Add(new OracleParameter("X_USUARIOS", OracleDbType.Varchar2, purificador.UserList, ParameterDirection.Input));
-            paramVecminer.Add(new OracleParameter("X_ID_PURIFICACION", OracleDbType.Varchar2, purificador.id_purificador, ParameterDirection.Input));
-            paramVecminer.Add(new OracleParameter("X_FLG_EST", OracleDbType.Int32, purificador.FLG_EST, ParameterDirection.Input));
-            paramVecminer.Add(new OracleParameter("X_ERROR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
-            OracleDatabaseHelper.RowMapper<mResultadoBd> mapResult = (OracleDataReader miningResultadoDataReader) =>
+            List<OracleParameter> paramVector = new List<OracleParameter>();
+            paramVector.Add(new OracleParameter("X_USUARIOS", OracleDbType.Varchar2, purificador.UserList, ParameterDirection.Input));
+            paramVector.Add(new OracleParameter("X_ID_PURIFICACION", OracleDbType.Varchar2, purificador.id_purificador, ParameterDirection.Input));
+            paramVector.Add(new OracleParameter("X_FLG_EST", OracleDbType.Int32, purificador.FLG_EST, ParameterDirection.Input));
+            paramVector.Add(new OracleParameter("X_ERROR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
+            OracleDatabaseHelper.RowMapper<mResultadoBd> mapResult = (OracleDataReader oracleDataReader) =>
             {
                 mResultadoBd resultado = new mResultadoBd();
-                if (!miningResultadoDataReader.IsDBNull(miningResultadoDataReader.GetOrdinal("ID_TIPO"))) { resultado.ID_TIPO = Convert.ToInt32(miningResultadoDataReader["ID_TIPO"]); }
-                if (!miningResultadoDataReader.IsDBNull(miningResultadoDataReader.GetOrdinal("ID_ERROR"))) { resultado.ID_ERROR = (miningResultadoDataReader["ID_ERROR"]).ToString(); }
-                if (!miningResultadoDataReader.IsDBNull(miningResultadoDataReader.GetOrdinal("DES_ERROR"))) { resultado.DES_ERROR = (miningResultadoDataReader["DES_ERROR"]).ToString(); }
-                if (!miningResultadoDataReader.IsDBNull(miningResultadoDataReader.GetOrdinal("VALOR"))) { resultado.VALOR = (miningResultadoDataReader["VALOR"]).ToString(); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID_TIPO"))) { resultado.ID_TIPO = Convert.ToInt32(oracleDataReader["ID_TIPO"]); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID_ERROR"))) { resultado.ID_ERROR = (oracleDataReader["ID_ERROR"]).ToString(); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DES_ERROR"))) { resultado.DES_ERROR = (oracleDataReader["DES_ERROR"]).ToString(); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("VALOR"))) { resultado.VALOR = (oracleDataReader["VALOR"]).ToString(); }
                 return resultado;
             };
-            return result = OracleDatabaseHelper.ExecuteToEntityMant("PRC_UPDATE_PURIFICACION", paramVecminer, "X_ERROR", mapResult);
+            return OracleDatabaseHelper.ExecuteToEntityMant("PRC_UPDATE_PURIFICACION", paramVector, "X_ERROR", mapResult);
 
         }
         #endregion
@@ -104,7 +102,6 @@ namespace OxygenApi.ApiDb
         /// </summary>
         public mResultadoBd ActDesctPurificacion(mPurificador purificador)
         {
-            mResultadoBd result = new mResultadoBd();
         
          List<OracleParameter> paramVecModelo = new List<OracleParameter>
             {
@@ -121,7 +118,7 @@ namespace OxygenApi.ApiDb
                 if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("VALOR"))) { resultado.VALOR = oracleDataReader["VALOR"].ToString(); }
                 return resultado;
             };
-            return result = OracleDatabaseHelperBDInst.ExecuteToEntityMant("PRC_ACT_DESCT_PUR", paramVecModelo, "X_ERROR", map);
+            return OracleDatabaseHelperBDInst.ExecuteToEntityMant("PRC_ACT_DESCT_PUR", paramVecModelo, "X_ERROR", map);
         }
         #endregion
         #region Consultas
@@ -133,7 +130,6 @@ namespace OxygenApi.ApiDb
         {
             try
             {
-                mPurificador _mpurificador = new mPurificador();
                 string usuarios = string.Empty;
                 List<OracleParameter> paramVector = new List<OracleParameter>
                     {
@@ -143,26 +139,26 @@ namespace OxygenApi.ApiDb
 
                 OracleDatabaseHelper.RowMapper<mPurificador> map = (OracleDataReader oracleDataReader) =>
                 {
-                    mPurificador objK = new mPurificador();
-                    objK.ListUser = new List<Int64>();
-                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID_PURIFICADOR"))) { objK.id_purificador = Convert.ToInt32(oracleDataReader["ID_PURIFICADOR"]); }
-                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("AGRESIVIDAD"))) { objK.agresividad = Convert.ToInt32(oracleDataReader["AGRESIVIDAD"]); }
+                    mPurificador tarea = new mPurificador();
+                    tarea.ListUser = new List<Int64>();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID_PURIFICADOR"))) { tarea.id_purificador = Convert.ToInt32(oracleDataReader["ID_PURIFICADOR"]); }
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("AGRESIVIDAD"))) { tarea.agresividad = Convert.ToInt32(oracleDataReader["AGRESIVIDAD"]); }
                     if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("USUARIOS"))) { usuarios = oracleDataReader["USUARIOS"].ToString(); }
                     // Column names differ from GetTareaPurificacion here: PK instead of PK_MLOGIN,
                     // and flg_exp fills flg_act.
-                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("PK"))) { objK.PK = oracleDataReader["PK"].ToString(); }
-                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("USUARIO"))) { objK.User = oracleDataReader["USUARIO"].ToString(); }
-                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("PASS"))) { objK.Pass = oracleDataReader["PASS"].ToString(); }
-                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("flg_exp"))) { objK.flg_act = Convert.ToInt32(oracleDataReader["flg_exp"]); }
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("PK"))) { tarea.PK = oracleDataReader["PK"].ToString(); }
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("USUARIO"))) { tarea.User = oracleDataReader["USUARIO"].ToString(); }
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("PASS"))) { tarea.Pass = oracleDataReader["PASS"].ToString(); }
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("flg_exp"))) { tarea.flg_act = Convert.ToInt32(oracleDataReader["flg_exp"]); }
                     // USUARIOS holds comma-separated integers, so "12, 34" yields ListUser
                     // [12, 34]; an empty list (as Purificador stores when no fan is left) yields an
                     // empty ListUser. A non-digit piece throws FormatException.
                     var ids = usuarios.Split(',', StringSplitOptions.RemoveEmptyEntries);
                     for (int x = 0; x < ids.Length; x++)
                     {
-                        objK.ListUser.Add(Convert.ToInt64(ids[x]));
+                        tarea.ListUser.Add(Convert.ToInt64(ids[x]));
                     }
-                    return objK;
+                    return tarea;
                 };
                 return OracleDatabaseHelper.ExecuteToEntity("PRC_GET_EXPANCION_BY_CID", paramVector, "X_CURSOR", map, TipoPaquete.CONS);
 

@@ -18,21 +18,19 @@ namespace OxygenApi.ApiDb
        /// </summary>
        public List<mIndustria> Get_INDUSTRIAS()
         {
-            List<mIndustria> listIndustria = new List<mIndustria>();
-            mResultadoBd result = new mResultadoBd();
             List<OracleParameter> paramVector = new List<OracleParameter>
                 {new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output},                    
             };
 
             OracleDatabaseHelperBDInst.RowMapper<mIndustria> map = (OracleDataReader oracleDataReader) =>
             {
-                mIndustria vM = new mIndustria();
+                mIndustria industria = new mIndustria();
                 // A null column leaves that field at its default, while a column missing from the
                 // cursor makes GetOrdinal throw.
-                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID"))) { vM.id = Convert.ToInt32(oracleDataReader["ID"]); }
-                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NOMBRE"))) { vM.nombre = oracleDataReader["NOMBRE"].ToString(); }
-                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESCRIPCION"))) { vM.descripcion = oracleDataReader["DESCRIPCION"].ToString(); }
-                return vM;
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID"))) { industria.id = Convert.ToInt32(oracleDataReader["ID"]); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NOMBRE"))) { industria.nombre = oracleDataReader["NOMBRE"].ToString(); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESCRIPCION"))) { industria.descripcion = oracleDataReader["DESCRIPCION"].ToString(); }
+                return industria;
             };
 
 
@@ -43,8 +41,6 @@ namespace OxygenApi.ApiDb
        /// </summary>
        public List<mSubIndustria> Get_SUB_INDUSTRIAS_BY_INDUSTRIAS(int ID_INDUSTRIA)
         {
-            List<mSubIndustria> listIndustria = new List<mSubIndustria>();
-            mResultadoBd result = new mResultadoBd();
             List<OracleParameter> paramVector = new List<OracleParameter>
                         {   new OracleParameter("X_ID_INDUSTRIA", OracleDbType.Int32, ID_INDUSTRIA, ParameterDirection.Input),
                             new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output },                    
@@ -54,11 +50,11 @@ namespace OxygenApi.ApiDb
             {
                 // mIndustria is created up front so the INDUSTRIA column can be stored without a
                 // null check. Only its id is ever filled here; name and description stay unset.
-                mSubIndustria vM = new mSubIndustria() { mIndustria = new mIndustria() };
-                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID"))) { vM.id = Convert.ToInt32(oracleDataReader["ID"]); }
-                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NOMBRE"))) { vM.nombre = oracleDataReader["NOMBRE"].ToString(); }
-                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("INDUSTRIA"))) { vM.mIndustria.id = Convert.ToInt32(oracleDataReader["INDUSTRIA"]); }
-                return vM;
+                mSubIndustria subIndustria = new mSubIndustria() { mIndustria = new mIndustria() };
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID"))) { subIndustria.id = Convert.ToInt32(oracleDataReader["ID"]); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NOMBRE"))) { subIndustria.nombre = oracleDataReader["NOMBRE"].ToString(); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("INDUSTRIA"))) { subIndustria.mIndustria.id = Convert.ToInt32(oracleDataReader["INDUSTRIA"]); }
+                return subIndustria;
             };
 
 
@@ -67,21 +63,19 @@ namespace OxygenApi.ApiDb
 
         public List<mLenguaje> Get_Lenguajes()
         {
-            List<mLenguaje> listaLenguajes = new List<mLenguaje>();
-            mResultadoBd result = new mResultadoBd();
             List<OracleParameter> paramVecModelo = new List<OracleParameter>
             {
                 new OracleParameter("X_CURSOR", OracleDbType.RefCursor) {Direction = ParameterDirection.Output}
             };
             OracleDatabaseHelperBDInst.RowMapper<mLenguaje> map = (OracleDataReader oracleDataReader) =>
             {
-                mLenguaje _mlenguaje = new mLenguaje();
+                mLenguaje lenguaje = new mLenguaje();
                 // Column and property names do not match: DESC_LENGUAJE fills Lenguaje and
                 // ABR_LENG fills Abr_Leng.
-                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID_LENGUAJE"))) { _mlenguaje.id_lenguaje = Convert.ToInt32(oracleDataReader["ID_LENGUAJE"]); }
-                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_LENGUAJE"))) { _mlenguaje.Lenguaje = oracleDataReader["DESC_LENGUAJE"].ToString(); }
-                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ABR_LENG"))) { _mlenguaje.Abr_Leng = oracleDataReader["ABR_LENG"].ToString(); }
-                return _mlenguaje;
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ID_LENGUAJE"))) { lenguaje.id_lenguaje = Convert.ToInt32(oracleDataReader["ID_LENGUAJE"]); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_LENGUAJE"))) { lenguaje.Lenguaje = oracleDataReader["DESC_LENGUAJE"].ToString(); }
+                if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("ABR_LENG"))) { lenguaje.Abr_Leng = oracleDataReader["ABR_LENG"].ToString(); }
+                return lenguaje;
             };
             return OracleDatabaseHelperBDInst.ExecuteToList("PRC_GET_LENGUAJE", paramVecModelo, "X_CURSOR", map, TipoPaqueteinst.CONS);
         }

@@ -32,7 +32,7 @@ namespace OxygenApi.ApiDb
                 // The helper calls this once per cursor row. GetOrdinal throws when a column is
                 // absent, so if a column is renamed in the procedure, the whole call fails instead
                 // of returning blank fields.
-                OracleDatabaseHelper.RowMapper<mElemento> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = (oracleDataReader) =>
                 {
                     mElemento entidadIntemResult = new mElemento();
                                         
@@ -49,7 +49,7 @@ namespace OxygenApi.ApiDb
                 
                 // This mapper expects the ELEMENTO columns, so it only fits procedures whose
                 // cursor returns them.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_CONFIG_INDUSTRIA", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_CONFIG_INDUSTRIA", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -77,7 +77,7 @@ namespace OxygenApi.ApiDb
                         
                 // This mapper reads the TEXTO columns, not the ELEMENTO ones. Pairing it with a
                 // VTA procedure would make GetOrdinal throw on the first row.
-                OracleDatabaseHelper.RowMapper<mTexto> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = (oracleDataReader) =>
                 {
                     mTexto entidadIntemResult = new mTexto();
                                         
@@ -91,7 +91,7 @@ namespace OxygenApi.ApiDb
                 
                 // The TXT procedure has to return the NAME_TEXTO and DESC_TEXTO columns that the
                 // mapper above reads.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_CONFIG_INDUSTRIA", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_CONFIG_INDUSTRIA", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -116,7 +116,7 @@ namespace OxygenApi.ApiDb
                 
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mElemento> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = (oracleDataReader) =>
                 {
                     mElemento entidadIntemResult = new mElemento();
                                         
@@ -131,7 +131,7 @@ namespace OxygenApi.ApiDb
                 // The procedure name abbreviates to DESACTI here. Match the database spelling
                 // exactly, because the name is passed as a string and nothing checks it until run
                 // time.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_DESACTI_SUBSCRIP", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_DESACTI_SUBSCRIP", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -153,7 +153,7 @@ namespace OxygenApi.ApiDb
                 oracleParameter.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, System.Data.ParameterDirection.Input));
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mTexto> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = (oracleDataReader) =>
                 {
                     mTexto entidadIntemResult = new mTexto();
                                         
@@ -166,7 +166,7 @@ namespace OxygenApi.ApiDb
                 };
                 
                 // The same DESACTI abbreviation as the element procedure, with the TXT prefix.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_DESACTI_SUBSCRIP", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_DESACTI_SUBSCRIP", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -190,7 +190,7 @@ namespace OxygenApi.ApiDb
                 
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mElemento> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = (oracleDataReader) =>
                 {
                     mElemento entidadIntemResult = new mElemento();
                                         
@@ -205,7 +205,7 @@ namespace OxygenApi.ApiDb
                 // The name uses DESACT without the trailing I, unlike the two cancellation
                 // procedures above. Copying a name from one to the other would call a procedure
                 // that is not there.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_DESACT_SUBSCRIP_OK", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_DESACT_SUBSCRIP_OK", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -227,7 +227,7 @@ namespace OxygenApi.ApiDb
                 oracleParameter.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, System.Data.ParameterDirection.Input));
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mTexto> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = (oracleDataReader) =>
                 {
                     mTexto entidadIntemResult = new mTexto();
                                         
@@ -241,7 +241,7 @@ namespace OxygenApi.ApiDb
                 
                 // The TXT counterpart of the confirmation procedure, with the same shortened
                 // DESACT spelling.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_DESACT_SUBSCRIP_OK", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_DESACT_SUBSCRIP_OK", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -265,7 +265,7 @@ namespace OxygenApi.ApiDb
                 
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mElemento> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = (oracleDataReader) =>
                 {
                     mElemento entidadIntemResult = new mElemento();
                                         
@@ -277,7 +277,7 @@ namespace OxygenApi.ApiDb
                     return entidadIntemResult;
                 };
                 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_DESHABILITAR_PAGO", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_DESHABILITAR_PAGO", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -299,7 +299,7 @@ namespace OxygenApi.ApiDb
                 oracleParameter.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, System.Data.ParameterDirection.Input));
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mTexto> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = (oracleDataReader) =>
                 {
                     mTexto entidadIntemResult = new mTexto();
                                         
@@ -311,7 +311,7 @@ namespace OxygenApi.ApiDb
                     return entidadIntemResult;
                 };
                 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_DESHABILITAR_PAGO", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_DESHABILITAR_PAGO", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -335,7 +335,7 @@ namespace OxygenApi.ApiDb
                 
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mElemento> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = (oracleDataReader) =>
                 {
                     mElemento entidadIntemResult = new mElemento();
                                         
@@ -347,7 +347,7 @@ namespace OxygenApi.ApiDb
                     return entidadIntemResult;
                 };
                 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_HISTORIAL_PAGO", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_HISTORIAL_PAGO", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -369,7 +369,7 @@ namespace OxygenApi.ApiDb
                 oracleParameter.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, System.Data.ParameterDirection.Input));
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mTexto> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = (oracleDataReader) =>
                 {
                     mTexto entidadIntemResult = new mTexto();
                                         
@@ -381,7 +381,7 @@ namespace OxygenApi.ApiDb
                     return entidadIntemResult;
                 };
                 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_HISTORIAL_PAGO", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_HISTORIAL_PAGO", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -404,7 +404,7 @@ namespace OxygenApi.ApiDb
                 
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mElemento> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = (oracleDataReader) =>
                 {
                     mElemento entidadIntemResult = new mElemento();
                                         
@@ -418,7 +418,7 @@ namespace OxygenApi.ApiDb
                 
                 // The procedure name abbreviates SUBSCRIPCION to SUBSCRIP, as the cancellation and
                 // expired subscription procedures do.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_SUBSCRIP_ACTIVA", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_SUBSCRIP_ACTIVA", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -439,7 +439,7 @@ namespace OxygenApi.ApiDb
                 oracleParameter.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, System.Data.ParameterDirection.Input));
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mTexto> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = (oracleDataReader) =>
                 {
                     mTexto entidadIntemResult = new mTexto();
                                         
@@ -451,7 +451,7 @@ namespace OxygenApi.ApiDb
                     return entidadIntemResult;
                 };
                 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_SUBSCRIP_ACTIVA", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_SUBSCRIP_ACTIVA", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -474,7 +474,7 @@ namespace OxygenApi.ApiDb
                 
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mElemento> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = (oracleDataReader) =>
                 {
                     mElemento entidadIntemResult = new mElemento();
                                         
@@ -486,7 +486,7 @@ namespace OxygenApi.ApiDb
                     return entidadIntemResult;
                 };
                 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_CONFIGURACION", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_CONFIGURACION", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -507,7 +507,7 @@ namespace OxygenApi.ApiDb
                 oracleParameter.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, System.Data.ParameterDirection.Input));
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mTexto> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = (oracleDataReader) =>
                 {
                     mTexto entidadIntemResult = new mTexto();
                                         
@@ -519,7 +519,7 @@ namespace OxygenApi.ApiDb
                     return entidadIntemResult;
                 };
                 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_CONFIGURACION", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_CONFIGURACION", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -531,7 +531,7 @@ namespace OxygenApi.ApiDb
         #region VISTA SUBSCRIPCION CADUCADA
         /// <summary>
         /// Loads the element labels of the expired subscription screen. It follows the same pattern
-        /// as the other VTA queries, and unlike every other screen here it has no TXT counterpart.
+        /// as the other VTA queries; Get_TXT_Subscripcion_Caducada returns its texts.
         /// </summary>
         public List<mElemento> Get_VTA_Subscripcion_Caducada(int lang)
         {
@@ -543,7 +543,7 @@ namespace OxygenApi.ApiDb
                 
                 oracleParameter.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = System.Data.ParameterDirection.Output });
                         
-                OracleDatabaseHelper.RowMapper<mElemento> oracleDatabaseHelper = (oracleDataReader) =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = (oracleDataReader) =>
                 {
                     mElemento entidadIntemResult = new mElemento();
                                         
@@ -557,7 +557,7 @@ namespace OxygenApi.ApiDb
                 
                 // Like every call here, it passes TipoPaquete.CONS and the X_CURSOR output name.
                 // Keep these the same if this method is copied for a new screen.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_SUBSCRIP_CADUCADA", oracleParameter, "X_CURSOR", oracleDatabaseHelper, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_SUBSCRIP_CADUCADA", oracleParameter, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {

@@ -34,27 +34,25 @@ namespace OxygenApi.ApiDb
                 // rows from this output.
                 parameters.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                // Lambda Expression to convert Datatable to LIST verificando que no sea nulo los valores
-
-                OracleDatabaseHelper.RowMapper<mTexto> MapUser = uRecord =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = oracleDataReader =>
                 {
                     // A NULL column leaves the property unset rather than holding the empty string
                     // that DBNull.ToString() would give. GetOrdinal still throws if the column is
                     // missing from the cursor.
                     mTexto item = new mTexto();
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("NAME_TEXTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
                     {
-                        item.Codigo = uRecord["NAME_TEXTO"].ToString();
+                        item.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
                     }
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("DESC_TEXTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
                     {
-                        item.Descripcion = uRecord["DESC_TEXTO"].ToString();
+                        item.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     }
                     
                     return item;
                 };
 
-                return OracleDatabaseHelper.ExecuteToList<mTexto>("PRC_GET_TXT_TEXTO_REPORTE", parameters, "X_CURSOR", MapUser, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList<mTexto>("PRC_GET_TXT_TEXTO_REPORTE", parameters, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -77,18 +75,16 @@ namespace OxygenApi.ApiDb
                 parameters.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 parameters.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                // Lambda Expression to convert Datatable to LIST verificando que no sea nulo los valores
-
-                OracleDatabaseHelper.RowMapper<mElemento> MapUser = uRecord =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = oracleDataReader =>
                 {
                     mElemento item = new mElemento();
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("NAME_ELEMENTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
                     {
-                        item.Codigo = uRecord["NAME_ELEMENTO"].ToString();
+                        item.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
                     }
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("DESC_ELEMENTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
                     {
-                        item.Descripcion = uRecord["DESC_ELEMENTO"].ToString();
+                        item.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     }
 
 
@@ -96,7 +92,7 @@ namespace OxygenApi.ApiDb
                 };
 
                 // The procedure name and the cursor column names read above must change together.
-                return OracleDatabaseHelper.ExecuteToList<mElemento>("PRC_GET_VTA_USUARIO_NO_EXISTE", parameters, "X_CURSOR", MapUser, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList<mElemento>("PRC_GET_VTA_USUARIO_NO_EXISTE", parameters, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -117,24 +113,22 @@ namespace OxygenApi.ApiDb
                 parameters.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 parameters.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                // Lambda Expression to convert Datatable to LIST verificando que no sea nulo los valores
-
-                OracleDatabaseHelper.RowMapper<mTexto> MapUser = uRecord =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = oracleDataReader =>
                 {
                     mTexto item = new mTexto();
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("NAME_TEXTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
                     {
-                        item.Codigo = uRecord["NAME_TEXTO"].ToString();
+                        item.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
                     }
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("DESC_TEXTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
                     {
-                        item.Descripcion = uRecord["DESC_TEXTO"].ToString();
+                        item.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     }
 
                     return item;
                 };
 
-                return OracleDatabaseHelper.ExecuteToList<mTexto>("PRC_GET_TXT_USUARIO_NO_EXISTE", parameters, "X_CURSOR", MapUser, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList<mTexto>("PRC_GET_TXT_USUARIO_NO_EXISTE", parameters, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -155,18 +149,16 @@ namespace OxygenApi.ApiDb
                 parameters.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 parameters.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                // Lambda Expression to convert Datatable to LIST verificando que no sea nulo los valores
-
-                OracleDatabaseHelper.RowMapper<mElemento> MapUser = uRecord =>
+                OracleDatabaseHelper.RowMapper<mElemento> mapper = oracleDataReader =>
                 {
                     mElemento item = new mElemento();
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("NAME_ELEMENTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
                     {
-                        item.Codigo = uRecord["NAME_ELEMENTO"].ToString();
+                        item.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
                     }
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("DESC_ELEMENTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
                     {
-                        item.Descripcion = uRecord["DESC_ELEMENTO"].ToString();
+                        item.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     }
 
 
@@ -175,7 +167,7 @@ namespace OxygenApi.ApiDb
 
                 // The procedure spells PASSWD while the method says Password. Match the database
                 // name, not the method name.
-                return OracleDatabaseHelper.ExecuteToList<mElemento>("PRC_GET_VTA_PASSWD_INCORRECTO", parameters, "X_CURSOR", MapUser, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList<mElemento>("PRC_GET_VTA_PASSWD_INCORRECTO", parameters, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {
@@ -195,24 +187,22 @@ namespace OxygenApi.ApiDb
                 parameters.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 parameters.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                // Lambda Expression to convert Datatable to LIST verificando que no sea nulo los valores
-
-                OracleDatabaseHelper.RowMapper<mTexto> MapUser = uRecord =>
+                OracleDatabaseHelper.RowMapper<mTexto> mapper = oracleDataReader =>
                 {
                     mTexto item = new mTexto();
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("NAME_TEXTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
                     {
-                        item.Codigo = uRecord["NAME_TEXTO"].ToString();
+                        item.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
                     }
-                    if (!uRecord.IsDBNull(uRecord.GetOrdinal("DESC_TEXTO")))
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
                     {
-                        item.Descripcion = uRecord["DESC_TEXTO"].ToString();
+                        item.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     }
 
                     return item;
                 };
 
-                return OracleDatabaseHelper.ExecuteToList<mTexto>("PRC_GET_TXT_PASSWD_INCORRECTO", parameters, "X_CURSOR", MapUser, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList<mTexto>("PRC_GET_TXT_PASSWD_INCORRECTO", parameters, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
             catch (Exception ex)
             {

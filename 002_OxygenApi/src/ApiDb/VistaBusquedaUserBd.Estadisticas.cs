@@ -496,8 +496,7 @@ namespace OxygenApi.ApiDb
 
         #region LOGIN MOBILE
         /// <summary>
-        /// Returns the mobile login screen labels. This region has only the label method and no
-        /// texts method.
+        /// Returns the mobile login screen labels; Get_TXT_Login returns its texts.
         /// </summary>
         public List<mElemento> Get_VTA_Login(int lang)
         {

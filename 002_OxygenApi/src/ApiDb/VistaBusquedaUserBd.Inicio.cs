@@ -280,8 +280,7 @@ namespace OxygenApi.ApiDb
 
 
         /// <summary>
-        /// Loads the change-payment-method screen elements. PRC_GET_VTA_CAMBIO_METODO_PAGO is 30
-        /// characters long, which is the longest name used here.
+        /// Loads the change-payment-method screen elements from PRC_GET_VTA_CAMBIO_METODO_PAGO.
         /// </summary>
         public List<mElemento> Get_VTA_Cambio_Metodo_Pago(int lang)
         {
@@ -532,9 +531,8 @@ namespace OxygenApi.ApiDb
         }
 
         /// <summary>
-        /// Loads the feature-configuration screen texts from PRC_GET_TXT_CONFIG_FUNCIONA. It is the
-        /// last VTA and TXT pair, and a new screen follows the same pattern of two loaders with
-        /// matching cursor columns.
+        /// Loads the feature-configuration screen texts from PRC_GET_TXT_CONFIG_FUNCIONA. A new screen
+        /// follows the same pattern of two loaders with matching cursor columns.
         /// </summary>
         public List<mTexto> Get_TXT_Configurar_Funcionalidades(int lang)
         {

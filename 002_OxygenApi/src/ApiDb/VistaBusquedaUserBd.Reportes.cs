@@ -31,7 +31,7 @@ namespace OxygenApi.ApiDb
 
                 // Called once per cursor row. It builds a new object on every call, so no state is
                 // shared between rows.
-                OracleDatabaseHelper.RowMapper<mElemento> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mElemento> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mElemento Elemento = new mElemento();
@@ -49,15 +49,15 @@ namespace OxygenApi.ApiDb
 
                 // The procedure name is matched against the database exactly as written, so keep
                 // this string in step with the database object, not with the method name.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_ELIMINAR_CAMPANA", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_ELIMINAR_CAMPANA", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
                 // Every failure, whether from the database or from the mapper, reaches the caller
                 // as a plain System.Exception with the same message. The original type, stack
                 // trace and inner exception are not carried over, so callers cannot catch
                 // OracleException by type.
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -73,7 +73,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mTexto> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mTexto Texto = new mTexto();
@@ -84,11 +84,11 @@ namespace OxygenApi.ApiDb
                         return Texto;
                     };
 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_ELIMINAR_CAMPANA", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_ELIMINAR_CAMPANA", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -103,7 +103,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mElemento> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mElemento Elemento = new mElemento();
@@ -115,11 +115,11 @@ namespace OxygenApi.ApiDb
 
                 // The procedure name is abbreviated differently from the method name, so search
                 // the database by this string.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_REV_SMS_CAMPANA", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_REV_SMS_CAMPANA", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -134,7 +134,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mTexto> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mTexto Texto = new mTexto();
@@ -144,11 +144,11 @@ namespace OxygenApi.ApiDb
                     };
 
                 // Matched exactly as written, like the other procedure names.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_REV_SMS_CAMPANA", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_REV_SMS_CAMPANA", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -164,7 +164,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mElemento> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mElemento Elemento = new mElemento();
@@ -176,11 +176,11 @@ namespace OxygenApi.ApiDb
 
                 // Matched exactly as written. Keep this string equal to the database object's
                 // name, whatever the method is called.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_NOTICIFACIONES", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_NOTICIFACIONES", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -195,7 +195,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mTexto> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mTexto Texto = new mTexto();
@@ -204,11 +204,11 @@ namespace OxygenApi.ApiDb
                         return Texto;
                     };
 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_NOTIFICACIONES", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_NOTIFICACIONES", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -224,7 +224,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mElemento> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mElemento Elemento = new mElemento();
@@ -236,11 +236,11 @@ namespace OxygenApi.ApiDb
 
                 // The procedure name is shortened relative to the method name and is matched
                 // exactly as written.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_CONFIRM_PERFIL", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_CONFIRM_PERFIL", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -255,7 +255,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mTexto> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mTexto Texto = new mTexto();
@@ -264,11 +264,11 @@ namespace OxygenApi.ApiDb
                         return Texto;
                     };
 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_CONFIRM_PERFIL", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_CONFIRM_PERFIL", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -283,7 +283,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mElemento> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mElemento Elemento = new mElemento();
@@ -293,11 +293,11 @@ namespace OxygenApi.ApiDb
                         return Elemento;
                     };
 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_DATOS_CLIENTE", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_DATOS_CLIENTE", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -312,7 +312,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mTexto> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mTexto Texto = new mTexto();
@@ -321,11 +321,11 @@ namespace OxygenApi.ApiDb
                         return Texto;
                     };
 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_DATOS_CLIENTE", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_DATOS_CLIENTE", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -340,7 +340,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mElemento> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mElemento Elemento = new mElemento();
@@ -350,11 +350,11 @@ namespace OxygenApi.ApiDb
                         return Elemento;
                     };
 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_PAGO_CONFIRMADO", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_PAGO_CONFIRMADO", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -369,7 +369,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mTexto> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mTexto Texto = new mTexto();
@@ -378,11 +378,11 @@ namespace OxygenApi.ApiDb
                         return Texto;
                     };
 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_PAGO_CONFIRMADO", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_PAGO_CONFIRMADO", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -397,7 +397,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mElemento> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mElemento Elemento = new mElemento();
@@ -407,11 +407,11 @@ namespace OxygenApi.ApiDb
                         return Elemento;
                     };
 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_REPORTE_OK", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_REPORTE_OK", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -426,7 +426,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mTexto> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mTexto Texto = new mTexto();
@@ -435,11 +435,11 @@ namespace OxygenApi.ApiDb
                         return Texto;
                     };
 
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_REPORTE_OK", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_TXT_REPORTE_OK", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
 
@@ -455,7 +455,7 @@ namespace OxygenApi.ApiDb
                 PARAMETROS.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 PARAMETROS.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> ELEMENTOMAPPER =
+                OracleDatabaseHelper.RowMapper<mElemento> mapper =
                     delegate (OracleDataReader oracleDataReader)
                     {
                         mElemento Elemento = new mElemento();
@@ -467,11 +467,11 @@ namespace OxygenApi.ApiDb
 
                 // A VTA procedure, so its cursor must expose NAME_ELEMENTO and DESC_ELEMENTO, not
                 // the _TEXTO columns.
-                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_TEXTO_REPORTE", PARAMETROS, "X_CURSOR", ELEMENTOMAPPER, TipoPaquete.CONS);
+                return OracleDatabaseHelper.ExecuteToList("PRC_GET_VTA_TEXTO_REPORTE", PARAMETROS, "X_CURSOR", mapper, TipoPaquete.CONS);
             }
-            catch (Exception expetion)
+            catch (Exception ex)
             {
-                throw new System.Exception(expetion.Message);
+                throw new Exception(ex.Message);
             }
         }
     }

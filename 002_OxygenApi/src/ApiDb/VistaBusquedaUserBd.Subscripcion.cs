@@ -499,8 +499,6 @@ namespace OxygenApi.ApiDb
                     return row;
                 };
 
-                // This procedure name is 30 characters long, longer than the other names in this
-                // class.
                 return ExecuteToList("PRC_GET_VTA_PAGAR_SUBSCRIPCION", parameters, "X_CURSOR", result, TipoPaquete.CONS);
             }
             catch (Exception ex)

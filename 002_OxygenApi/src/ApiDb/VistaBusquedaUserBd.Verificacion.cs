@@ -30,17 +30,17 @@ namespace OxygenApi.ApiDb
 
                 // The row mapper is built fresh on each call and holds no state. Calls for
                 // different languages can therefore run side by side without sharing it.
-                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mElemento mModel = new mElemento();
                     // GetOrdinal throws when the cursor has no column with this name. If the
                     // procedure renames or drops NAME_ELEMENTO or DESC_ELEMENTO, every call fails
                     // rather than returning partial rows. A NULL value is skipped, so the property
                     // keeps whatever value the new mElemento started with.
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_ELEMENTO")))
-                        mModel.Codigo = readerStatus["NAME_ELEMENTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_ELEMENTO")))
-                        mModel.Descripcion = readerStatus["DESC_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
+                        mModel.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     return mModel;
                 };
 
@@ -75,16 +75,16 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mTexto mModel = new mTexto();
                     // Text procedures return NAME_TEXTO and DESC_TEXTO, not the element column
                     // names. An element mapper cannot be reused here, because GetOrdinal would
                     // throw on the first row.
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_TEXTO")))
-                        mModel.Codigo = readerStatus["NAME_TEXTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_TEXTO")))
-                        mModel.Descripcion = readerStatus["DESC_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
+                        mModel.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     return mModel;
                 };
 
@@ -108,13 +108,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mElemento mModel = new mElemento();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_ELEMENTO")))
-                        mModel.Codigo = readerStatus["NAME_ELEMENTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_ELEMENTO")))
-                        mModel.Descripcion = readerStatus["DESC_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
+                        mModel.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     return mModel;
                 };
 
@@ -139,13 +139,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mTexto mModel = new mTexto();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_TEXTO")))
-                        mModel.Codigo = readerStatus["NAME_TEXTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_TEXTO")))
-                        mModel.Descripcion = readerStatus["DESC_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
+                        mModel.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     return mModel;
                 };
 
@@ -169,13 +169,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mElemento mModel = new mElemento();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_ELEMENTO")))
-                        mModel.Codigo = readerStatus["NAME_ELEMENTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_ELEMENTO")))
-                        mModel.Descripcion = readerStatus["DESC_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
+                        mModel.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     return mModel;
                 };
 
@@ -199,13 +199,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mTexto mModel = new mTexto();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_TEXTO")))
-                        mModel.Codigo = readerStatus["NAME_TEXTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_TEXTO")))
-                        mModel.Descripcion = readerStatus["DESC_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
+                        mModel.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     return mModel;
                 };
 
@@ -230,13 +230,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mElemento mModel = new mElemento();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_ELEMENTO")))
-                        mModel.Codigo = readerStatus["NAME_ELEMENTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_ELEMENTO")))
-                        mModel.Descripcion = readerStatus["DESC_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
+                        mModel.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     return mModel;
                 };
 
@@ -260,13 +260,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mTexto mModel = new mTexto();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_TEXTO")))
-                        mModel.Codigo = readerStatus["NAME_TEXTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_TEXTO")))
-                        mModel.Descripcion = readerStatus["DESC_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
+                        mModel.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     return mModel;
                 };
 
@@ -290,13 +290,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mElemento mModel = new mElemento();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_ELEMENTO")))
-                        mModel.Codigo = readerStatus["NAME_ELEMENTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_ELEMENTO")))
-                        mModel.Descripcion = readerStatus["DESC_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
+                        mModel.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     return mModel;
                 };
 
@@ -320,13 +320,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mTexto mModel = new mTexto();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_TEXTO")))
-                        mModel.Codigo = readerStatus["NAME_TEXTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_TEXTO")))
-                        mModel.Descripcion = readerStatus["DESC_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
+                        mModel.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     return mModel;
                 };
 
@@ -352,13 +352,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mElemento mModel = new mElemento();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_ELEMENTO")))
-                        mModel.Codigo = readerStatus["NAME_ELEMENTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_ELEMENTO")))
-                        mModel.Descripcion = readerStatus["DESC_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
+                        mModel.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     return mModel;
                 };
 
@@ -382,13 +382,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mTexto mModel = new mTexto();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_TEXTO")))
-                        mModel.Codigo = readerStatus["NAME_TEXTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_TEXTO")))
-                        mModel.Descripcion = readerStatus["DESC_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
+                        mModel.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     return mModel;
                 };
 
@@ -413,13 +413,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mElemento mModel = new mElemento();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_ELEMENTO")))
-                        mModel.Codigo = readerStatus["NAME_ELEMENTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_ELEMENTO")))
-                        mModel.Descripcion = readerStatus["DESC_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
+                        mModel.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     return mModel;
                 };
 
@@ -443,13 +443,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mTexto> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mTexto mModel = new mTexto();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_TEXTO")))
-                        mModel.Codigo = readerStatus["NAME_TEXTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_TEXTO")))
-                        mModel.Descripcion = readerStatus["DESC_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_TEXTO")))
+                        mModel.Codigo = oracleDataReader["NAME_TEXTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_TEXTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_TEXTO"].ToString();
                     return mModel;
                 };
 
@@ -463,8 +463,7 @@ namespace OxygenApi.ApiDb
 
         }
         /// <summary>
-        /// Labels of the Inicio screen. Unlike the other screens, this class has no matching
-        /// Get_TXT_ method for it.
+        /// Labels of the Inicio screen; Get_TXT_Inicio returns its texts.
         /// </summary>
         public List<mElemento> Get_VTA_Inicio(int lang)
         {
@@ -474,13 +473,13 @@ namespace OxygenApi.ApiDb
                 par.Add(new OracleParameter("X_LANGUAJE", OracleDbType.Int32, lang, ParameterDirection.Input));
                 par.Add(new OracleParameter("X_CURSOR", OracleDbType.RefCursor) { Direction = ParameterDirection.Output });
 
-                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader readerStatus)
+                OracleDatabaseHelper.RowMapper<mElemento> _RowMapper = delegate (OracleDataReader oracleDataReader)
                 {
                     mElemento mModel = new mElemento();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("NAME_ELEMENTO")))
-                        mModel.Codigo = readerStatus["NAME_ELEMENTO"].ToString();
-                    if (!readerStatus.IsDBNull(readerStatus.GetOrdinal("DESC_ELEMENTO")))
-                        mModel.Descripcion = readerStatus["DESC_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("NAME_ELEMENTO")))
+                        mModel.Codigo = oracleDataReader["NAME_ELEMENTO"].ToString();
+                    if (!oracleDataReader.IsDBNull(oracleDataReader.GetOrdinal("DESC_ELEMENTO")))
+                        mModel.Descripcion = oracleDataReader["DESC_ELEMENTO"].ToString();
                     return mModel;
                 };
 
