@@ -30,10 +30,10 @@ namespace OxygenApi.Controllers
     public class AudienceSourceController : Controller
     {
 
-        private InstaApiController objapi;
+        private InstaApiController instaApi;
         private readonly IWebHostEnvironment _hostingEnvironment;
         private readonly IDownloadImagaeService _downloadImagaeService;
-        private ParseController objparse;
+        private ParseController parseController;
         private readonly AudienceSourceService _audienceSourceService;
         private readonly IClientFanService _ClientFanService;
         private readonly ParserService _parserService;
@@ -53,8 +53,8 @@ namespace OxygenApi.Controllers
             _ClientFanService = clientFanService;
             _tiempo = tiempo;
             _ClientService = clientService;
-            objapi = new InstaApiController(_ClientFanService, clientService, tiempo);
-            objparse = new ParseController(_parserService, _universalfansservices, _configuration, _audienceSourceService, _ClientFanService, _ClientService);
+            instaApi = new InstaApiController(_ClientFanService, clientService, tiempo);
+            parseController = new ParseController(_parserService, _universalfansservices, _configuration, _audienceSourceService, _ClientFanService, _ClientService);
             _downloadImagaeService = downloadImagaeService;
         }
 
@@ -89,7 +89,7 @@ namespace OxygenApi.Controllers
                 Links = audienceSource.username,
                 TypeTask = "p1"
             };
-            JsonResult task = objparse.Extraction(doc);
+            JsonResult task = parseController.Extraction(doc);
             ViewBag.Extraccion = task.Value;
             return RedirectToAction("AudienceSource");
         }
@@ -106,10 +106,6 @@ namespace OxygenApi.Controllers
 
             audienceSource.main_tag.industry = industria.nombre;
 
-            mLogin login = new mLogin();
-
-            login.User = audienceSource.username;
-
             if (audienceSource.username != null && audienceSource.username.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
             {
                 return BadRequest();
@@ -117,7 +113,7 @@ namespace OxygenApi.Controllers
 
             InstagramInfo clientinfo = await _ClientService.CheckUser(audienceSource.username);
 
-            var isDowloaded = await _downloadImagaeService.Download(clientinfo.graphql.user.profile_pic_url, audienceSource.username);
+            await _downloadImagaeService.Download(clientinfo.graphql.user.profile_pic_url, audienceSource.username);
 
             audienceSource.Avatar = "/" + audienceSource.username + ".jpg";
 
@@ -166,9 +162,7 @@ namespace OxygenApi.Controllers
 
             List<mSubIndustria> lstsubindustrias = tagsbd.Get_SUB_INDUSTRIAS_BY_INDUSTRIAS(industriaId);
 
-            SelectList lst = new SelectList(lstsubindustrias, "nombre", "nombre");
-
-            return Json(lst);
+            return Json(new SelectList(lstsubindustrias, "nombre", "nombre"));
         }
 
     }

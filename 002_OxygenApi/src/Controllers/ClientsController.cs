@@ -118,8 +118,7 @@ namespace OxygenApi.Controllers
         [HttpPost]
         public ActionResult<Clients> Create(Clients clients)
         {
-            var _CLiente = _ClientService.Create(clients);
-            return _CLiente;
+            return _ClientService.Create(clients);
         }
         
         [HttpPost]
@@ -209,8 +208,6 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                mResultadoBd _mResultadoBd = new mResultadoBd();
-
                 List<mClientFan> mClienteFan = _ClientFanService.GetPurificador(purificador.PK);
 
                 return Ok(mClienteFan);
@@ -277,8 +274,6 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                mResultadoBd _mResultadoBd = new mResultadoBd();
-
                 List<mClientFan> mClienteFan = _ClientFanService.GetEngagement(engagement.PK);
 
                 return Ok(mClienteFan);
@@ -316,23 +311,23 @@ namespace OxygenApi.Controllers
              }
              
       
-            var AddInstaUser = await gestionUsuarios.FindByEmailAsync(Username.Email);
-            if (AddInstaUser == null)
+            var usuario = await gestionUsuarios.FindByEmailAsync(Username.Email);
+            if (usuario == null)
             {
                 return BadRequest("El usuario no existe en nuestro sistema, Registrese");
             }
 
-            AddInstaUser.InstagranUser = Username.InstagramUser;
-            AddInstaUser.City = Username.City;
-            AddInstaUser.Country = Username.Country;
-            AddInstaUser.Nombre = Username.Name;
-            AddInstaUser.PhoneNumber = Username.PhoneNumber;
-            AddInstaUser.Lenguaje = Username.Lenguaje;
-            AddInstaUser.IdInstagram = clientinfo.graphql.user.id;
-            AddInstaUser.Cod_Audiencia  = Username.GetTags().ToUpper();
+            usuario.InstagranUser = Username.InstagramUser;
+            usuario.City = Username.City;
+            usuario.Country = Username.Country;
+            usuario.Nombre = Username.Name;
+            usuario.PhoneNumber = Username.PhoneNumber;
+            usuario.Lenguaje = Username.Lenguaje;
+            usuario.IdInstagram = clientinfo.graphql.user.id;
+            usuario.Cod_Audiencia  = Username.GetTags().ToUpper();
             
 
-            IdentityResult res = await gestionUsuarios.UpdateAsync(AddInstaUser);
+            IdentityResult res = await gestionUsuarios.UpdateAsync(usuario);
             if (!res.Succeeded)
             {
                 return BadRequest(res.Errors);
@@ -366,15 +361,15 @@ namespace OxygenApi.Controllers
                 FechaIngreso = DateTime.Now.Date
             };
             
-            var CreateClientInstagram = _ClientService.Create(clients);
+            var clienteCreado = _ClientService.Create(clients);
 
-            if (CreateClientInstagram.Id == null)
+            if (clienteCreado.Id == null)
             {
                 return BadRequest("Error al insertar informacion de instagram, por favor intentelo de nuevo o contacte con la administracion") ;
             }
 
                         
-            return Ok(AddInstaUser.IdInstagram);
+            return Ok(usuario.IdInstagram);
 
 
         }
@@ -455,11 +450,8 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                mResultadoBd _mResultadoBd = new mResultadoBd();
-
                 engagement.flg_act = 0;
-                _mResultadoBd = EngagementBD.ActDesctEngagement(engagement);
-                return _mResultadoBd;
+                return EngagementBD.ActDesctEngagement(engagement);
             }
             catch (Exception)
             {
@@ -473,11 +465,8 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                mResultadoBd _mResultadoBd = new mResultadoBd();
-
                 mensajes.FLG_Act = 0;
-                _mResultadoBd = masSendingBD.ActDesctMensajeMas(mensajes);
-                return _mResultadoBd;
+                return masSendingBD.ActDesctMensajeMas(mensajes);
             }
             catch (Exception)
             {
@@ -492,11 +481,8 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                mResultadoBd _mResultadoBd = new mResultadoBd();
-
                 purificador.flg_act = 0;
-                _mResultadoBd = PurificacionBd.ActDesctPurificacion(purificador);
-                return _mResultadoBd;
+                return PurificacionBd.ActDesctPurificacion(purificador);
             }
             catch (Exception)
             {
@@ -512,8 +498,7 @@ namespace OxygenApi.Controllers
             try
             {
                 mResultadoBd _mResultadoBd = new mResultadoBd();
-                mPurificador purificadorencontrado = new mPurificador();
-                purificadorencontrado = PurificacionBd.Get_tarea_purificacionByClientId(purificador.PK);
+                mPurificador purificadorencontrado = PurificacionBd.Get_tarea_purificacionByClientId(purificador.PK);
                 if (purificadorencontrado != null)
                 {
                     if (purificadorencontrado.flg_act != 1)
@@ -547,8 +532,7 @@ namespace OxygenApi.Controllers
             try
             {
                 mResultadoBd _mResultadoBd = new mResultadoBd();
-                mEngagement engagementencontrado = new mEngagement();
-                engagementencontrado = EngagementBD.Get_Tarea_Engagement_by_Id(engagement.PK);
+                mEngagement engagementencontrado = EngagementBD.Get_Tarea_Engagement_by_Id(engagement.PK);
                 if (engagementencontrado != null)
                 {
                     if (engagementencontrado.flg_act != 1)
@@ -628,11 +612,6 @@ namespace OxygenApi.Controllers
 
             private mUsuario ModificoCuenta(mUsuario mUsuario, ChangeCuentaModel cuenta,ref bool bandera)
             {
-                if (mUsuario.Nombre != cuenta.Nombre)
-                {
-                    mUsuario.Nombre = cuenta.Nombre.ToUpper();
-                    bandera = true;
-                }
                 if (mUsuario.Nombre != cuenta.Nombre)
                 {
                     mUsuario.Nombre = cuenta.Nombre.ToUpper();

@@ -28,7 +28,6 @@ namespace OxygenApi.Controllers
         public async Task<ActionResult<string>> CrearSubscripcion(mPagoEnzona pago)
         {
             var price = await _appDContext.mPrices.FindAsync(pago.idPrices);
-            string MessReturn = string.Empty;
 
             var user = await gestionUsuarios.FindByIdAsync(pago.UserId);
 
@@ -46,12 +45,12 @@ namespace OxygenApi.Controllers
                 IdCustomer = user.IdCustomer
             };
 
-            var newsubscrip = await _appDContext.mSubscription.AddAsync(subscrip);
+            await _appDContext.mSubscription.AddAsync(subscrip);
 
 
             await _appDContext.SaveChangesAsync();
 
-            return Ok(MessReturn);
+            return Ok(string.Empty);
         }
 
         [HttpGet]
@@ -65,8 +64,7 @@ namespace OxygenApi.Controllers
             _appDContext.Mensajes.Add(msj);
             _appDContext.SaveChanges();
 
-            string res = "Mensaje " + msj.Message + " resivido correctamente";
-            return res;
+            return "Mensaje " + msj.Message + " resivido correctamente";
 
         }
     }

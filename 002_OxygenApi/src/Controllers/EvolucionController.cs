@@ -29,8 +29,7 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                var returnModel = new mEvolucionCrecimiento();
-                returnModel = _ClientAudienceEvoService.Evolucion_Crecimiento(user_id);
+                var returnModel = _ClientAudienceEvoService.Evolucion_Crecimiento(user_id);
                 if (returnModel == null)
                 {
                     return BadRequest("Cliente Incorrecto");
@@ -57,9 +56,8 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                List<mListadoEstadisticaFans> Lista = new List<mListadoEstadisticaFans>();
                 DateTime fechainsertcliente = _ClientService.GetFechaInscripcion(clientid);
-                Lista = _ClientFanService.Fans_Nuevos(clientid, fechainsertcliente);
+                List<mListadoEstadisticaFans> Lista = _ClientFanService.Fans_Nuevos(clientid, fechainsertcliente);
                 if (Lista.Count == 0)
                 {
                     return BadRequest("El Cliente " + clientid + ", no tiene fans nuevos");
@@ -77,9 +75,8 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                List<mListadoEstadisticaFans> Lista = new List<mListadoEstadisticaFans>();
                 DateTime fechainsertcliente = _ClientService.GetFechaInscripcion(clientid);
-                Lista = _ClientFanService.Fans_Perdidos(clientid, fechainsertcliente);
+                List<mListadoEstadisticaFans> Lista = _ClientFanService.Fans_Perdidos(clientid, fechainsertcliente);
 
                 if (Lista.Count == 0)
                 {

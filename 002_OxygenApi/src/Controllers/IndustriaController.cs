@@ -96,21 +96,21 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                var idFind = context.mIndustria.Where(x => x.id == idindustria).FirstOrDefault();
+                var industria = context.mIndustria.Where(x => x.id == idindustria).FirstOrDefault();
 
-                if (idFind != null)
+                if (industria != null)
                 {
                     if (!ExisteSubIndustria(nombreSubindustria))
                     {
-                        var mSub = new mSubIndustria
+                        var subIndustria = new mSubIndustria
                         {
                             nombre = nombreSubindustria.ToUpper(),
-                            mIndustria = idFind
+                            mIndustria = industria
                         };
-                        context.mSubIndustria.Add(mSub);
+                        context.mSubIndustria.Add(subIndustria);
                         await context.SaveChangesAsync();
                         
-                        return Ok(mSub);
+                        return Ok(subIndustria);
                     }
 
                     return BadRequest("Ya existe una subIndustria con el Nombre: "+nombreSubindustria+".");
@@ -126,20 +126,13 @@ namespace OxygenApi.Controllers
 
         private bool ExisteSubIndustria(string nombre)
         {
-            var existe = context.mSubIndustria.Any(x => x.nombre.ToUpper() == nombre.ToUpper());
-
-            if (existe == true)
-            {
-                return true;
-            }
-            return false;
+            return context.mSubIndustria.Any(x => x.nombre.ToUpper() == nombre.ToUpper());
         }
 
         [HttpPut]
         [ActionName("EditIndustria")]
         public async Task<IActionResult> EditIndustria(int idindustria, [Bind("Nombre,Descripcion")] IndustriaModel industria)
         {
-            IActionResult result;
             var existe = context.mIndustria.Any(x => x.id == idindustria);
 
             if (existe && ModelState.IsValid)
@@ -178,16 +171,13 @@ namespace OxygenApi.Controllers
 
             else
             {
-                result = BadRequest(idindustria);
+                return BadRequest(idindustria);
             }
-
-            return result;
         }
                 [HttpPut]
         [ActionName("EditSubIndustria")]
         public async Task<IActionResult> EditSubIndustria(int idsubIndustria, [Bind("Nombre")] SubIndustriaModel subindustria)
         {
-            IActionResult result;
             var existe = context.mSubIndustria.Any(x => x.id == idsubIndustria);
 
             if (existe && ModelState.IsValid)
@@ -225,10 +215,8 @@ namespace OxygenApi.Controllers
 
             else
             {
-                result = BadRequest(idsubIndustria);
+                return BadRequest(idsubIndustria);
             }
-
-            return result;
         }
         private bool PaisExists(int id)
         {

@@ -21,7 +21,7 @@ namespace OxygenApi.Controllers
     {
         private RestClient client;
         private RestRequest request;
-        private TareasBD objbd;
+        private TareasBD tareasBd;
         private Models.Clients clients;
         private readonly IOptions<TiempoEnvioSMS> _tiempo;
         private ClientsController clientcontroller;
@@ -34,7 +34,7 @@ namespace OxygenApi.Controllers
             client = new RestClient();
             clients = new Models.Clients();
             client.Timeout = 1000;
-            objbd = new TareasBD();
+            tareasBd = new TareasBD();
 
             _ClientFanService = clientFanService;
             _ClientService = clientService;
@@ -46,7 +46,6 @@ namespace OxygenApi.Controllers
         [HttpPost]
         public int insertar_proxys(mProxyInsert proxys)
         {
-            var resul = new mResultadoBd();
             var prx = new mProxy();
 
             int count = 0;
@@ -61,8 +60,8 @@ namespace OxygenApi.Controllers
                 prx.Pais = proxys.Pais;
                 prx.Max_task = proxys.Max_task;
                 prx.TareaPrioridad = proxys.Tarea;
-                resul = objbd.Insertar_Proxy(prx);
-                if (resul.VALOR.Equals("1")) count++;
+                var resultado = tareasBd.Insertar_Proxy(prx);
+                if (resultado.VALOR.Equals("1")) count++;
             }
 
             return count;

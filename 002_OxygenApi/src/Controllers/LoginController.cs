@@ -96,7 +96,6 @@ namespace OxygenApi.Controllers {
                             new Claim(ClaimTypes.NameIdentifier, usuario.Id)
                         };
 
-                        var Key = _configuration["AuthSettings:Key"];
                         var securityKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(_configuration["AuthSettings:Key"]));
 
                         var token = new JwtSecurityToken(
@@ -216,7 +215,6 @@ namespace OxygenApi.Controllers {
                                 new Claim(ClaimTypes.NameIdentifier, usuario.Id)
                             };
 
-                            var Key = _configuration["AuthSettings:Key"];
                             var securityKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(_configuration["AuthSettings:Key"]));
 
                             var token = new JwtSecurityToken(
@@ -288,7 +286,6 @@ namespace OxygenApi.Controllers {
                             new Claim(ClaimTypes.NameIdentifier, u.Id)
                         };
 
-                    var Key = _configuration["AuthSettings:Key"];
                     var securityKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(_configuration["AuthSettings:Key"]));
 
                     var token = new JwtSecurityToken(
@@ -324,7 +321,6 @@ namespace OxygenApi.Controllers {
                             new Claim(ClaimTypes.NameIdentifier, user.Id)
                         };
 
-                var Key2 = _configuration["AuthSettings:Key"];
                 var securityKey2 = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(_configuration["AuthSettings:Key"]));
 
                 var token2 = new JwtSecurityToken(
@@ -369,34 +365,33 @@ namespace OxygenApi.Controllers {
                 }
 
                 
-                SignInResult result2;
-                result2 = await gestionLogin.PasswordSignInAsync(user, login.Password, true, false);
-                if (!result2.Succeeded)
+                SignInResult result;
+                result = await gestionLogin.PasswordSignInAsync(user, login.Password, true, false);
+                if (!result.Succeeded)
                 {
                     return BadRequest("Contraseña incorrecta");
                 }
 
-                var claims2 = new[]
+                var claims = new[]
                         {
                             new Claim(JwtRegisteredClaimNames.Email, user.Email),
                             new Claim(ClaimTypes.NameIdentifier, user.Id)
                         };
 
-                var Key2 = _configuration["AuthSettings:Key"];
-                var securityKey2 = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(_configuration["AuthSettings:Key"]));
+                var securityKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(_configuration["AuthSettings:Key"]));
 
-                var token2 = new JwtSecurityToken(
+                var token = new JwtSecurityToken(
                     expires: DateTime.Now.AddDays(30),
-                    claims: claims2,
-                    signingCredentials: new SigningCredentials(securityKey2, SecurityAlgorithms.HmacSha256)
+                    claims: claims,
+                    signingCredentials: new SigningCredentials(securityKey, SecurityAlgorithms.HmacSha256)
                 );
 
-                var _token2 = new JwtSecurityTokenHandler().WriteToken(token2);
-                tokenlogin.AuthToken = _token2;
+                var jwt = new JwtSecurityTokenHandler().WriteToken(token);
+                tokenlogin.AuthToken = jwt;
                 tokenlogin.InstagramUser = user.InstagranUser;
                 tokenlogin.UserEmail = user.Email;
                 tokenlogin.IdInstagram = user.IdInstagram;
-                tokenlogin.DateExpire = token2.ValidTo;
+                tokenlogin.DateExpire = token.ValidTo;
                 tokenlogin.Name = user.Nombre;
                 tokenlogin.id = user.Id;
                 return Ok(tokenlogin);
@@ -439,8 +434,8 @@ namespace OxygenApi.Controllers {
                 
                 return BadRequest("Token invalido");
             }
-            var content3 = await response.Content.ReadAsStringAsync();
-            GoogleApiTokenInfo googleApiTokenInfo = JsonConvert.DeserializeObject<GoogleApiTokenInfo>(content3);
+            var tokenInfoJson = await response.Content.ReadAsStringAsync();
+            GoogleApiTokenInfo googleApiTokenInfo = JsonConvert.DeserializeObject<GoogleApiTokenInfo>(tokenInfoJson);
             
 
 
@@ -473,7 +468,6 @@ namespace OxygenApi.Controllers {
                             new Claim(ClaimTypes.NameIdentifier,user.Id)
                       };
 
-                    var Key = _configuration["AuthSettings:Key"];
                     var securityKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(_configuration["AuthSettings:Key"]));
 
                     var token = new JwtSecurityToken(
@@ -501,7 +495,6 @@ namespace OxygenApi.Controllers {
                             new Claim(ClaimTypes.NameIdentifier,user.Id)
                       };
 
-                var Key2 = _configuration["AuthSettings:Key"];
                 var securityKey2 = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(_configuration["AuthSettings:Key"]));
 
                 var token2 = new JwtSecurityToken(
@@ -563,7 +556,7 @@ namespace OxygenApi.Controllers {
                         var user = await gestionUsuarios.FindByEmailAsync(email);
                         if (user == null)
                         {
-                            user = new mUsuario() { UserName = info.Principal.FindFirstValue(ClaimTypes.Email), Email = info.Principal.FindFirstValue(ClaimTypes.Email) };
+                            user = new mUsuario() { UserName = email, Email = email };
                             IdentityResult resultado;
                             resultado = await gestionUsuarios.CreateAsync(user);
                             if (!resultado.Succeeded)

@@ -25,8 +25,7 @@ namespace OxygenApi.Controllers
             public StripeList<Product> Get()
             {
                 ProductService serviceProduct = new ProductService();
-                StripeList<Product> productList = serviceProduct.List();
-                return productList;
+                return serviceProduct.List();
             }
 
 
@@ -45,8 +44,7 @@ namespace OxygenApi.Controllers
 
 
 
-                StripeList<Charge> chargeList = service.List(options);
-                return chargeList;
+                return service.List(options);
             }
 
             //En caso de no tener el paymentMethodId, podemos buscarlo con esta función
@@ -68,8 +66,7 @@ namespace OxygenApi.Controllers
             public StripeList<Price> GetAllPrices()
             {
                 PriceService servicePrice = new PriceService();
-                StripeList<Price> priceList = servicePrice.List();
-                return priceList;
+                return servicePrice.List();
             }
 
      

@@ -61,11 +61,7 @@ namespace OxygenApi.Controllers
             usuario = await gestionUsuarios.FindByEmailAsync(newcustomer.Email);
 
             usuario.IdCustomer = customer.Id;
-            IdentityResult result = await gestionUsuarios.UpdateAsync(usuario);
-
-          
-
-            return result;
+            return await gestionUsuarios.UpdateAsync(usuario);
         }
 
         //Este metodo mediante el Id del usuario genera una sesion 
@@ -184,9 +180,7 @@ namespace OxygenApi.Controllers
 
             for (int i = 0; i < productslist.Count; i++)
             {
-                List<mPrices> auxList = priceslist.FindAll(x => x.mProductsId == productslist[i].mProductsId);
-
-                productslist[i].mPrices = auxList;
+                productslist[i].mPrices = priceslist.FindAll(x => x.mProductsId == productslist[i].mProductsId);
             }
 
 

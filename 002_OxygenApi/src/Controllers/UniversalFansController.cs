@@ -24,13 +24,13 @@ namespace OxygenApi.Controllers
         private readonly AudienceSourceService _AudienceSourceService;
         private readonly UserManager<mUsuario> _gestionUser;
         private readonly AppDContext _appDContext;
-        private ExpancionBd ExpancionBD;
+        private ExpancionBd expancionBd;
         public UniversalFansController(UniversalFansServices universalFansServices, AudienceSourceService audienceSourceService, AppDContext appDContext, UserManager<mUsuario> gestionUser)
         {
             _appDContext = appDContext;
             _universalFansService = universalFansServices;
             _AudienceSourceService = audienceSourceService;
-            ExpancionBD = new ExpancionBd();
+            expancionBd = new ExpancionBd();
             _gestionUser = gestionUser;
         }
 
@@ -82,7 +82,7 @@ namespace OxygenApi.Controllers
 
 
 
-            return $"Se actualizaron {countfans.ToString()} fans";
+            return $"Se actualizaron {countfans} fans";
 
         }
 
@@ -92,8 +92,7 @@ namespace OxygenApi.Controllers
         public ActionResult<UniversalFans> Create(UniversalFans fans)
         {
 
-            UniversalFans createfans = _universalFansService.Create(fans);
-            return createfans;
+            return _universalFansService.Create(fans);
 
         }
 
@@ -147,10 +146,8 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                mResultadoBd mResultadoBd = new mResultadoBd();
                 expancion.flg_act = 0;
-                mResultadoBd = ExpancionBD.ActDesctExpancion(expancion);
-                return mResultadoBd;
+                return expancionBd.ActDesctExpancion(expancion);
             }
             catch (Exception)
             {
@@ -163,15 +160,13 @@ namespace OxygenApi.Controllers
         {
             try
             {
-                var data = _universalFansService.FreeUser(ListUser);
-
-                return data;
+                return _universalFansService.FreeUser(ListUser);
                
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
 
-                throw new Exception(x.Message);
+                throw new Exception(ex.Message);
             }
         }
     }

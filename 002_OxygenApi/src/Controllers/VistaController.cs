@@ -1483,11 +1483,6 @@ namespace OxygenApi.Controllers
                 mVista vta = new mVista();
                 List<mElemento> lstel = new List<mElemento>();
                 List<mTexto> txtl = new List<mTexto>();
-                // These placeholder objects are replaced once the account service reply is
-                // deserialized. They only hold a value if that assignment is never reached.
-                ClientAccounType Inf = new ClientAccounType();
-                infoClient inf = new infoClient() { account_type = Inf };
-
                 // The screen's stored elements and texts are loaded before the account service is
                 // called. The profile entries built below are then appended to this same list.
                 lstel = objbd.Get_VTA_Confirmacion_Perfil(clients.Id_lenguaje);
@@ -1516,44 +1511,44 @@ namespace OxygenApi.Controllers
                 // The reply body is deserialized without checking the HTTP status. An empty body
                 // yields null, and the property reads below then throw. That exception is caught
                 // and rethrown with its message only.
-                inf = JsonConvert.DeserializeObject<infoClient>(response.Content); //Deserializar
+                infoClient inf = JsonConvert.DeserializeObject<infoClient>(response.Content); //Deserializar
 
            
                 // Each profile value is added as an extra element, with a fixed code that the app
                 // matches on. The values are copied from the account service reply at request time
                 // and are not stored.
-                mElemento mel = new mElemento()
+                mElemento fotoPerfil = new mElemento()
                 {
-                    Codigo = System.Convert.ToString("ficha_fotoperfil"),
+                    Codigo = "ficha_fotoperfil",
                     Descripcion = inf.PictureProfile
                 };
 
-                mElemento mel2 = new mElemento()
+                mElemento usuario = new mElemento()
                 {
-                    Codigo = System.Convert.ToString("ficha_username"),
+                    Codigo = "ficha_username",
                     Descripcion = inf.username
 
                 };
 
-                mElemento mel3 = new mElemento()
+                mElemento nombre = new mElemento()
                 {
-                    Codigo = System.Convert.ToString("ficha_nombre"),
+                    Codigo = "ficha_nombre",
                     Descripcion = inf.username
 
                 };
 
                 // The counts are numbers in the reply and are turned into strings here, because
                 // element descriptions are text. For example, 1520 followers becomes "1520".
-                mElemento mel4 = new mElemento()
+                mElemento seguidores = new mElemento()
                 {
-                    Codigo = System.Convert.ToString("ficha_cantidadseguidores"),
+                    Codigo = "ficha_cantidadseguidores",
                     Descripcion = System.Convert.ToString(inf.client_count_followers)
 
                 };
 
-                mElemento mel5 = new mElemento()
+                mElemento publicaciones = new mElemento()
                 {
-                    Codigo = System.Convert.ToString("ficha_cantidadpublicaciones"),
+                    Codigo = "ficha_cantidadpublicaciones",
                     Descripcion = System.Convert.ToString(inf.client_count_posts)
                 };
 
@@ -1561,11 +1556,11 @@ namespace OxygenApi.Controllers
                 // The five profile elements are appended after the stored ones, in this order. An
                 // app that reads elements by position sees the stored elements first.
                 vta.Elementos = lstel;
-                vta.Elementos.Add(mel);
-                vta.Elementos.Add(mel2);
-                vta.Elementos.Add(mel3);
-                vta.Elementos.Add(mel4);
-                vta.Elementos.Add(mel5);
+                vta.Elementos.Add(fotoPerfil);
+                vta.Elementos.Add(usuario);
+                vta.Elementos.Add(nombre);
+                vta.Elementos.Add(seguidores);
+                vta.Elementos.Add(publicaciones);
                 // Texts are attached unchanged. Only the element list is extended with account
                 // data.
                 vta.Textos = txtl;

@@ -26,13 +26,13 @@ namespace OxygenApi.Controllers
         [HttpPost]
         public async Task<IActionResult> Prices()
         {
-            String jsonAsync;
-            jsonAsync = await new StreamReader(HttpContext.Request.Body).ReadToEndAsync();
+            String json;
+            json = await new StreamReader(HttpContext.Request.Body).ReadToEndAsync();
 
             try
             {
-                var stripeEvent = EventUtility.ParseEvent(jsonAsync);
-                if (stripeEvent.Type == "price.created")
+                var stripeEvent = EventUtility.ParseEvent(json);
+                if (stripeEvent.Type == EventTypes.PriceCreated)
                 {
                     var PriceCreated = stripeEvent.Data.Object as Stripe.Price;
                     mPrices DBprice = new mPrices
@@ -50,9 +50,9 @@ namespace OxygenApi.Controllers
                         unit_amount_decimal = PriceCreated.UnitAmountDecimal.Value
                     };
                     await _appDContext.mPrices.AddAsync(DBprice);
-                    int save = await _appDContext.SaveChangesAsync();
+                    await _appDContext.SaveChangesAsync();
                 }
-                else if (stripeEvent.Type == "price.updated")
+                else if (stripeEvent.Type == EventTypes.PriceUpdated)
                 {
                     var PriceUpdate = stripeEvent.Data.Object as Stripe.Price;
                     var PriceDBUpdate = await _appDContext.mPrices.FindAsync(PriceUpdate.Id);
@@ -71,11 +71,11 @@ namespace OxygenApi.Controllers
                     await _appDContext.SaveChangesAsync();
 
                 }
-                else if (stripeEvent.Type == "price.deleted")
+                else if (stripeEvent.Type == EventTypes.PriceDeleted)
                 {
                     var PriceDeleted = stripeEvent.Data.Object as Stripe.Price;
                     var DBprice = await _appDContext.mPrices.FindAsync(PriceDeleted.Id);
-                    var delete = _appDContext.mPrices.Remove(DBprice);
+                    _appDContext.mPrices.Remove(DBprice);
 
                     await _appDContext.SaveChangesAsync();
                 }
@@ -99,14 +99,14 @@ namespace OxygenApi.Controllers
         [HttpPost]
         public async Task<IActionResult> Product()
         {
-            String jsonAsync;
-            jsonAsync = await new StreamReader(HttpContext.Request.Body).ReadToEndAsync();
+            String json;
+            json = await new StreamReader(HttpContext.Request.Body).ReadToEndAsync();
 
             try
             {
-                var stripeEvent = EventUtility.ParseEvent(jsonAsync);
+                var stripeEvent = EventUtility.ParseEvent(json);
 
-                if (stripeEvent.Type == "product.created")
+                if (stripeEvent.Type == EventTypes.ProductCreated)
                 {
                     var ProductCreated = stripeEvent.Data.Object as Stripe.Product;
 
@@ -137,29 +137,29 @@ namespace OxygenApi.Controllers
                     }
 
                 }
-                else if (stripeEvent.Type == "product.updated")
+                else if (stripeEvent.Type == EventTypes.ProductUpdated)
                 {
-                    var ProductCreated = stripeEvent.Data.Object as Stripe.Product;
+                    var productUpdated = stripeEvent.Data.Object as Stripe.Product;
 
-                    var DBProductUpdate = await _appDContext.mProducts.FindAsync(ProductCreated.Id);
-                    DBProductUpdate.active = ProductCreated.Active;
-                    DBProductUpdate.description = ProductCreated.Description;
-                    DBProductUpdate.updated = ProductCreated.Updated.ToLongDateString();
-                    DBProductUpdate.name = ProductCreated.Name;
-                    DBProductUpdate.livemode = ProductCreated.Livemode;
-                    DBProductUpdate.url = ProductCreated.Url;
+                    var DBProductUpdate = await _appDContext.mProducts.FindAsync(productUpdated.Id);
+                    DBProductUpdate.active = productUpdated.Active;
+                    DBProductUpdate.description = productUpdated.Description;
+                    DBProductUpdate.updated = productUpdated.Updated.ToLongDateString();
+                    DBProductUpdate.name = productUpdated.Name;
+                    DBProductUpdate.livemode = productUpdated.Livemode;
+                    DBProductUpdate.url = productUpdated.Url;
 
                     _appDContext.Entry(DBProductUpdate).State = Microsoft.EntityFrameworkCore.EntityState.Modified;
 
                     await _appDContext.SaveChangesAsync();
 
                 }
-                else if (stripeEvent.Type == "product.deleted")
+                else if (stripeEvent.Type == EventTypes.ProductDeleted)
                 {
                     var ProductDeleted = stripeEvent.Data.Object as Stripe.Product;
                     var DBProduct = await _appDContext.mProducts.FindAsync(ProductDeleted.Id);
                     _appDContext.mImages.RemoveRange(_appDContext.mImages.Where(i => i.mProductsId == ProductDeleted.Id));
-                    var delete = _appDContext.mProducts.Remove(DBProduct);
+                    _appDContext.mProducts.Remove(DBProduct);
                     await _appDContext.SaveChangesAsync();
 
                 }
@@ -180,11 +180,11 @@ namespace OxygenApi.Controllers
         [HttpPost]
         public async Task<IActionResult> Subscription()
         {
-            String jsonAsync;
-            jsonAsync = await new StreamReader(HttpContext.Request.Body).ReadToEndAsync();
+            String json;
+            json = await new StreamReader(HttpContext.Request.Body).ReadToEndAsync();
 
             var subcripcionObject = new mSubscription();
-            var stripeEvent = EventUtility.ParseEvent(jsonAsync);
+            var stripeEvent = EventUtility.ParseEvent(json);
 
             try
             {
@@ -222,25 +222,25 @@ namespace OxygenApi.Controllers
 
                         var user = await gestionUsuarios.FindByEmailAsync(customer.Email);
                         subcripcionObject.mUsuario = user;
-                        var subscription = await _appDContext.mSubscription.AddAsync(subcripcionObject);
-                        int saveChanges = await _appDContext.SaveChangesAsync();
+                        await _appDContext.mSubscription.AddAsync(subcripcionObject);
+                        await _appDContext.SaveChangesAsync();
 
                         break;
 
                     case EventTypes.SubscriptionScheduleCompleted:
 
                         var service = new SubscriptionService();
-                        var subscription1 = stripeEvent.Data.Object as Stripe.SubscriptionSchedule;
-                        var serviceList = new SubscriptionListOptions
+                        var schedule = stripeEvent.Data.Object as Stripe.SubscriptionSchedule;
+                        var listOptions = new SubscriptionListOptions
                         {
-                            Customer = subscription1.CustomerId
+                            Customer = schedule.CustomerId
                         };
-                        var subs = service.List(serviceList);
+                        var subs = service.List(listOptions);
 
                         var subscomp = await _appDContext.mSubscription.FindAsync(subs.Data[0].Id);
                         subscomp.Status = subs.Data[0].Status;
-                        var subCompl = _appDContext.mSubscription.Update(subscomp);
-                        int saveChanges1 = await _appDContext.SaveChangesAsync();
+                        _appDContext.mSubscription.Update(subscomp);
+                        await _appDContext.SaveChangesAsync();
 
                         break;
                     case EventTypes.CustomerSubscriptionUpdated:
