@@ -40,7 +40,7 @@ namespace OxygenApi
             services.AddSingleton<IClientFanService, ClientFanService>();
             services.AddSingleton<ClientAudienceEvoService>();
             services.AddSingleton<AudienceSourceService>();
-            services.AddSingleton<IDownloadImagaeService, DownloadImagaeService>();
+            services.AddSingleton<IDownloadImageService, DownloadImageService>();
             // ClientService reads the Identity users through AppDContext, so it and what takes it are scoped.
             services.AddScoped<ClientService>();
             services.AddScoped<UniversalFansServices>();

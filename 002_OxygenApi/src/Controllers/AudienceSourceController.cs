@@ -32,7 +32,7 @@ namespace OxygenApi.Controllers
 
         private InstaApiController instaApi;
         private readonly IWebHostEnvironment _hostingEnvironment;
-        private readonly IDownloadImagaeService _downloadImagaeService;
+        private readonly IDownloadImageService _downloadImageService;
         private ParseController parseController;
         private readonly AudienceSourceService _audienceSourceService;
         private readonly IClientFanService _ClientFanService;
@@ -43,7 +43,7 @@ namespace OxygenApi.Controllers
         IConfiguration _configuration;
         TagsBD tagsbd = new TagsBD();
         public AudienceSourceController(AudienceSourceService audienceSourceService, ClientService clientService, IOptions<TiempoEnvioSMS> tiempo, IClientFanService clientFanService, UniversalFansServices universalfansservice,
-           ParserService parserService, IConfiguration configuration, IWebHostEnvironment hostEnvironment, IDownloadImagaeService downloadImagaeService)
+           ParserService parserService, IConfiguration configuration, IWebHostEnvironment hostEnvironment, IDownloadImageService downloadImageService)
         {
             _audienceSourceService = audienceSourceService;
             _hostingEnvironment = hostEnvironment;
@@ -55,7 +55,7 @@ namespace OxygenApi.Controllers
             _ClientService = clientService;
             instaApi = new InstaApiController(_ClientFanService, clientService, tiempo);
             parseController = new ParseController(_parserService, _universalfansservices, _configuration, _audienceSourceService, _ClientFanService, _ClientService);
-            _downloadImagaeService = downloadImagaeService;
+            _downloadImageService = downloadImageService;
         }
 
 
@@ -113,7 +113,7 @@ namespace OxygenApi.Controllers
 
             InstagramInfo clientinfo = await _ClientService.CheckUser(audienceSource.username);
 
-            await _downloadImagaeService.Download(clientinfo.graphql.user.profile_pic_url, audienceSource.username);
+            await _downloadImageService.Download(clientinfo.graphql.user.profile_pic_url, audienceSource.username);
 
             audienceSource.Avatar = "/" + audienceSource.username + ".jpg";
 

@@ -36,7 +36,7 @@ namespace OxygenApi.Controllers
         private ParserService _parserService;
         private ParseController _parsecontroller;
         private IConfiguration _configuration;
-        private IDownloadImagaeService _downloadImagaeService;
+        private IDownloadImageService _downloadImageService;
         private readonly AudienceSourceService _audienceSourceService;
         private readonly TelegramBotClient botClient;
         private readonly UniversalFansServices _universalfans;
@@ -54,7 +54,7 @@ namespace OxygenApi.Controllers
                                  AudienceSourceService audienceSourceService, 
                                  UserManager<mUsuario> gestionUsuarios, 
                                  AppDContext appDContext, 
-                                 IDownloadImagaeService downloadImagaeService)
+                                 IDownloadImageService downloadImageService)
         {
             _ClientService = clientService;
             _parserService = parserService;
@@ -73,7 +73,7 @@ namespace OxygenApi.Controllers
             botClient = new TelegramBotClient(new TelegramBotClientOptions(_configuration["AccesToken"], _configuration["Urls:Telegram"]));
             tiempo = time;
             stripe = new StripeController(_configuration, gestionUsuarios, _appDContext);
-            _downloadImagaeService = downloadImagaeService;
+            _downloadImageService = downloadImageService;
         }
 
         
@@ -333,7 +333,7 @@ namespace OxygenApi.Controllers
                 return BadRequest(res.Errors);
             }
 
-            bool resultadoDownloadImage = await _downloadImagaeService.Download(clientinfo.graphql.user.profile_pic_url,Username.InstagramUser);
+            bool resultadoDownloadImage = await _downloadImageService.Download(clientinfo.graphql.user.profile_pic_url,Username.InstagramUser);
 
             Clients clients = new Clients
             {

@@ -41,8 +41,8 @@ namespace OxygenApi.Controllers
         [HttpGet]
         public IActionResult List()
         {
-            var responseExtractPArce = _parserService.Get();
-            return View(responseExtractPArce);
+            var responseExtractParse = _parserService.Get();
+            return View(responseExtractParse);
 
 
         }
@@ -51,25 +51,25 @@ namespace OxygenApi.Controllers
         {
             var clienthttp = new RestClient();
             var request = new RestRequest();
-            var responseExtractPArce = new mResponseExtractPArce();
+            var responseExtractParse = new mResponseExtractParse();
 
             clienthttp = new RestClient($"{_configuration["Urls:Parser"]}api.php?key={_configuration["ParserIM"]}" +
                 $"&mode=create&type={Uri.EscapeDataString(task.TypeTask)}&name={Uri.EscapeDataString(task.NameTask)}&links={Uri.EscapeDataString(task.Links)}&act={task.Act}&spec=1,2&limit={task.Limit}");
             request = new RestRequest(Method.GET);
             request.AddHeader("Content-Type", "application/json");
             var response = clienthttp.Execute(request);
-            responseExtractPArce = Newtonsoft.Json.JsonConvert.DeserializeObject<mResponseExtractPArce>(response.Content);
-            if (responseExtractPArce?.status == "ok")
+            responseExtractParse = Newtonsoft.Json.JsonConvert.DeserializeObject<mResponseExtractParse>(response.Content);
+            if (responseExtractParse?.status == "ok")
             {
-                _parserService.Create(responseExtractPArce, task.NameTask);
+                _parserService.Create(responseExtractParse, task.NameTask);
 
             }
-            return Json(responseExtractPArce);
+            return Json(responseExtractParse);
         }
 
         //desde las apis
         [HttpGet]
-        public mResponseExtractPArce Get(string id)
+        public mResponseExtractParse Get(string id)
         {
             try
             {
@@ -84,7 +84,7 @@ namespace OxygenApi.Controllers
 
 
         [HttpPut]
-        public void Update(string id, UpdateDefinition<mResponseExtractPArce> task)
+        public void Update(string id, UpdateDefinition<mResponseExtractParse> task)
         {
             try
             {
@@ -97,11 +97,11 @@ namespace OxygenApi.Controllers
         }
 
         [HttpGet]
-        public IActionResult Check([FromHeader] mResponseExtractPArce task)
+        public IActionResult Check([FromHeader] mResponseExtractParse task)
         {
             var clienthttp = new RestClient();
             var request = new RestRequest();
-            var responseExtractPArce = new mResponseExtractPArce();
+            var responseExtractParse = new mResponseExtractParse();
 
             clienthttp = new RestClient($"{_configuration["Urls:Parser"]}api.php?key={_configuration["ParserIM"]}" +
                 $"&mode=status&tid={task.tid}");
@@ -109,10 +109,10 @@ namespace OxygenApi.Controllers
             request = new RestRequest(Method.GET);
             request.AddHeader("Content-Type", "application/json");
             var response = clienthttp.Execute(request);
-            responseExtractPArce = Newtonsoft.Json.JsonConvert.DeserializeObject<mResponseExtractPArce>(response.Content);
-            responseExtractPArce.tid = task.tid;
-            UpdateDefinition<mResponseExtractPArce> upTask = Builders<mResponseExtractPArce>.Update
-                                                                            .Set(u => u.tid_status, responseExtractPArce.tid_status);
+            responseExtractParse = Newtonsoft.Json.JsonConvert.DeserializeObject<mResponseExtractParse>(response.Content);
+            responseExtractParse.tid = task.tid;
+            UpdateDefinition<mResponseExtractParse> upTask = Builders<mResponseExtractParse>.Update
+                                                                            .Set(u => u.tid_status, responseExtractParse.tid_status);
 
             _parserService.Updates(task.tid, upTask);
             return RedirectToAction("List");
@@ -121,13 +121,13 @@ namespace OxygenApi.Controllers
         }
 
         [HttpPost]
-        public async Task<IActionResult> InsertResult(mResponseExtractPArce task)
+        public async Task<IActionResult> InsertResult(mResponseExtractParse task)
         {
             try
             {
                 var clienthttp = new RestClient();
                 var request = new RestRequest();
-                var responseExtractPArce = new mResponseExtractPArce();
+                var responseExtractParse = new mResponseExtractParse();
 
 
                 clienthttp = new RestClient($"{_configuration["Urls:Parser"]}api.php?key={_configuration["ParserIM"]}" +
@@ -140,7 +140,7 @@ namespace OxygenApi.Controllers
                 string[] usuarios = res.Split('\n');
                 var audiencetask = _parserService.Get(task.tid);
                 string[] audiencename = audiencetask.name.Split("_Extraction");
-                UpdateDefinition<mResponseExtractPArce> upTask = Builders<mResponseExtractPArce>.Update
+                UpdateDefinition<mResponseExtractParse> upTask = Builders<mResponseExtractParse>.Update
                                                                     .Set(u => u.tid_status, "Insertando Resultado");
                 _parserService.Updates(audiencetask.tid, upTask);
 
@@ -190,11 +190,11 @@ namespace OxygenApi.Controllers
 
         //recibimos resultado de extraccion de ClientFans
         [HttpPost]
-        public async Task<IActionResult> InsertResultClientFans(mResponseExtractPArce task)
+        public async Task<IActionResult> InsertResultClientFans(mResponseExtractParse task)
         {
             var clienthttp = new RestClient();
             var request = new RestRequest();
-            var responseExtractPArce = new mResponseExtractPArce();
+            var responseExtractParse = new mResponseExtractParse();
 
 
             clienthttp = new RestClient($"{_configuration["Urls:Parser"]}api.php?key={_configuration["ParserIM"]}" +
@@ -208,7 +208,7 @@ namespace OxygenApi.Controllers
             string[] audiencename = task.name.Split("_ExtractionClients");
 
             await _clientservices.insertextraction(usuarios,audiencename, task);
-            UpdateDefinition<mResponseExtractPArce> upTask = Builders<mResponseExtractPArce>.Update
+            UpdateDefinition<mResponseExtractParse> upTask = Builders<mResponseExtractParse>.Update
                                                                             .Set(u => u.tid_status, "Insertando Resultado");
             _parserService.Updates(task.tid, upTask);
 

@@ -1,8 +1,7 @@
 namespace OxygenApi.Models
 {
-    #region snippet1
     /// <summary>
-    /// Reply body from the photo-sharing login, read at sign-in.
+    /// Reply body of an Instagram user lookup (its user object).
     /// </summary>
     public class instagramuserinfo
     {
@@ -14,5 +13,4 @@ namespace OxygenApi.Models
         {
         }
     }
-    #endregion
 }

@@ -7,34 +7,34 @@ namespace OxygenApi.Services
 {
     public class AudienceSourceService
     {
-        private readonly IMongoCollection<AudienceSource> _AudienceSourceService;
+        private readonly IMongoCollection<AudienceSource> _audienceSources;
 
         public AudienceSourceService(IOxygenMongoDatabaseSettings settings)
         {
             var client = new MongoClient(settings.ConnectionString);
             var database = client.GetDatabase(settings.DatabaseName);
-            _AudienceSourceService = database.GetCollection<AudienceSource>(settings.AudienceCollectionName);
+            _audienceSources = database.GetCollection<AudienceSource>(settings.AudienceCollectionName);
         }
 
         public List<AudienceSource> Get() =>
-            _AudienceSourceService.Find(audience => true).ToList();
+            _audienceSources.Find(audience => true).ToList();
 
         public List<AudienceSource> Get(string username) =>
-            _AudienceSourceService.Find(audience => audience.username == username).ToList();
+            _audienceSources.Find(audience => audience.username == username).ToList();
 
         public AudienceSource Create(AudienceSource audienceSource)
         {
-            _AudienceSourceService.InsertOne(audienceSource);
+            _audienceSources.InsertOne(audienceSource);
             return audienceSource;
         }
 
         public void Updates(string id, UpdateDefinition<AudienceSource> updatedefinition) =>
-            _AudienceSourceService.UpdateOne(audience => audience.Id == id, updatedefinition);
+            _audienceSources.UpdateOne(audience => audience.Id == id, updatedefinition);
 
         //Tag principal de la fuente de audiencia con este id de instagram
         public async Task<string> GetTag(string user_igid)
         {
-            var audience = await _AudienceSourceService.Find(audience => audience.user_igid == user_igid).FirstOrDefaultAsync();
+            var audience = await _audienceSources.Find(audience => audience.user_igid == user_igid).FirstOrDefaultAsync();
             return audience.main_tag.tag;
         }
     }

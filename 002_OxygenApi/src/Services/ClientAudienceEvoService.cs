@@ -10,25 +10,24 @@ namespace OxygenApi.Services
 {
     public class ClientAudienceEvoService
     {
-        private readonly IMongoCollection<mClientAudienceEvo> _ClientAudienceEvoService;
+        private readonly IMongoCollection<mClientAudienceEvo> _clientAudienceEvos;
 
         public ClientAudienceEvoService(IOxygenMongoDatabaseSettings settings)
         {
             var client = new MongoClient(settings.ConnectionString);
             var database = client.GetDatabase(settings.DatabaseName);
-            _ClientAudienceEvoService = database.GetCollection<mClientAudienceEvo>(settings.ClientAudienceEvoCollectionName);
+            _clientAudienceEvos = database.GetCollection<mClientAudienceEvo>(settings.ClientAudienceEvoCollectionName);
 
         }
 
         public List<mClientAudienceEvo> Get() =>
-            _ClientAudienceEvoService.Find(client => true).ToList();
+            _clientAudienceEvos.Find(client => true).ToList();
 
         public List<mClientAudienceEvo> Get(string userid)
         {
             try
             {
-                var Agenda = _ClientAudienceEvoService.Find(fan => fan.user_id.Equals(userid)).ToList();
-                return Agenda;
+                return _clientAudienceEvos.Find(fan => fan.user_id.Equals(userid)).ToList();
             }
             catch (Exception ex)
             {
@@ -38,28 +37,28 @@ namespace OxygenApi.Services
 
         public mClientAudienceEvo Create(mClientAudienceEvo fan)
         {
-            _ClientAudienceEvoService.InsertOne(fan);
+            _clientAudienceEvos.InsertOne(fan);
             return fan;
         }
 
         #region Método Update
-        public void Updates(string id, mClientAudienceEvo fan)
+        public void Updates(string id, mClientAudienceEvo evo)
         {
-            _ClientAudienceEvoService.ReplaceOne(fan => fan.Id == id, fan);
+            _clientAudienceEvos.ReplaceOne(x => x.Id == id, evo);
         }
 
         public void Updates(string id, UpdateDefinition<mClientAudienceEvo> updatedefinition)
         {
-            var result = _ClientAudienceEvoService.UpdateOne(x => x.Id == id, updatedefinition);
+            _clientAudienceEvos.UpdateOne(x => x.Id == id, updatedefinition);
         }
 
         #endregion
 
         public void Remove(mClientAudienceEvo client) =>
-            _ClientAudienceEvoService.DeleteOne(fan => fan.Id == client.Id);
+            _clientAudienceEvos.DeleteOne(fan => fan.Id == client.Id);
 
         public void Remove(string id) =>
-            _ClientAudienceEvoService.DeleteOne(fan => fan.Id == id);
+            _clientAudienceEvos.DeleteOne(fan => fan.Id == id);
 
 
         public mEvolucionCrecimiento Evolucion_Crecimiento(string user_id)
@@ -74,16 +73,16 @@ namespace OxygenApi.Services
                     // Average, Min and Last throw on an empty fans_evo; the catch below rethrows
                     // with the message only.
                     evo.AvgSeguidoresDiarios = datos.fans_evo.Average(x => x.cant_fans_dia);
-                    var UltimaFechaGrabada = datos.fans_evo.OrderBy(x => x.fecha).Last();
+                    var UltimoRegistro = datos.fans_evo.OrderBy(x => x.fecha).Last();
                     var PrimeraFechaGrabada = datos.fans_evo.Min(x => x.fecha);
                     // Whole calendar months between the oldest and the newest entry, the span of the
                     // data, ignoring days: month 11 of one year to month 3 of the next gives
                     // (3 - 11) + 12 * 1 = 4.
-                    int MesesDifeencia = Math.Abs((UltimaFechaGrabada.fecha.Month - PrimeraFechaGrabada.Month) + 12 * (UltimaFechaGrabada.fecha.Year - PrimeraFechaGrabada.Year));
-                    if (MesesDifeencia > 0)
+                    int MesesDiferencia = Math.Abs((UltimoRegistro.fecha.Month - PrimeraFechaGrabada.Month) + 12 * (UltimoRegistro.fecha.Year - PrimeraFechaGrabada.Year));
+                    if (MesesDiferencia > 0)
                     {
                         var Suma = datos.fans_evo.Sum(x => x.cant_fans_dia);
-                        evo.AvgSeguidoresMensuales = (double)Suma / MesesDifeencia;
+                        evo.AvgSeguidoresMensuales = (double)Suma / MesesDiferencia;
                     }
                     else
                     {
@@ -121,22 +120,19 @@ namespace OxygenApi.Services
             }
         }
 
-        public void Update_Fans_Evo(mFansEvolucion cliente, string cliente_id)
+        public void Update_Fans_Evo(mFansEvolucion registro, string cliente_id)
         {
-            string seguido = string.Empty;
-            seguido = cliente_id;
-            string _id = string.Empty;
             try
             {
                 // Matches on user_id and keeps only each document's Id; an empty result makes
-                // einfo[0] throw, and only the first match gets the new entry appended to
+                // coincidencias[0] throw, and only the first match gets the new entry appended to
                 // fans_evo.
-                var einfo = _ClientAudienceEvoService.Aggregate()
-                    .Project(x => new { id = x.Id, IsTrue = x.user_id.Equals(seguido) })
+                var coincidencias = _clientAudienceEvos.Aggregate()
+                    .Project(x => new { id = x.Id, IsTrue = x.user_id.Equals(cliente_id) })
                     .Match(x => x.IsTrue)
                     .ToList();
-                var Datos = Builders<mClientAudienceEvo>.Update.Push(u => u.fans_evo, cliente);
-                Updates(einfo[0].id, Datos);
+                var Datos = Builders<mClientAudienceEvo>.Update.Push(u => u.fans_evo, registro);
+                Updates(coincidencias[0].id, Datos);
             }
             catch (Exception)
             {

@@ -10,28 +10,28 @@ namespace OxygenApi.Services
 {
     public class ClientFanService : IClientFanService
     {
-        private readonly IMongoCollection<mClientFan> _ClientFansServices;
+        private readonly IMongoCollection<mClientFan> _clientFans;
         /// <summary>
         /// The database and collection names both come from settings, so every instance reads the
         /// same collection.
         /// </summary>
         public ClientFanService(IOxygenMongoDatabaseSettings settings)
         {
-            var cliente = new MongoClient(settings.ConnectionString);
-            var connection = cliente.GetDatabase(settings.DatabaseName);
-            _ClientFansServices = connection.GetCollection<mClientFan>(settings.ClientsFansCollectionName);
+            var client = new MongoClient(settings.ConnectionString);
+            var database = client.GetDatabase(settings.DatabaseName);
+            _clientFans = database.GetCollection<mClientFan>(settings.ClientsFansCollectionName);
         }
 
         public List<mClientFan> Get() =>
-            _ClientFansServices.Find(client => true).ToList();
+            _clientFans.Find(client => true).ToList();
 
 
         public List<mClientFan> Get(string userid) =>
-            _ClientFansServices.Find(fan => fan.user_igid == userid).ToList();
+            _clientFans.Find(fan => fan.user_igid == userid).ToList();
 
         public mClientFan Create(mClientFan fan)
         {
-            _ClientFansServices.InsertOne(fan);
+            _clientFans.InsertOne(fan);
             return fan;
         }
 
@@ -39,7 +39,7 @@ namespace OxygenApi.Services
         /// Replaces the whole document matched by Id, so fields missing from fan are lost.
         /// </summary>
         public void Updates(string id, mClientFan fan) =>
-        _ClientFansServices.ReplaceOne(fan => fan.Id == id, fan);
+        _clientFans.ReplaceOne(x => x.Id == id, fan);
 
         public void addempathy(Empatylevel empatylevel, string id)
         {
@@ -53,62 +53,54 @@ namespace OxygenApi.Services
         }
 
         public void Remove(mClientFan fan) =>
-            _ClientFansServices.DeleteOne(x => x.Id == fan.Id);
+            _clientFans.DeleteOne(x => x.Id == fan.Id);
 
         public void Remove(string id) =>
-            _ClientFansServices.DeleteOne(fan => fan.Id == id);
+            _clientFans.DeleteOne(fan => fan.Id == id);
 
         public void UpdateClientfans(string id, UpdateDefinition<mClientFan> updatedefinition)
         {
             // Updates at most one document. When no fan has this id, nothing changes.
-            var result = _ClientFansServices.UpdateOne(x => x.Id == id, updatedefinition);
+            _clientFans.UpdateOne(x => x.Id == id, updatedefinition);
         }
 
         public List<mClientFan> GetPurificador(string clientid)
         {
-            string seguido = string.Empty;
-            seguido = clientid;
             // Returns at most 5 fans with Falso status that follow this client, so repeated calls
             // work through them in batches.
-            return _ClientFansServices.Find(fan => fan.fan_healt_status == mHealtStatus.Falso && fan.followed.Any(x => x.followed == seguido)).Limit(5).ToList();
+            return _clientFans.Find(fan => fan.fan_healt_status == mHealtStatus.Falso && fan.followed.Any(x => x.followed == clientid)).Limit(5).ToList();
         }
         public List<string> GetidClientFanByFollowed(string clientid)
         {
-            string seguido = string.Empty;
             List<string> fans = new List<string>();
-            seguido = clientid;
 
-            var projection = _ClientFansServices.Aggregate()
+            var projection = _clientFans.Aggregate()
            .Project(x => new { fan_igid = x.user_igid, IsTrue = x.followed.Any(x => x.followed == clientid) });
             // Only user_igid is kept, for at most 60 fans following this client.
             var result = projection.Match(x => x.IsTrue).Limit(60).ToList();
-            foreach (var variable in result)
+            foreach (var fan in result)
             {
-                fans.Add(variable.fan_igid);
+                fans.Add(fan.fan_igid);
             }
 
             return fans;
         }
         public List<mClientFan> GetEngagement(string clientid)
         {
-            string seguido = string.Empty;
             List<mClientFan> fans = new List<mClientFan>();
-            List<mClientFan> fanres = new List<mClientFan>();
-            Empatylevel empaty = new Empatylevel();
-            empaty.clientuser_igid = clientid;
-            var projection = _ClientFansServices.Aggregate()
+            var projection = _clientFans.Aggregate()
            .Project(x => new { id = x.Id, fan_igid = x.user_igid, fan_user = x.username, empaty = x.empathy_level, fanname = x.fan_name, seguido = x.followed, IsTrue = x.followed.Any(x => x.followed == clientid) });
             // At most 60 fans are ranked per call, in database order before sorting.
             var result = projection.Match(x => x.IsTrue).Limit(60).ToList();
-            foreach (var variable in result)
+            foreach (var fan in result)
             {
                 mClientFan client_fan = new mClientFan();
-                client_fan.Id = variable.id;
-                client_fan.user_igid = variable.fan_igid;
-                client_fan.username = variable.fan_user;
-                client_fan.fan_name = variable.fanname;
-                client_fan.empathy_level = variable.empaty ?? new List<Empatylevel>();
-                client_fan.followed = variable.seguido;
+                client_fan.Id = fan.id;
+                client_fan.user_igid = fan.fan_igid;
+                client_fan.username = fan.fan_user;
+                client_fan.fan_name = fan.fanname;
+                client_fan.empathy_level = fan.empaty ?? new List<Empatylevel>();
+                client_fan.followed = fan.seguido;
                 // Drops every empathy entry that belongs to another client. After each removal the
                 // index goes back to -1, so the scan restarts from the start and no entry is
                 // skipped when the list shifts.
@@ -126,32 +118,25 @@ namespace OxygenApi.Services
             // Sorts ascending by the first empathy entry left after filtering. That entry is this
             // client's earliest pushed score, so lower scores come first; a fan with no score for
             // this client sorts as 0.
-            fanres = fans.OrderBy(x => x.empathy_level.Select(e => e.empaty).FirstOrDefault()).ToList();
-            return fanres;
+            return fans.OrderBy(x => x.empathy_level.Select(e => e.empaty).FirstOrDefault()).ToList();
         }
         public List<mClientFan> Send_Message(string clientid)
         {
-            string seguido = string.Empty;
-            seguido = clientid;
             // Returns every active fan following this client, with no limit.
-            return _ClientFansServices.Find(fan => fan.fan_healt_status == mHealtStatus.Activo && fan.followed.Any(x => x.followed == seguido)).ToList();
+            return _clientFans.Find(fan => fan.fan_healt_status == mHealtStatus.Activo && fan.followed.Any(x => x.followed == clientid)).ToList();
         }
 
         public List<mClientFan> Get_ClientFans(string clientid)
         {
-            string seguido = string.Empty;
-            seguido = clientid;
-            return _ClientFansServices.Find(fan => fan.fan_healt_status == mHealtStatus.Activo && fan.followed.Any(x => x.followed == seguido)).ToList();
+            return _clientFans.Find(fan => fan.fan_healt_status == mHealtStatus.Activo && fan.followed.Any(x => x.followed == clientid)).ToList();
         }
         public List<mListadoEstadisticaFans> Fans_Nuevos(string clientid, DateTime inscripcion)
         {
             try
             {
-                string seguido = string.Empty;
                 mListadoEstadisticaFans fans = new mListadoEstadisticaFans();
                 List<mListadoEstadisticaFans> getFans = new List<mListadoEstadisticaFans>();
-                seguido = clientid;
-                var projection = _ClientFansServices.Aggregate()
+                var projection = _clientFans.Aggregate()
                 .Project(x => new { username = x.username, perfil_pictury = x.perfil_pictury, followed = x.followed.Where(f => f.followed == clientid && f.currentFollower == true && f.fechaseguido > inscripcion).First(), IsTrue = x.followed.Any(x => x.followed == clientid && x.currentFollower == true && x.fechaseguido > inscripcion) });
                 var result = projection.Match(x => x.IsTrue).Limit(60).ToList();
 
@@ -189,7 +174,7 @@ namespace OxygenApi.Services
         {
             try
             {
-                var projection = _ClientFansServices.Aggregate()
+                var projection = _clientFans.Aggregate()
                 .Project(x => new { IsTrue = x.followed.Any(x => x.followed == clientid && x.currentFollower == true && x.fechaseguido > inscripcion) });
                 // The match on IsTrue runs before Limit, so the count is capped at 60 even when
                 // more fans qualify.
@@ -203,12 +188,10 @@ namespace OxygenApi.Services
         }
         public List<mListadoEstadisticaFans> Fans_Perdidos(string clientid, DateTime inscripcion)
         {
-            string seguido = string.Empty;
             mListadoEstadisticaFans fans = new mListadoEstadisticaFans();
             List<mListadoEstadisticaFans> getFans = new List<mListadoEstadisticaFans>();
-            seguido = clientid;
 
-            var projection = _ClientFansServices.Aggregate()
+            var projection = _clientFans.Aggregate()
                 .Project(x => new { username = x.username, perfil_pictury = x.perfil_pictury, followed = x.followed.Where(f => f.followed == clientid && f.currentFollower == false && f.fechaseguido > inscripcion).First(), IsTrue = x.followed.Any(x => x.followed == clientid && x.currentFollower == false && x.fechaseguido > inscripcion) });
             var result = projection.Match(x => x.IsTrue).Limit(60).ToList();
 
@@ -236,7 +219,7 @@ namespace OxygenApi.Services
         {
             try
             {
-                var projection = _ClientFansServices.Aggregate()
+                var projection = _clientFans.Aggregate()
                 .Project(x => new { IsTrue = x.followed.Any(x => x.followed == clientid && x.currentFollower == false && x.fechaseguido > inscripcion) });
                 // The count is capped at 60 by the Limit, like Cantidad_Fans_Nuevos.
                 var result = projection.Match(x => x.IsTrue).Limit(60).ToList();

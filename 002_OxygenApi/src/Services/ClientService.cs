@@ -20,37 +20,37 @@ namespace OxygenApi.Services
 {
     public class ClientService
     {
-        private readonly IMongoCollection<Clients> _ClientService;
+        private readonly IMongoCollection<Clients> _clients;
         private readonly IClientFanService _clientfanservices;
         private readonly ParserService _parserService;
         private IConfiguration _configuration;
         private readonly AppDContext _appDContext;
-        private readonly IDownloadImagaeService _downloadImagaeService;
+        private readonly IDownloadImageService _downloadImageService;
         private TelegramBotClient botClient;
 
-        public ClientService(IOxygenMongoDatabaseSettings settings, IClientFanService clientfanservices, ParserService parseService, IDownloadImagaeService downloadImagaeService, IConfiguration configuration,AppDContext appDContext)
+        public ClientService(IOxygenMongoDatabaseSettings settings, IClientFanService clientfanservices, ParserService parseService, IDownloadImageService downloadImageService, IConfiguration configuration,AppDContext appDContext)
         {
             // Each service instance opens its own MongoClient from the configured settings.
             var client = new MongoClient(settings.ConnectionString);
             var database = client.GetDatabase(settings.DatabaseName);
-            _ClientService = database.GetCollection<Clients>(settings.ClientCollectionName);
+            _clients = database.GetCollection<Clients>(settings.ClientCollectionName);
             _clientfanservices = clientfanservices;
             _parserService = parseService;
             _configuration = configuration;
-            _downloadImagaeService = downloadImagaeService;
+            _downloadImageService = downloadImageService;
             // The bot token is read from the "AccesToken" configuration key.
             botClient = new TelegramBotClient(new TelegramBotClientOptions(_configuration["AccesToken"], _configuration["Urls:Telegram"]));
             _appDContext = appDContext;
         }
 
         public async Task<List<Clients>> Get() =>
-            await _ClientService.Find(client => true).ToListAsync();
+            await _clients.Find(client => true).ToListAsync();
 
         public async Task<Clients> Get(string id) =>
-            await _ClientService.Find(client => client.info.id == id).FirstOrDefaultAsync();
+            await _clients.Find(client => client.info.id == id).FirstOrDefaultAsync();
         public Clients Create(Clients client)
         {
-            _ClientService.InsertOne(client);
+            _clients.InsertOne(client);
             return client;
         }
         /// <summary>
@@ -58,15 +58,15 @@ namespace OxygenApi.Services
         /// on info.id.
         /// </summary>
         public void Updates(string id, Clients client) =>
-            _ClientService.ReplaceOne(client => client.Id == id, client);
+            _clients.ReplaceOne(client => client.Id == id, client);
         public void Updates(string id, UpdateDefinition<Clients> updatedefinition)
         {
-            var cliente = _ClientService.UpdateOne(x => x.Id == id, updatedefinition);
+            _clients.UpdateOne(x => x.Id == id, updatedefinition);
         }
         public void Remove(Clients client) =>
-            _ClientService.DeleteOne(x => x.Id == client.Id);
+            _clients.DeleteOne(x => x.Id == client.Id);
         public void Remove(string id) =>
-            _ClientService.DeleteOne(client => client.Id == id);
+            _clients.DeleteOne(client => client.Id == id);
 
         //Get Cliente
         public Clients Get_ClienteBy_Id(string id)
@@ -75,8 +75,7 @@ namespace OxygenApi.Services
             {
                 // Single throws when zero or more than one client has this id. Any error is
                 // rethrown as a plain Exception carrying only the message.
-                var cliente = _ClientService.Find(client => client.info.id == id).Single();
-                return cliente;
+                return _clients.Find(client => client.info.id == id).Single();
             }
             catch (Exception ex)
             {
@@ -89,19 +88,19 @@ namespace OxygenApi.Services
         {
             try
             {
-                var result = _ClientService.Aggregate()
+                var result = _clients.Aggregate()
                     .Project(x => new { fecha = x.FechaIngreso, IsTrue = x.info.id.Equals(clientid) })
                     .Match(x => x.IsTrue == true)
                     .ToList();
                 // If no client matches, the current time is returned. If several match, the last
                 // one read wins.
-                DateTime reuzltado = DateTime.Now;
+                DateTime fechaIngreso = DateTime.Now;
                 foreach (var x in result)
                 {
-                    reuzltado = x.fecha;
+                    fechaIngreso = x.fecha;
                 }
 
-                return reuzltado;
+                return fechaIngreso;
 
             }
             catch (Exception ex)
@@ -115,7 +114,7 @@ namespace OxygenApi.Services
 
         public async Task<Clients> Get_ClienteBy_Username(string username)
         {
-            var client = await _ClientService.Find(client => client.info.username == username).FirstOrDefaultAsync();
+            var client = await _clients.Find(client => client.info.username == username).FirstOrDefaultAsync();
             // This returns null both when no client is found and when the stored document has no
             // Id.
             if (client != null && client.Id != null)
@@ -129,11 +128,10 @@ namespace OxygenApi.Services
 
         public mUsuario CheckInstagramName(string username)
         {
-            var user = _appDContext.Users.Where(x => x.InstagranUser == username).FirstOrDefault();
-            return user;
+            return _appDContext.Users.Where(x => x.InstagranUser == username).FirstOrDefault();
         }
 
-        public async Task insertextraction(string[] usuariosid, string[] clientename, mResponseExtractPArce task)
+        public async Task insertextraction(string[] usuariosid, string[] clientename, mResponseExtractParse task)
         {
 
             List<string> usuarios = new List<string>();
@@ -160,40 +158,40 @@ namespace OxygenApi.Services
                 };
 
 
-                List<mClientFan> exits = _clientfanservices.Get(ids[i]);
+                List<mClientFan> existentes = _clientfanservices.Get(ids[i]);
                 // New follow records store the date only (midnight). Reactivated ones below store
                 // the full current time.
                 var newfollowed = new mFollowed { followed = idclient.info.id, currentFollower = true, fechaseguido = DateTime.Now.Date };
-                if (exits.Count > 0)
+                if (existentes.Count > 0)
                 {
-                    var clientexits = exits[0].followed.Find(x => x.followed == idclient.info.id);
+                    var seguimiento = existentes[0].followed.Find(x => x.followed == idclient.info.id);
 
-                    if (clientexits != null)
+                    if (seguimiento != null)
                     {
-                        if (clientexits.currentFollower == false)
+                        if (seguimiento.currentFollower == false)
                         {
-                            clientexits.currentFollower = true;
-                            clientexits.fechaseguido = DateTime.Now;
+                            seguimiento.currentFollower = true;
+                            seguimiento.fechaseguido = DateTime.Now;
                             var userinfoinsta = await CheckUser(usuarios[i]);
                             if (userinfoinsta.graphql.user.edge_owner_to_timeline_media.edges.Count == 0)
                             {
-                                exits[0].fan_healt_status = mHealtStatus.Inactivo;
+                                existentes[0].fan_healt_status = mHealtStatus.Inactivo;
                             }
                             else
                             {
                                 double lastday = _parserService.LastPublic(userinfoinsta.graphql.user.edge_owner_to_timeline_media.edges[0].node.taken_at_timestamp);
-                                exits[0].fan_healt_status = _parserService.FanStatus(lastday);
+                                existentes[0].fan_healt_status = _parserService.FanStatus(lastday);
                             }
                             // The stale entry for this client is pulled before the reactivated one is pushed.
-                            _clientfanservices.UpdateClientfans(exits[0].Id, Builders<mClientFan>.Update.PullFilter(x => x.followed, f => f.followed == idclient.info.id));
-                            var updatedefatys = Builders<mClientFan>.Update.Push(x => x.followed, clientexits).Set(x => x.fan_healt_status, exits[0].fan_healt_status).Set(x => x.last_time_process, DateTime.Now);
-                            _clientfanservices.UpdateClientfans(exits[0].Id, updatedefatys);
+                            _clientfanservices.UpdateClientfans(existentes[0].Id, Builders<mClientFan>.Update.PullFilter(x => x.followed, f => f.followed == idclient.info.id));
+                            var update = Builders<mClientFan>.Update.Push(x => x.followed, seguimiento).Set(x => x.fan_healt_status, existentes[0].fan_healt_status).Set(x => x.last_time_process, DateTime.Now);
+                            _clientfanservices.UpdateClientfans(existentes[0].Id, update);
                         }
                     }
                     else
                     {
-                        var updatedefaty = Builders<mClientFan>.Update.Push(x => x.followed, newfollowed);
-                        _clientfanservices.UpdateClientfans(exits[0].Id, updatedefaty);
+                        var update = Builders<mClientFan>.Update.Push(x => x.followed, newfollowed);
+                        _clientfanservices.UpdateClientfans(existentes[0].Id, update);
                     }
                 }
                 else
@@ -208,7 +206,7 @@ namespace OxygenApi.Services
                     };
 
                     var userinfoinsta = await CheckUser(newclientfan.username);
-                    var Download_image = await _downloadImagaeService.Download(userinfoinsta.graphql.user.profile_pic_url, newclientfan.username);
+                    await _downloadImageService.Download(userinfoinsta.graphql.user.profile_pic_url, newclientfan.username);
                     // This path mirrors the file name passed to Download, so username "abc" gives
                     // "/abc.jpg".
                     newclientfan.perfil_pictury = "/" + newclientfan.username + ".jpg";
@@ -240,25 +238,25 @@ namespace OxygenApi.Services
             {
                 for (int i = 0; i < UnFollow.Count; i++)
                 {
-                    var fantounfollowed = _clientfanservices.Get(UnFollow[i]);
-                    var fantounfollow = fantounfollowed[0].followed.Find(x => x.followed == idclient.info.id);
+                    var fansQueDejaron = _clientfanservices.Get(UnFollow[i]);
+                    var seguimiento = fansQueDejaron[0].followed.Find(x => x.followed == idclient.info.id);
                     // The pull matches the stored subdocument by value, so it must run before the
                     // flag and date are changed below. Changing them first would leave nothing to
                     // match and create a second entry.
-                    var Pullupdatedefaty = Builders<mClientFan>.Update.Pull(x => x.followed, fantounfollow);
-                    _clientfanservices.UpdateClientfans(fantounfollowed[0].Id, Pullupdatedefaty);
+                    var pull = Builders<mClientFan>.Update.Pull(x => x.followed, seguimiento);
+                    _clientfanservices.UpdateClientfans(fansQueDejaron[0].Id, pull);
 
-                    fantounfollow.currentFollower = false;
-                    fantounfollow.fechaseguido = DateTime.Now;
-                    var updatedefaty = Builders<mClientFan>.Update.Push(x => x.followed, fantounfollow);
-                    _clientfanservices.UpdateClientfans(fantounfollowed[0].Id, updatedefaty);
+                    seguimiento.currentFollower = false;
+                    seguimiento.fechaseguido = DateTime.Now;
+                    var update = Builders<mClientFan>.Update.Push(x => x.followed, seguimiento);
+                    _clientfanservices.UpdateClientfans(fansQueDejaron[0].Id, update);
                 }
 
             }
 
             // Runs once after all fans and unfollows are processed, marking the extraction task as
             // at the result-insertion stage.
-            var updtask = Builders<mResponseExtractPArce>.Update.Set(u => u.tid_status, "Insertando Resultado");
+            var updtask = Builders<mResponseExtractParse>.Update.Set(u => u.tid_status, "Insertando Resultado");
             _parserService.Updates(task.tid, updtask);
 
 
@@ -269,7 +267,7 @@ namespace OxygenApi.Services
             {
                 // The stored value is compared exactly against the upper-cased argument, so any
                 // input casing matches values saved by UpdateIndustria.
-                var result = _ClientService.Aggregate()
+                var result = _clients.Aggregate()
                     .Project(x => new { IsTrue = x.tags.sub_industry.Equals(nombresubindustria.ToUpper()) })
                     .Match(x => x.IsTrue == true)
                     .ToList();
@@ -289,7 +287,7 @@ namespace OxygenApi.Services
         {
             try
             {
-                var result = _ClientService.Aggregate()
+                var result = _clients.Aggregate()
                     .Project(x => new { IsTrue = x.tags.industry.Equals(nombreindustria.ToUpper()) })
                     .Match(x => x.IsTrue == true)
                     .ToList();
@@ -321,7 +319,7 @@ namespace OxygenApi.Services
 
                 // This pre-check makes the method return false for an unknown id instead of
                 // reporting a no-op update as success.
-                var result = _ClientService.Aggregate()
+                var result = _clients.Aggregate()
                     .Project(x => new { IsTrue = x.info.id.Equals(userid) })
                     .Match(x => x.IsTrue == true)
                     .ToList();
@@ -330,7 +328,7 @@ namespace OxygenApi.Services
                     var update = Builders<Clients>.Update
                     .Set(x => x.info.username, cuenta.InstaUserName)
                     .Set(x => x.info.phone, cuenta.Telefono);
-                    _ClientService.UpdateOne(x => x.info.id.Equals(userid), update);
+                    _clients.UpdateOne(x => x.info.id.Equals(userid), update);
                     return true;
                 }
                 return false;
@@ -348,7 +346,7 @@ namespace OxygenApi.Services
             try
             {
 
-                var result = _ClientService.Aggregate()
+                var result = _clients.Aggregate()
                     .Project(x => new { tag = x.tags, IsTrue = x.info.id.Equals(userid) })
                     .Match(x => x.IsTrue == true)
                     .ToList();
@@ -374,7 +372,7 @@ namespace OxygenApi.Services
                           .Set(x => x.tags.sub_industry, industria.SubIndustria.ToUpper())
                           .Set(x => x.tags.tag, tag.ToUpper())
                           .Set(x => x.tags.country_target, industria.Pais.ToUpper());
-                        _ClientService.UpdateOne(x => x.info.id.Equals(userid), update);
+                        _clients.UpdateOne(x => x.info.id.Equals(userid), update);
                     }
                     else
                     {
@@ -382,7 +380,7 @@ namespace OxygenApi.Services
                             .Set(x => x.tags.industry, industria.Industria.ToUpper())
                             .Set(x => x.tags.sub_industry, industria.SubIndustria.ToUpper())
                             .Set(x => x.tags.tag, tag.ToUpper());
-                        _ClientService.UpdateOne(x => x.info.id.Equals(userid), update);
+                        _clients.UpdateOne(x => x.info.id.Equals(userid), update);
                     }
                     return true;
                 }
@@ -401,13 +399,11 @@ namespace OxygenApi.Services
             // This fetches the public profile as JSON with a session cookie. The response body is
             // deserialized as-is.
             var client = new RestClient(_configuration["Urls:Instagram"] + Username + "/?__a=1");
-            var request2 = new RestRequest(Method.GET);
-            request2.AddCookie("sessionid", "INSTAGRAM_SESSION_ID_PLACEHOLDER");
-            IRestResponse response = await client.ExecuteAsync(request2);
+            var request = new RestRequest(Method.GET);
+            request.AddCookie("sessionid", "INSTAGRAM_SESSION_ID_PLACEHOLDER");
+            IRestResponse response = await client.ExecuteAsync(request);
 
-            InstagramInfo infoadded = JsonConvert.DeserializeObject<InstagramInfo>(response.Content);
-
-            return infoadded;
+            return JsonConvert.DeserializeObject<InstagramInfo>(response.Content);
         }
 
         private string ConstruirTag(string tag_viejo, ChangeIndustriaModel industria)
@@ -423,7 +419,7 @@ namespace OxygenApi.Services
             }
             else
             {
-                string[] nuttag = tag_viejo.Split('_');
+                string[] partes = tag_viejo.Split('_');
                 if (industria.Pais != null)
                 {
                     Resultado = industria.ToString();
@@ -433,7 +429,7 @@ namespace OxygenApi.Services
                     // The industry and sub-industry are replaced and the third '_' segment of the
                     // old tag is kept. For example, old "A_B_MX" with "X" and "Y" gives "X_Y_MX".
                     // The old tag needs at least three segments or this throws.
-                    Resultado = industria.Industria + "_" + industria.SubIndustria + "_" + nuttag[2];
+                    Resultado = industria.Industria + "_" + industria.SubIndustria + "_" + partes[2];
 
                 }
             }

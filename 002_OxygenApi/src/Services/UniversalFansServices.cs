@@ -11,7 +11,7 @@ namespace OxygenApi.Services
 {
     public class UniversalFansServices
     {
-        private readonly IMongoCollection<UniversalFans> _FansServices;
+        private readonly IMongoCollection<UniversalFans> _fans;
         private readonly AudienceSourceService _audienceSourceService;
         private readonly ParserService _parserService;
         private readonly ClientService _clientService;
@@ -20,35 +20,35 @@ namespace OxygenApi.Services
         {
             var client = new MongoClient(settings.ConnectionString);
             var database = client.GetDatabase(settings.DatabaseName);
-            _FansServices = database.GetCollection<UniversalFans>(settings.FansCollectionName);
+            _fans = database.GetCollection<UniversalFans>(settings.FansCollectionName);
             _audienceSourceService = audienceSourceService;
             _parserService = parserService;
             _clientService = clientService;
         }
 
-        public List<UniversalFans> Get() => _FansServices.Find(client => true).ToList();
+        public List<UniversalFans> Get() => _fans.Find(client => true).ToList();
 
-        public List<UniversalFans> Get(string name) => _FansServices.Find<UniversalFans>(fan => fan.fan_user == name).ToList();
+        public List<UniversalFans> Get(string name) => _fans.Find<UniversalFans>(fan => fan.fan_user == name).ToList();
 
         public UniversalFans Create(UniversalFans fan)
         {
-            _FansServices.InsertOne(fan);
+            _fans.InsertOne(fan);
             return fan;
         }
   
         public async Task Updates(string id, UniversalFans fan)
         {
-            var result = await _FansServices.ReplaceOneAsync(fan => fan.Id == id, fan);
+            await _fans.ReplaceOneAsync(x => x.Id == id, fan);
         }
 
         public void UpdateFans(string id, UpdateDefinition<UniversalFans> updatedefinition)
         {
-            var result = _FansServices.UpdateOne(x=>  x.Id == id, updatedefinition);
+            _fans.UpdateOne(x=>  x.Id == id, updatedefinition);
         }
 
-        public void Remove(UniversalFans fan) => _FansServices.DeleteOne(client => client.Id == fan.Id);
+        public void Remove(UniversalFans fan) => _fans.DeleteOne(client => client.Id == fan.Id);
 
-        public void Remove(string id) => _FansServices.DeleteOne(fan => fan.Id == id);
+        public void Remove(string id) => _fans.DeleteOne(fan => fan.Id == id);
 
         public List<UniversalFans> GetFanToExpancion(string cod_audiencia, string clientid)
         {
@@ -59,7 +59,7 @@ namespace OxygenApi.Services
                 // Eligible fans have the audience tag, were last used at least a day ago and were
                 // never handed to this client. The limit runs before the sort, so only the first
                 // 1000 matches are ordered by use count.
-                var returnFans = _FansServices.Aggregate().Project(x => new
+                var returnFans = _fans.Aggregate().Project(x => new
                 {
                     id = x.Id,
                     fan_igid = x.fan_igid,
@@ -124,7 +124,7 @@ namespace OxygenApi.Services
         {
             List<UniversalFans> fansrev = new List<UniversalFans>();
 
-            var returnFans = _FansServices.Aggregate().Project(x => new
+            var returnFans = _fans.Aggregate().Project(x => new
             {
                 id = x.Id,
                 LastUpdate = x.update_at,
@@ -159,7 +159,7 @@ namespace OxygenApi.Services
             for (int i = 0; i <= Users.Count - 1; i++)
             {
 
-                var returnFans = _FansServices.Aggregate().Project(x => new
+                var returnFans = _fans.Aggregate().Project(x => new
                 {
                     id = x.Id,
                     IsTrue = x.fan_igid.Equals(Users[i].ToString())
@@ -184,7 +184,7 @@ namespace OxygenApi.Services
 
 
         // PROCESO DE EXTRACCION DE USUARIOS
-        public async Task insertextraction(string[] usuarios,string[] audiencename, mResponseExtractPArce task)
+        public async Task insertextraction(string[] usuarios,string[] audiencename, mResponseExtractParse task)
         {
             int count = 0;
             var audiencesource = _audienceSourceService.Get(audiencename[0]);
@@ -204,18 +204,18 @@ namespace OxygenApi.Services
 
                 // Duplicates are detected by user name, not by igid. An existing fan gets this
                 // source appended and is replaced as a whole.
-                var retfan = Get(fan.fan_user);
+                var existentes = Get(fan.fan_user);
 
-                if(retfan.Count > 0)
+                if(existentes.Count > 0)
                 {
-                    retfan[0].audience_source.Add(audiencesource[0].user_igid);
-                    await Updates(retfan[0].Id, retfan[0]);
+                    existentes[0].audience_source.Add(audiencesource[0].user_igid);
+                    await Updates(existentes[0].Id, existentes[0]);
                 }
                 else
                 {
                     fan.audience_source.Add(audiencesource[0].user_igid);
-                    var retfan2 = Create(fan);
-                    if (retfan2 != null)
+                    var creado = Create(fan);
+                    if (creado != null)
                     {
                         // The count covers newly created fans only, not updated ones.
                         count++;
@@ -228,7 +228,7 @@ namespace OxygenApi.Services
             // entries.
             if(usuarios.Length > 0)
             {
-                var update = Builders<mResponseExtractPArce>.Update.Set(u => u.tid_status, "Procesado. Se insertaron " + count.ToString() + " nuevos fans");
+                var update = Builders<mResponseExtractParse>.Update.Set(u => u.tid_status, "Procesado. Se insertaron " + count.ToString() + " nuevos fans");
                 _parserService.Updates(task.tid, update);
 
 

@@ -32,7 +32,7 @@ namespace OxygenApi.Tests
             return await (await stubs.PostAsJsonAsync(parser + "_tasks/" + tid, fields)).EnsureSuccessStatusCode().Content.ReadFromJsonAsync<System.Text.Json.JsonElement>();
         }
 
-        private async Task<mResponseExtractPArce> Task(string tid) => await client.GetFromJsonAsync<mResponseExtractPArce>("/api/Parse/Get?id=" + tid);
+        private async Task<mResponseExtractParse> Task(string tid) => await client.GetFromJsonAsync<mResponseExtractParse>("/api/Parse/Get?id=" + tid);
 
         /// <summary>Waits for the background insertion to give the task a status starting with prefix.</summary>
         private async Task<string> Status(string tid, string prefix)
@@ -60,7 +60,7 @@ namespace OxygenApi.Tests
             Assert.Contains("name=\"NameTask\"", await client.GetStringAsync("/api/Parse/Extraction"));
 
             var created = await (await client.PostAsJsonAsync("/api/Parse/Extraction", new { TypeTask = "p1", NameTask = name, Links = links, Act = 1, Limit = 500 }))
-                .Content.ReadFromJsonAsync<mResponseExtractPArce>();
+                .Content.ReadFromJsonAsync<mResponseExtractParse>();
 
             Assert.Equal("ok", created.status);
             Assert.Equal(links, (await ParserTask(created.tid, new { })).GetProperty("params").GetProperty("links").GetString());
@@ -78,10 +78,10 @@ namespace OxygenApi.Tests
         {
             var cuenta = AppCollection.Unique("cuenta");
             var created = await (await client.PostAsJsonAsync("/api/Parse/Extraction", new { TypeTask = "p1", NameTask = cuenta + "_Extraction", Links = cuenta, Act = 1, Limit = 500 }))
-                .Content.ReadFromJsonAsync<mResponseExtractPArce>();
+                .Content.ReadFromJsonAsync<mResponseExtractParse>();
             await client.PutAsJsonAsync("/api/Parse/Update?id=" + created.tid, "{ $set: { tid: 'limit3' } }");
 
-            var pushed = await (await client.GetAsync("/api/Parse/PushExtraction")).Content.ReadFromJsonAsync<mResponseExtractPArce>();
+            var pushed = await (await client.GetAsync("/api/Parse/PushExtraction")).Content.ReadFromJsonAsync<mResponseExtractParse>();
 
             Assert.Equal(cuenta + "_Extraction", (await Task(pushed.tid)).name);
             Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync("/api/Parse/Get?id=limit3")).StatusCode);
@@ -157,7 +157,7 @@ namespace OxygenApi.Tests
             var fan1 = await InstagramProfile(factory, 4321, id: igid1);
             var fan2 = await InstagramProfile(factory, 4321, id: igid2);
             var task = await (await client.PostAsJsonAsync("/api/Parse/Extraction", new { TypeTask = "p1", NameTask = cliente + "_ExtractionClients", Links = cliente, Act = 1, Limit = 500 }))
-                .Content.ReadFromJsonAsync<mResponseExtractPArce>();
+                .Content.ReadFromJsonAsync<mResponseExtractParse>();
             await ParserTask(task.tid, new { result = igid1 + ":" + fan1 + "\n" + igid2 + ":" + fan2 });
 
             Assert.Equal("List", await (await client.PostAsJsonAsync("/api/Parse/InsertResultClientFans", task)).Content.ReadAsStringAsync());

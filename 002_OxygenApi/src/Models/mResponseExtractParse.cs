@@ -4,7 +4,7 @@ using Newtonsoft.Json.Linq;
 
 namespace OxygenApi.Models
 {
-    public class mResponseExtractPArce
+    public class mResponseExtractParse
     {
         [BsonId]
         [BsonRepresentation(BsonType.ObjectId)]

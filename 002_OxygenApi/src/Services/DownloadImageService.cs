@@ -6,17 +6,17 @@ using System.Threading.Tasks;
 
 namespace OxygenApi.Services
 {
-    public class DownloadImagaeService : IDownloadImagaeService
+    public class DownloadImageService : IDownloadImageService
     {
         private readonly IWebHostEnvironment _hostingEnvironment;
         private readonly IConfiguration _configuration;
-        public DownloadImagaeService(IWebHostEnvironment hostingEnvironment, IConfiguration configuration)
+        public DownloadImageService(IWebHostEnvironment hostingEnvironment, IConfiguration configuration)
         {
             _hostingEnvironment = hostingEnvironment;
             _configuration = configuration;
         }
 
-        public async Task<bool> Download(string Uri, string path)
+        public async Task<bool> Download(string url, string path)
         {
             string imagesFolder = System.IO.Path.GetFullPath(System.IO.Path.Combine(_hostingEnvironment.WebRootPath, "images"));
             string folderPrefix = imagesFolder.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())
@@ -27,14 +27,14 @@ namespace OxygenApi.Services
             {
                 return false;
             }
-            var source = new System.Uri(Uri);
-            if (source.Scheme != System.Uri.UriSchemeHttp && source.Scheme != System.Uri.UriSchemeHttps)
+            var source = new Uri(url);
+            if (source.Scheme != Uri.UriSchemeHttp && source.Scheme != Uri.UriSchemeHttps)
             {
                 return false;
             }
-            using (WebClient oclient = new WebClient())
+            using (WebClient webClient = new WebClient())
             {
-                await oclient.DownloadFileTaskAsync(source, image);
+                await webClient.DownloadFileTaskAsync(source, image);
             }
             if (System.IO.File.Exists(image))
             {
